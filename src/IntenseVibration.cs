@@ -1,0 +1,83 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Vibration wrapper whose platform calls are empty; only the intensity timing logic runs.
+/// </summary>
+public class IntenseVibration : MonoBehaviour {
+
+/// The Singleton instance of the IntenseVibration class
+public static IntenseVibration Instance {
+        get {
+            // Created on first use on a new GameObject, so calling Instance always gives a live
+            // component.
+            if(mInstance == null) {
+                mInstance = new GameObject("IntenseVibrationObject").AddComponent<IntenseVibration>();
+            }
+            return mInstance;
+        }
+    }
+    
+    static IntenseVibration mInstance = null;
+    
+    /// The vibrator object
+    static AndroidJavaObject mJVibrator;
+    
+    float mVibrateTimeLeft = 0;
+    
+    void Init() {
+       
+    }
+    
+    public bool HasVibrator() {
+     
+        // Always false here.
+        return false;
+    }
+    
+    public void Vibrate(long milliseconds) {
+       
+    }
+    
+    List<long[]> mPatterns = new List<long[]>();
+    
+    public void Vibrate(long[] pattern, int repeat) {
+        
+    }
+    
+    public void Vibrate(long milliseconds, int intensity) {
+        // Intensity must be 0 to 9; other values do nothing. Patterns exist only after Start, so
+        // an earlier call fails on the empty list.
+        if(intensity>=0 && intensity<10) {
+            Vibrate(mPatterns[intensity], 0);
+            // Milliseconds become seconds for the Update countdown, so 200 becomes 0.2.
+            mVibrateTimeLeft = milliseconds / 1000f;
+            return;
+        }
+        
+    }
+    
+    public void Cancel() {
+        
+    }
+
+    void Start() {
+        Init();
+        
+        // Index i-1 holds {10-i, i*5}: intensity 0 gives {9, 5}, intensity 9 gives {0, 50}.
+        for(int i = 1; i <= 10; i++) {
+            mPatterns.Add(new long[] {10-i, i*5}); 
+        }
+    }
+    
+    void Update() {
+        // Cancel fires every frame once the countdown goes below zero, because nothing resets it
+        // to 0.
+        if(mVibrateTimeLeft < 0) {
+            Cancel();
+        }
+        if(mVibrateTimeLeft>0) {
+            mVibrateTimeLeft -= Time.deltaTime;
+        }
+    }
+}

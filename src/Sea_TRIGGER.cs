@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the sea sound only while the player is inside this trigger.
+/// </summary>
+public class Sea_TRIGGER : MonoBehaviour
+{
+    public AudioSource AUDIOSOURCE_;
+    
+    private void OnTriggerEnter(Collider car2){
+    	if (car2.CompareTag("Player")) {
+    		AUDIOSOURCE_.enabled = true;
+    	}
+    }
+    private void OnTriggerExit(Collider car2){
+    	if (car2.CompareTag("Player")) {
+    		AUDIOSOURCE_.enabled = false;
+    	}
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class TRAMPLINE_AI : MonoBehaviour 
+{
+    public GameObject[] OBJ;
+    private int obj_;
+    private float timer;
+
+    void OnTriggerStay(Collider car2)
+    {
+        if(car2.CompareTag("Player") && !GAME_MANAGER.IN_RACE)
+        {
+            // The timer grows at five times real time, so the marker changes about every 0.2
+            // seconds while the player stays inside.
+            timer = timer+ Time.deltaTime * 5;
+            if(timer > 1)
+            {
+                for (int i = 0; i < OBJ.Length; i++) {OBJ[i].SetActive(false);}
+                OBJ[obj_].SetActive(true);
+                obj_ = obj_ + 1;
+                // The index wraps after 6, which assumes OBJ holds at least seven entries.
+                if(obj_ > 6){obj_ = 0;}
+                timer = 0;
+            }
+        }
+    }
+}
