@@ -6,6 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public partial class COP_MANAGER : MonoBehaviour 
 {
+    public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
     public AudioClip NEGATIVE; // ОШИБКА
     public GameObject WORD_DAY;
     public GameObject STOP_;

@@ -6,6 +6,10 @@ using UnityEngine.SceneManagement;
 public partial class GAME_MANAGER : MonoBehaviour
 {
 
+	//START POINTS (x and z the spawn point, y the heading)
+	public Vector3[] START_POSITION_FARM;
+	public Vector3[] START_POSITION_CITY;
+
 	//MISSIONS
 	public GameObject MISSION_UI;
 	public Text AV_MISSIONS_TXT;

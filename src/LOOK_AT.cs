@@ -13,6 +13,8 @@ public partial class LOOK_AT : MonoBehaviour
     /// </summary>
     public float turnSpeed = 10.0f;
     GameObject PLAYER;
+    Vector3 posCam;
+    Quaternion lastPos;
     float distance;
     public AudioClip HEY_TAXI_SND;
     bool SND;

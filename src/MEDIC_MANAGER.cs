@@ -5,6 +5,8 @@ using UnityEngine.UI;
 
 public partial class MEDIC_MANAGER : MonoBehaviour
 {
+    public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
+    public Vector3[] TARGET_POSITION, TARGET_POSITION2;
     public AudioClip NEGATIVE; float TIME_LOW;
     public GameObject FALIED_TIME_UI;
     public GameObject TIME_OBJ;

@@ -4,6 +4,8 @@ using UnityEngine.SceneManagement;
 
 public partial class RACE_TRIGGER : MonoBehaviour
 {
+	public Vector3 PLAYER_POSITION, AI1_POSITION, AI2_POSITION, AI3_POSITION;
+	public static Vector3 _PLAYER_POSITION, _AI1_POSITION, _AI2_POSITION, _AI3_POSITION;
 	/// <summary>
 	/// When a race is started from the menu, only the point whose INDEX and race kind match
 	/// GAME_MANAGER sets the spawn position; otherwise finished races hide their start point.

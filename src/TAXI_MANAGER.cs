@@ -5,6 +5,9 @@ using UnityEngine.UI;
 public partial class TAXI_MANAGER : MonoBehaviour
 {
 
+	public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
+	public Vector3[] TARGET_POSITION, TARGET_POSITION2;
+
 	public AudioClip NEGATIVE;
 
 	int G;

@@ -1,0 +1,188 @@
+// The host's command reader (see ../shared/DESIGN.md): tap, touch, enter, leave, set, wait, seed, show.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Shell
+{
+	static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+
+	/// <summary>Where the host prints; tests collect it.</summary>
+	public static Action<string> Output = Console.WriteLine;
+
+	/// <summary>Resets the engine, points the save at that folder and loads scene 0.</summary>
+	public static void Start(string saveDir)
+	{
+		Engine.Reset();
+		Application.persistentDataPath = Path.GetFullPath(saveDir);
+		Engine.Print = line => Output(line);
+		Engine.SceneLoaded = index => Output("scene " + index);
+		Scenes.Register();
+		Engine.LoadLevelNow(0);
+	}
+
+	public static void Execute(string line)
+	{
+		int hash = line.IndexOf('#');
+		if (hash >= 0) line = line.Substring(0, hash);
+		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0) return;
+		try
+		{
+			switch (words[0])
+			{
+				case "tap": Tap(words); break;
+				case "touch": Engine.Tap(words.Length > 1 ? Object(words[1]) : null); break;
+				case "enter": Engine.Contact(Object(words[1]), true); break;
+				case "leave": Engine.Contact(Object(words[1]), false); break;
+				case "set": Set(words); break;
+				case "seed": UnityEngine.Random.InitState(int.Parse(words[1])); break;
+				case "show": foreach (string what in words.Skip(1)) Output(what + " = " + Show(what)); break;
+				case "wait":
+					int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60f);
+					for (int i = 1; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
+					break;
+				default: throw new ArgumentException("unknown command " + words[0]);
+			}
+		}
+		catch (Exception e)
+		{
+			if (e is TargetInvocationException) e = e.InnerException;
+			Output("error: " + (e is ArgumentException || e is IndexOutOfRangeException ? e.Message : e.GetType().Name + ": " + e.Message));
+		}
+		if (!Engine.QuitRequested) Engine.Frame();
+	}
+
+	static Type Class(string name)
+	{
+		if (types.Count == 0)
+			foreach (Assembly a in new[] { typeof(MENU_MANAGER).Assembly, typeof(Engine).Assembly })
+				foreach (Type t in a.GetTypes())
+					if (!types.ContainsKey(t.Name)) types[t.Name] = t;
+		return types.TryGetValue(name, out Type type) ? type : null;
+	}
+
+	static GameObject Object(string name)
+	{
+		GameObject found = null;
+		foreach (GameObject go in Engine.AllLive())
+			if (go.name == name && (found == null || go.activeInHierarchy && !found.activeInHierarchy)) found = go;
+		return found ?? throw new ArgumentException("no object " + name);
+	}
+
+	// TARGET: a game class with one live, active instance, or a live GameObject's name.
+	static object Instance(string target, string member)
+	{
+		Type type = Class(target);
+		if (type != null && typeof(Component).IsAssignableFrom(type))
+		{
+			List<Component> found = new List<Component>();
+			foreach (GameObject go in Engine.AllLive())
+				if (go.activeInHierarchy)
+					foreach (Component c in Engine.Components(go))
+						if (type.IsInstanceOfType(c)) found.Add(c);
+			if (found.Count == 1) return found[0];
+			if (found.Count > 1) throw new ArgumentException(target + " has " + found.Count + " live instances: name the object");
+		}
+		GameObject obj = Engine.AllLive().FirstOrDefault(go => go.name == target);
+		if (obj == null) throw new ArgumentException("no live " + target);
+		foreach (Component c in Engine.Components(obj))
+			if (c.GetType().GetMember(member).Length > 0) return c;
+		throw new ArgumentException(target + " has no " + member);
+	}
+
+	static void Tap(string[] words)
+	{
+		string[] tm = Split(words[1]);
+		object target = Instance(tm[0], tm[1]);
+		MethodInfo m = target.GetType().GetMethods().FirstOrDefault(x => x.Name == tm[1] && x.GetParameters().Length == (words.Length > 2 ? 1 : 0));
+		if (m == null) throw new ArgumentException(tm[0] + " has no method " + tm[1]);
+		object[] args = words.Length > 2 ? new[] { Parse(string.Join(" ", words.Skip(2)), m.GetParameters()[0].ParameterType) } : null;
+		m.Invoke(target, args);
+	}
+
+	static void Set(string[] words)
+	{
+		string[] tf = Split(words[1]);
+		string text = string.Join(" ", words.Skip(2));
+		Type type = Class(tf[0]);
+		MemberInfo member = type?.GetMember(tf[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault();
+		if (member != null) { SetValue(member, null, text); return; }
+		object owner = Instance(tf[0], tf[1]);
+		object control = Get(owner, tf[1]);
+		switch (control)
+		{
+			case Slider s: s.value = float.Parse(text, CultureInfo.InvariantCulture); break;
+			case Scrollbar s: s.value = float.Parse(text, CultureInfo.InvariantCulture); break;
+			case InputField f: f.text = text; break;
+			default: throw new ArgumentException(words[1] + " is not a Slider, Scrollbar or InputField");
+		}
+	}
+
+	static string Show(string what)
+	{
+		if (!what.Contains('.')) return ES2.Exists(what) ? Format(ES2.Load<object>(what)) : "(no key)";
+		string[] tf = Split(what);
+		Type type = Class(tf[0]);
+		MemberInfo member = type?.GetMember(tf[1], BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault();
+		if (member != null) return Format(GetValue(member, null));
+		return Format(Get(Instance(tf[0], tf[1]), tf[1]));
+	}
+
+	static string Format(object v)
+	{
+		switch (v)
+		{
+			case null: return "null";
+			case UnityEngine.Object o when o == null: return "null (destroyed)";
+			case Text t: return t.text;
+			case TMPro.TMP_Text t: return t.text;
+			case Slider s: return Format(s.value);
+			case Scrollbar s: return Format(s.value);
+			case Image i: return Format(i.fillAmount);
+			case InputField f: return f.text;
+			case GameObject go:
+				Button b = Engine.Components(go).OfType<Button>().FirstOrDefault();
+				return (go.activeInHierarchy ? "active" : "inactive") + (b == null ? "" : b.interactable ? ", interactable" : ", not interactable");
+			case float f: return f.ToString("0.####", CultureInfo.InvariantCulture);
+			case Array a: return "[" + string.Join(", ", a.Cast<object>().Select(Format)) + "]";
+			default: return Convert.ToString(v, CultureInfo.InvariantCulture);
+		}
+	}
+
+	static string[] Split(string targetMember)
+	{
+		int dot = targetMember.LastIndexOf('.');
+		if (dot <= 0) throw new ArgumentException("expected TARGET.NAME, got " + targetMember);
+		return new[] { targetMember.Substring(0, dot), targetMember.Substring(dot + 1) };
+	}
+
+	static object Get(object owner, string name)
+	{
+		MemberInfo m = owner.GetType().GetMember(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault();
+		if (m == null) throw new ArgumentException(owner.GetType().Name + " has no " + name);
+		return GetValue(m, owner);
+	}
+
+	static object GetValue(MemberInfo m, object owner)
+	{
+		return m is FieldInfo f ? f.GetValue(owner) : ((PropertyInfo)m).GetValue(owner);
+	}
+
+	static void SetValue(MemberInfo m, object owner, string text)
+	{
+		if (m is FieldInfo f) f.SetValue(owner, Parse(text, f.FieldType));
+		else ((PropertyInfo)m).SetValue(owner, Parse(text, ((PropertyInfo)m).PropertyType));
+	}
+
+	static object Parse(string text, Type type)
+	{
+		if (type.IsEnum) return Enum.Parse(type, text);
+		return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+	}
+}
