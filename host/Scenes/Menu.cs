@@ -16,6 +16,10 @@ static partial class Scenes
 		menu.SHOPCAMERA = Build.Camera("SHOPCAMERA", false);
 		menu.CHARACTERS = Build.Many(15, i => Character("CHARACTER_" + i));
 		menu.GARAGE_CARS = Build.Many(10, i => Car("CAR_" + (i + 1)));
+		MenuScreens(menu);
+		GarageScreens(menu);
+		OptionsScreen(menu);
+		FarmScreen(menu);
 	}
 
 	static GameObject Character(string name)

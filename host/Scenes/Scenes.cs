@@ -1,4 +1,5 @@
 // Registers a builder for each scene the game loads: build indices and additive scene names.
+// Each area of the game places its scripts in a file of its own, through the hooks below.
 using UnityEngine;
 
 static partial class Scenes
@@ -6,5 +7,28 @@ static partial class Scenes
 	public static void Register()
 	{
 		Engine.RegisterScene(0, Menu);
+		RegisterGame();
+		RegisterSchool();
+		RegisterBenchmark();
+		RegisterBird();
 	}
+
+	// Scene 1 and its additive scenes (FARM_STATIC, CITY_STATIC, TRAFFIC); scenes 5, 6 and 7.
+	static partial void RegisterGame();
+	static partial void RegisterSchool();
+	static partial void RegisterBenchmark();
+	static partial void RegisterBird();
+
+	// The screens of scene 0, each opened by a MENU_MANAGER button.
+	static partial void MenuScreens(MENU_MANAGER menu);
+	static partial void GarageScreens(MENU_MANAGER menu);
+	static partial void OptionsScreen(MENU_MANAGER menu);
+	static partial void FarmScreen(MENU_MANAGER menu);
+
+	// Scene 1: what the jobs, side missions and races add to the GAME object and to the static scenes.
+	static partial void Jobs(GameObject game);
+	static partial void Missions(GameObject game);
+	static partial void Races(GameObject game);
+	static partial void FarmWorld();
+	static partial void CityWorld();
 }
