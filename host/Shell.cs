@@ -32,30 +32,36 @@ public static class Shell
 		if (hash >= 0) line = line.Substring(0, hash);
 		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
-		try
+		Action input = null;
+		switch (words[0])
 		{
-			switch (words[0])
-			{
-				case "tap": Tap(words); break;
-				case "touch": Engine.Tap(words.Length > 1 ? Object(words[1]) : null); break;
-				case "enter": Engine.Contact(Object(words[1]), true); break;
-				case "leave": Engine.Contact(Object(words[1]), false); break;
-				case "set": Set(words); break;
-				case "seed": UnityEngine.Random.InitState(int.Parse(words[1])); break;
-				case "show": foreach (string what in words.Skip(1)) Output(what + " = " + Show(what)); break;
-				case "wait":
+			case "tap": input = () => Tap(words); break;
+			case "touch": input = () => Engine.Tap(words.Length > 1 ? Object(words[1]) : null); break;
+			case "enter": input = () => Engine.Contact(Object(words[1]), true); break;
+			case "leave": input = () => Engine.Contact(Object(words[1]), false); break;
+			case "set": input = () => Set(words); break;
+			case "seed": input = () => UnityEngine.Random.InitState(int.Parse(words[1])); break;
+			case "show": Try(() => { foreach (string what in words.Skip(1)) Output(what + " = " + Show(what)); }); break;
+			case "wait":
+				Try(() =>
+				{
 					int frames = (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60f);
 					for (int i = 1; i < frames && !Engine.QuitRequested; i++) Engine.Frame();
-					break;
-				default: throw new ArgumentException("unknown command " + words[0]);
-			}
+				});
+				break;
+			default: Output("error: unknown command " + words[0]); break;
 		}
+		if (!Engine.QuitRequested) Engine.Frame(input == null ? null : () => Try(input));
+	}
+
+	static void Try(Action command)
+	{
+		try { command(); }
 		catch (Exception e)
 		{
 			if (e is TargetInvocationException) e = e.InnerException;
 			Output("error: " + (e is ArgumentException || e is IndexOutOfRangeException ? e.Message : e.GetType().Name + ": " + e.Message));
 		}
-		if (!Engine.QuitRequested) Engine.Frame();
 	}
 
 	static Type Class(string name)

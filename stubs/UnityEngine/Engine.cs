@@ -95,8 +95,9 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static bool IsStandIn(Type t) { return t.Assembly == typeof(Engine).Assembly; }
 
-		/// <summary>Runs one frame of 1/60 s.</summary>
-		public static void Frame()
+		/// <summary>Runs one frame of 1/60 s; a player's input, if any, comes after the Start calls, as
+		/// the UI's events do.</summary>
+		public static void Frame(Action input = null)
 		{
 			Time.frameCount++;
 			Time.realtime += 1f / 60f;
@@ -108,6 +109,7 @@ namespace UnityEngine
 					mb.started = true;
 					Send(mb, "Start");
 				}
+			input?.Invoke();
 			foreach (GameObject trigger in new List<GameObject>(contacts.Keys))
 			{
 				if (!trigger.live || !trigger.activeInHierarchy) { contacts.Remove(trigger); continue; }
