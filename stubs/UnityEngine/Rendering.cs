@@ -142,7 +142,10 @@ namespace UnityEngine
 		public static AnisotropicFiltering anisotropicFiltering { get; set; }
 		public static int vSyncCount { get; set; }
 
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { }
+		/// <summary>The level last set (`show QualitySettings.level`).</summary>
+		static int level;
+
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
 	}
 
 	public static class RenderSettings
