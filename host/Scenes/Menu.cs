@@ -14,6 +14,8 @@ static partial class Scenes
 		menu.GARAGECAMERA = Build.Camera("GARAGECAMERA", false);
 		menu.FARMCAMERA = Build.Camera("FARMCAMERA", false);
 		menu.SHOPCAMERA = Build.Camera("SHOPCAMERA", false);
+		menu.MAINCAMERA.Add<ScreenFader>();
+		menu.FARMCAMERA.Add<ScreenFader>();
 		menu.CHARACTERS = Build.Many(15, i => Character("CHARACTER_" + i));
 		menu.GARAGE_CARS = Build.Many(10, i => Car("CAR_" + (i + 1)));
 		MenuScreens(menu);
