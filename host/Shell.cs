@@ -38,8 +38,8 @@ public static class Shell
 			{
 				case "tap": Tap(words); break;
 				case "touch": Engine.Tap(words.Length > 1 ? Object(words[1]) : null); break;
-				case "enter": Engine.Contact(Object(words[1]), true); break;
-				case "leave": Engine.Contact(Object(words[1]), false); break;
+				case "enter": Engine.Contact(Object(words[1]), true, words.Length > 2 ? Object(words[2]) : null); break;
+				case "leave": Engine.Contact(Object(words[1]), false, words.Length > 2 ? Object(words[2]) : null); break;
 				case "set": Set(words); break;
 				case "seed": UnityEngine.Random.InitState(int.Parse(words[1])); break;
 				case "show": foreach (string what in words.Skip(1)) Output(what + " = " + Show(what)); break;

@@ -22,7 +22,7 @@ namespace UnityEngine
 		static readonly List<(string name, AsyncOperation op, bool load)> additive = new List<(string, AsyncOperation, bool)>();
 		static readonly List<SceneData> scenes = new List<SceneData>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
-		static readonly Dictionary<GameObject, int> contacts = new Dictionary<GameObject, int>();
+		static readonly Dictionary<(GameObject trigger, GameObject by), int> contacts = new Dictionary<(GameObject, GameObject), int>();
 		static SceneData mainScene, building;
 		internal static int loadedLevel = -1;
 		internal static int? pendingLevel;
@@ -61,14 +61,14 @@ namespace UnityEngine
 		/// <summary>Makes a prefab asset: outside every scene, never updated, never found.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, null); }
 
-		/// <summary>The player's car enters (or, with inside false, leaves) the trigger on that object.</summary>
-		public static void Contact(GameObject trigger, bool inside)
+		/// <summary>The player's car (or the collider on object by) enters (or, with inside false, leaves) the trigger on that object.</summary>
+		public static void Contact(GameObject trigger, bool inside, GameObject by = null)
 		{
-			if (inside) { if (!contacts.ContainsKey(trigger)) contacts[trigger] = 0; }
-			else if (contacts.ContainsKey(trigger))
+			if (inside) { if (!contacts.ContainsKey((trigger, by))) contacts[(trigger, by)] = 0; }
+			else if (contacts.ContainsKey((trigger, by)))
 			{
-				contacts.Remove(trigger);
-				if (trigger.live && trigger.activeInHierarchy) SendTrigger(trigger, "OnTriggerExit");
+				contacts.Remove((trigger, by));
+				if (trigger.live && trigger.activeInHierarchy) SendTrigger(trigger, "OnTriggerExit", by);
 			}
 		}
 
@@ -108,10 +108,10 @@ namespace UnityEngine
 					mb.started = true;
 					Send(mb, "Start");
 				}
-			foreach (GameObject trigger in new List<GameObject>(contacts.Keys))
+			foreach (var (trigger, by) in new List<(GameObject, GameObject)>(contacts.Keys))
 			{
-				if (!trigger.live || !trigger.activeInHierarchy) { contacts.Remove(trigger); continue; }
-				SendTrigger(trigger, contacts[trigger]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay");
+				if (!trigger.live || !trigger.activeInHierarchy) { contacts.Remove((trigger, by)); continue; }
+				SendTrigger(trigger, contacts[(trigger, by)]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay", by);
 			}
 			foreach (MonoBehaviour mb in Running()) Send(mb, "Update");
 			foreach (MonoBehaviour mb in Running()) StepCoroutines(mb);
@@ -133,9 +133,9 @@ namespace UnityEngine
 				if (!mb.destroyed && mb.go.activeInHierarchy && (mb.enabledFlag || mb.coroutines.Count > 0)) yield return mb;
 		}
 
-		static void SendTrigger(GameObject trigger, string message)
+		static void SendTrigger(GameObject trigger, string message, GameObject by)
 		{
-			GameObject player = GameObject.FindGameObjectWithTag("Player");
+			GameObject player = by ?? GameObject.FindGameObjectWithTag("Player");
 			if (player == null) { Print("error: no player in the scene"); return; }
 			Collider other = player.GetComponent<Collider>() ?? (Collider)player.AddComponent(typeof(BoxCollider));
 			foreach (Component c in trigger.components.ToArray())
