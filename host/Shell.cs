@@ -37,8 +37,8 @@ public static class Shell
 		{
 			case "tap": input = () => Tap(words); break;
 			case "touch": input = () => Engine.Tap(words.Length > 1 ? Object(words[1]) : null); break;
-			case "enter": input = () => Engine.Contact(Object(words[1]), true); break;
-			case "leave": input = () => Engine.Contact(Object(words[1]), false); break;
+			case "enter": input = () => Engine.Contact(Object(words[1]), true, words.Length > 2 ? Object(words[2]) : null); break;
+			case "leave": input = () => Engine.Contact(Object(words[1]), false, words.Length > 2 ? Object(words[2]) : null); break;
 			case "set": input = () => Set(words); break;
 			case "seed": input = () => UnityEngine.Random.InitState(int.Parse(words[1])); break;
 			case "show": Try(() => { foreach (string what in words.Skip(1)) Output(what + " = " + Show(what)); }); break;
