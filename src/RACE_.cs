@@ -93,9 +93,7 @@ public class RACE_ : MonoBehaviour
         LOADING_CANVAS.SetActive(true);
         if (MENU_MANAGER.LANGUAGE == 0)
         {
-            // The two language branches test opposite level values. Keep them consistent if the
-            // mapping of levels to names changes.
-            if (MENU_MANAGER.LOADING_LEVEL == 1)
+            if (MENU_MANAGER.LOADING_LEVEL == 0)
             {
                 LOADING_LOCATION.text = "Green Valleys";
             }

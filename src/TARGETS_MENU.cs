@@ -83,24 +83,24 @@ public class TARGETS_MENU : MonoBehaviour
             if (ES2.Load<int>("CHAR" + C) == 1)
                 ALL_DRIVERS += 1;
         }
-        for (int X = 1; X < 10; X++)
+        for (int X = 1; X < 11; X++)
         {
             if (ES2.Load<int>("CAR" + X) == 1)
                 ALL_CARS += 1;
         }
-        for (int H = 0; H < 21; H++)
+        for (int H = 0; H < 22; H++)
         {
             if (ES2.Load<int>("HOUSE_" + H) == 1)
                 ALL_HOUSE += 1;
         }
         // A RACE_ key counts when its value is above zero, while a RACE_TRAFFIC key below counts
         // only at exactly 1. Both loops add to the same total.
-        for (int RACE = 0; RACE < 82; RACE++)
+        for (int RACE = 0; RACE < 83; RACE++)
         {
             if (ES2.Load<int>("RACE_" + RACE) > 0)
                 ALL_RACE += 1;
         }
-        for (int RACE = 0; RACE < 61; RACE++)
+        for (int RACE = 0; RACE < 62; RACE++)
         {
             if (ES2.Load<int>("RACE_TRAFFIC" + RACE) == 1)
                 ALL_RACE += 1;

@@ -14,6 +14,7 @@ static partial class Scenes
 		menu.GARAGECAMERA = Build.Camera("GARAGECAMERA", false);
 		menu.FARMCAMERA = Build.Camera("FARMCAMERA", false);
 		menu.SHOPCAMERA = Build.Camera("SHOPCAMERA", false);
+		foreach (GameObject camera in new[] { menu.GAMECAMERA, menu.MAINCAMERA, menu.DRIVERCAMERA, menu.GARAGECAMERA }) camera.Add<ScreenFader>();
 		menu.CHARACTERS = Build.Many(15, i => Character("CHARACTER_" + i));
 		menu.GARAGE_CARS = Build.Many(10, i => Car("CAR_" + (i + 1)));
 		MenuScreens(menu);
@@ -39,6 +40,7 @@ static partial class Scenes
 		car.Add<TRAIL_CONTROLLER>();
 		car.Add<CUSTOMIZER_>();
 		car.Add<SPLASH_>();
+		car.Add<Mouse_drag_rotate_scale_control>();
 		return car;
 	}
 }

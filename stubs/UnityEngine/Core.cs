@@ -267,7 +267,7 @@ namespace UnityEngine
 				if (enabledFlag == value) return;
 				enabledFlag = value;
 				if (this is MonoBehaviour mb && mb.awoken && go.live && go.activeInHierarchy)
-					Engine.Send(mb, value ? "OnEnable" : "OnDisable");
+					Engine.Signal(mb, value);
 			}
 		}
 	}
@@ -285,7 +285,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool awoken, started;
+		internal bool awoken, started, enabledSent;
 		internal List<Coroutine> coroutines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }

@@ -179,7 +179,16 @@ namespace UnityEngine
 				mb.awoken = true;
 				Send(mb, "Awake");
 			}
-			if (mb.enabledFlag && !mb.destroyed && mb.go.activeInHierarchy) Send(mb, "OnEnable");
+			if (mb.enabledFlag && !mb.destroyed && mb.go.activeInHierarchy) Signal(mb, true);
+		}
+
+		// OnEnable and OnDisable alternate, as in Unity, also when an OnEnable or OnDisable
+		// changes the activity of objects the outer change is still going through.
+		internal static void Signal(MonoBehaviour mb, bool enable)
+		{
+			if (mb.enabledSent == enable) return;
+			mb.enabledSent = enable;
+			Send(mb, enable ? "OnEnable" : "OnDisable");
 		}
 
 		internal static List<MonoBehaviour> ActiveBehaviours(GameObject root)
@@ -207,7 +216,7 @@ namespace UnityEngine
 				if (!was && now) Wake(mb);
 				else if (was && !now)
 				{
-					if (mb.enabledFlag && mb.awoken) Send(mb, "OnDisable");
+					if (mb.enabledFlag && mb.awoken) Signal(mb, false);
 					foreach (Coroutine c in mb.coroutines) c.done = true;
 					mb.coroutines.Clear();
 				}
@@ -292,7 +301,7 @@ namespace UnityEngine
 					if (obj is GameObject go) DestroyNow(go);
 					else if (obj is Component c)
 					{
-						if (c is MonoBehaviour mb && mb.awoken && mb.enabledFlag && c.go.live && c.go.activeInHierarchy) Send(mb, "OnDisable");
+						if (c is MonoBehaviour mb && mb.awoken && mb.enabledFlag && c.go.live && c.go.activeInHierarchy) Signal(mb, false);
 						c.destroyed = true;
 						c.go.components.Remove(c);
 					}
@@ -307,7 +316,7 @@ namespace UnityEngine
 			Collect(go, all, false);
 			if (go.live)
 				foreach (MonoBehaviour mb in all)
-					if (mb.awoken && mb.enabledFlag && mb.go.activeInHierarchy && !mb.destroyed) Send(mb, "OnDisable");
+					if (mb.awoken && mb.enabledFlag && mb.go.activeInHierarchy && !mb.destroyed) Signal(mb, false);
 			if (go.transform.parent_ != null) go.transform.parent_.children.Remove(go.transform);
 			go.transform.parent_ = null;
 			MarkDestroyed(go);
@@ -361,7 +370,7 @@ namespace UnityEngine
 				if (c is Transform || c.destroyed) continue;
 				Component cc = (Component)c.RawCopy();
 				cc.go = copy;
-				if (cc is MonoBehaviour mb) { mb.awoken = false; mb.started = false; mb.coroutines = new List<Coroutine>(); }
+				if (cc is MonoBehaviour mb) { mb.awoken = false; mb.started = false; mb.enabledSent = false; mb.coroutines = new List<Coroutine>(); }
 				copy.components.Add(cc);
 				map[c] = cc;
 			}
