@@ -95,10 +95,11 @@ public static class Shell
 			if (found.Count == 1) return found[0];
 			if (found.Count > 1) throw new ArgumentException(target + " has " + found.Count + " live instances: name the object");
 		}
-		GameObject obj = Engine.AllLive().FirstOrDefault(go => go.name == target);
-		if (obj == null) throw new ArgumentException("no live " + target);
-		foreach (Component c in Engine.Components(obj))
-			if (c.GetType().GetMember(member).Length > 0) return c;
+		List<GameObject> named = Engine.AllLive().Where(go => go.name == target).OrderBy(go => !go.activeInHierarchy).ToList();
+		if (named.Count == 0) throw new ArgumentException("no live " + target);
+		foreach (GameObject obj in named)
+			foreach (Component c in Engine.Components(obj))
+				if (c.GetType().GetMember(member).Length > 0) return c;
 		throw new ArgumentException(target + " has no " + member);
 	}
 
