@@ -15,7 +15,7 @@ public static class Shell
 	/// <summary>Where the host prints; tests collect it.</summary>
 	public static Action<string> Output = Console.WriteLine;
 
-	/// <summary>Resets the engine, points the save at that folder and loads scene 0.</summary>
+	/// <summary>Resets the engine, points the save at that folder, loads scene 0 and runs its first frame.</summary>
 	public static void Start(string saveDir)
 	{
 		Engine.Reset();
@@ -24,6 +24,7 @@ public static class Shell
 		Engine.SceneLoaded = index => Output("scene " + index);
 		Scenes.Register();
 		Engine.LoadLevelNow(0);
+		Engine.Frame(); // the first frame runs before the player can tap, as on a device
 	}
 
 	public static void Execute(string line)

@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		/// <summary>Where the stand-in prints (Application.OpenURL, missing builders).</summary>
 		public static Action<string> Print = Console.WriteLine;
-		/// <summary>Called after scene N has been built and woken.</summary>
+		/// <summary>Called after scene N has been built and woken (or found to have no builder).</summary>
 		public static Action<int> SceneLoaded;
 		/// <summary>Exceptions the game's scripts threw, as Unity logs them and goes on.</summary>
 		public static readonly List<string> Errors = new List<string>();
@@ -422,7 +422,8 @@ namespace UnityEngine
 				scenes.Clear();
 				loadedLevel = index;
 				mainScene = null;
-				if (Build(index.ToString(), true) != null) SceneLoaded?.Invoke(index);
+				Build(index.ToString(), true);
+				SceneLoaded?.Invoke(index);
 			}
 			foreach (var (name, op, load) in additive.ToArray())
 			{
