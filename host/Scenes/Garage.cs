@@ -37,7 +37,6 @@ static partial class Scenes
 		tuning.MIDDLE_MENU = Parts(tuning, "MIDDLE", new[] { 0, 1, 2, 4, 5, 6, 7 }, new[] { 0, 1, 2, 3, 4, 5, 6 }, t => t.IS_MIDDLE = true, out tuning.MIDDLE_BUTTONS);
 		tuning.WHEELS_MENU = Parts(tuning, "WHEELS", new[] { 0, 1, 2, 4, 5 }, new[] { 0, 1, 4, 3, 2 }, t => t.IS_WHEELS = true, out tuning.WHEELS_BUTTONS);
 		menu.TUNINGMENU_UI = tuning.gameObject;
-		for (int i = 0; i < menu.GARAGE_CARS.Length; i++) menu.GARAGE_CARS[i].GetComponent<CUSTOMIZER_>().CAR_INDEX = i + 1;
 
 		// Six seasons (levels 0, 10 ... 50); the 83 races and 62 traffic races spread over them in
 		// order; seasons 2, 4 and 6 are in the city.

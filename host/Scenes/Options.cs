@@ -13,9 +13,6 @@ static partial class Scenes
 			o.ALL_CAM = new[] { menu.GAMECAMERA, menu.MAINCAMERA, menu.DRIVERCAMERA, menu.GARAGECAMERA, menu.FARMCAMERA, menu.SHOPCAMERA };
 		}, active: false);
 		menu.OPTIONS_MENU = options.gameObject;
-		// The cameras carry the bloom effect that SET_BLOOM_* switches.
-		foreach (GameObject cam in options.ALL_CAM)
-			if (cam.GetComponent<FxPro>() == null) cam.Add<FxPro>();
 	}
 
 	static partial void RegisterBenchmark()
