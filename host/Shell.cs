@@ -93,6 +93,7 @@ public static class Shell
 		if (obj == null) throw new ArgumentException("no live " + target);
 		foreach (Component c in Engine.Components(obj))
 			if (c.GetType().GetMember(member).Length > 0) return c;
+		if (typeof(GameObject).GetMember(member).Length > 0) return obj; // a button may call GameObject.SetActive
 		throw new ArgumentException(target + " has no " + member);
 	}
 
