@@ -101,6 +101,7 @@ public static class Shell
 		foreach (GameObject obj in named)
 			foreach (Component c in Engine.Components(obj))
 				if (c.GetType().GetMember(member).Length > 0) return c;
+		if (typeof(GameObject).GetMember(member).Length > 0) return named[0]; // a button may call GameObject.SetActive
 		throw new ArgumentException(target + " has no " + member);
 	}
 

@@ -86,7 +86,7 @@ public class MenuTests
 		Expect("tap MENU_MANAGER.OPEN_SCHOOL", "SELECT_SCHOOL_BUTTON.interactable=True", "MENU_MANAGER.SCHOOL_TEXT=Select");
 		MENU_MANAGER.SELECT_SCHOOL_ = 0;
 		var lines = Play.Run("tap MENU_MANAGER.PLAY_SCHOOL");
-		Assert.Equal(new[] { "error: scene 5 has no builder", "scene 5" }, lines);
+		Assert.Equal(new[] { "scene 5" }, lines);
 		Expect("wait 0.1", "MENU_MANAGER.SELECT_SCHOOL_=1", "PLAYER_MONEY=100", "TAXI_LICENSE_START=1");
 		Play.Start(Play.SaveDir);
 		Expect("tap MENU_MANAGER.OPEN_SCHOOL", "MENU_MANAGER.SCHOOL_TEXT=continue", "SELECT_SCHOOL_BUTTON.interactable=True");
