@@ -3454,6 +3454,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			}
 
 			ADD_COINS++;
+			CHECK_COIN = true;
 			cam_fx_alpha = 0.6f;
 			ES2.Save<int> (PLAYER_MONEY, "PLAYER_MONEY");
 			MONEY_DESTROY = false;

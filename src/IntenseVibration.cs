@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Vibration wrapper whose platform calls are empty; only the intensity timing logic runs.
+/// Vibration wrapper: each call goes to the device's vibrator through mJVibrator; the intensity
+/// calls play a pattern and cancel it when their time is up.
 /// </summary>
 public class IntenseVibration : MonoBehaviour {
 
@@ -26,23 +27,28 @@ public static IntenseVibration Instance {
     float mVibrateTimeLeft = 0;
     
     void Init() {
-       
+        // The vibrator is static, so it is fetched from the activity once.
+        if(mJVibrator == null) {
+            AndroidJavaObject activity = new AndroidJavaObject("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+            mJVibrator = activity.Call<AndroidJavaObject>("getSystemService", "vibrator");
+        }
     }
     
     public bool HasVibrator() {
-     
-        // Always false here.
-        return false;
+        Init();
+        return mJVibrator.Call<bool>("hasVibrator");
     }
     
     public void Vibrate(long milliseconds) {
-       
+        Init();
+        mJVibrator.Call("vibrate", milliseconds);
     }
     
     List<long[]> mPatterns = new List<long[]>();
     
     public void Vibrate(long[] pattern, int repeat) {
-        
+        Init();
+        mJVibrator.Call("vibrate", pattern, repeat);
     }
     
     public void Vibrate(long milliseconds, int intensity) {
@@ -58,7 +64,8 @@ public static IntenseVibration Instance {
     }
     
     public void Cancel() {
-        
+        Init();
+        mJVibrator.Call("cancel");
     }
 
     void Start() {

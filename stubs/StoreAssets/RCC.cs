@@ -65,8 +65,11 @@ public class RCC_Camera : MonoBehaviour
 {
 	public RCC_CarControllerV3 playerCar;
 
+	// As in RCC, the camera takes the vehicle registered as the player's (RCC_SceneManager) as its target.
 	private void LateUpdate()
 	{
+		RCC_CarControllerV3 active = RCC_SceneManager.Instance.activePlayerVehicle;
+		if (active != null && active != playerCar) playerCar = active;
 		if (playerCar != null) transform.position = playerCar.transform.position;
 	}
 }
