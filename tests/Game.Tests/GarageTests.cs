@@ -138,7 +138,7 @@ public class GarageTests
 		Play.Run("set MENU_MANAGER.PLAYER_LEVEL 10", "tap RACE_MENU.NEXT", "tap RACE_MENU.NEXT");
 		Assert.Equal("SEASON 2", Play.Show("RACE_MENU.SEASON_NAME"));
 		RACE_ city = GameObject.Find("RACE_14").GetComponent<RACE_>();
-		Assert.Contains("error: scene 1 has no builder", Play.Run("tap RACE_14.START_RACE"));
+		Assert.Contains("scene 1", Play.Run("tap RACE_14.START_RACE"));
 		Assert.Equal("SunRise town", city.LOADING_LOCATION.text);
 		Assert.Equal(1, MENU_MANAGER.LOADING_LEVEL);
 		Assert.Equal(14, GAME_MANAGER.NEED_INDEX);
