@@ -38,6 +38,7 @@ static partial class Scenes
 		villy.CAR_PREFAB = Build.Many(3, i => Build.Prefab("CAR_" + (i + 1)).Add<CAR_MOVE>().gameObject);
 		villy.MAP_PREFAB = Build.Many(3, i => Build.Prefab("MAP_" + (i + 1)).Add<NEXT_TILE>().gameObject);
 		Build.Place<NEXT_TILE>("MAP").gameObject.At(0, -6.885864f, 409.68f);
+		BirdProps();
 	}
 
 	/// <summary>An airplane prefab: it flies by itself; its body is the collider that hurts the bird.</summary>

@@ -89,7 +89,9 @@ static partial class Scenes
 		Build.Place<ENTER_TO>("TO_CITY", e => e.TO_CITY = true);
 		Build.Place<GEAR_PICKUP>("GEAR_PICKUP", tag: "GEAR").gameObject.At(300, 32, 560);
 		Build.Place<HELMET_PICKUP>("HELMET_PICKUP").gameObject.At(330, 32, 600);
-		FarmWorld();
+		MissionPoints(false);
+		RacePoints(false);
+		WorldProps(false);
 	}
 
 	static void CityStatic()
@@ -97,14 +99,15 @@ static partial class Scenes
 		Build.Place<ENTER_TO>("TO_FARM", e => e.TO_FARM = true);
 		Build.Place<GEAR_PICKUP>("GEAR_PICKUP", tag: "GEAR").gameObject.At(350, 32, 680);
 		Build.Place<HELMET_PICKUP>("HELMET_PICKUP").gameObject.At(380, 32, 700);
-		CityWorld();
+		MissionPoints(true);
+		RacePoints(true);
+		WorldProps(true);
 	}
 
 	/// <summary>The car GAME_MANAGER spawns: the menu's car with the minimap the game turns on.</summary>
 	static GameObject GameCar(int index)
 	{
-		GameObject car = Car("PLAYER_CAR_" + (index + 1));
-		car.GetComponent<CUSTOMIZER_>().CAR_INDEX = index + 1;
+		GameObject car = Car("PLAYER_CAR_" + (index + 1), index + 1);
 		car.Add<SickscoreGames.HUDNavigationSystem.HUDNavigationSystem>();
 		return car;
 	}

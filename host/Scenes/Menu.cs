@@ -21,6 +21,7 @@ static partial class Scenes
 		GarageScreens(menu);
 		OptionsScreen(menu);
 		FarmScreen(menu);
+		MenuProps(menu);
 	}
 
 	// The menu scene's cameras fade between screens, with bloom for BLOOMFX.

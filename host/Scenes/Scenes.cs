@@ -25,10 +25,16 @@ static partial class Scenes
 	static partial void OptionsScreen(MENU_MANAGER menu);
 	static partial void FarmScreen(MENU_MANAGER menu);
 
-	// Scene 1: what the jobs, side missions and races add to the GAME object and to the static scenes.
+	// Scene 1: what the jobs, side missions and races add to the GAME object, and what they and the
+	// world's props place in each map's static scene (FARM_STATIC, or CITY_STATIC when city).
 	static partial void Jobs(GameObject game);
 	static partial void Missions(GameObject game);
 	static partial void Races(GameObject game);
-	static partial void FarmWorld();
-	static partial void CityWorld();
+	static partial void MissionPoints(bool city);
+	static partial void RacePoints(bool city);
+	static partial void WorldProps(bool city);
+	// The world's props in the other scenes.
+	static partial void MenuProps(MENU_MANAGER menu);
+	static partial void SchoolProps();
+	static partial void BirdProps();
 }

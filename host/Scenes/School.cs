@@ -71,6 +71,7 @@ static partial class Scenes
 				Build.Place<GUARD_CHECK>("GUARD_CHECK_" + k, parent: guard).gameObject.At(at.x, 0, at.z + 5);
 			}
 		}));
+		SchoolProps();
 	}
 
 	/// <summary>A lesson button: the first of each kind has no lock (its unlock key is never written).</summary>
