@@ -82,6 +82,7 @@ static partial class Scenes
 		Jobs(game);
 		Missions(game);
 		Races(game);
+		Effects(game);
 	}
 
 	static void FarmStatic()

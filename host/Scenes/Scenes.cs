@@ -30,6 +30,7 @@ static partial class Scenes
 	static partial void Jobs(GameObject game);
 	static partial void Missions(GameObject game);
 	static partial void Races(GameObject game);
+	static partial void Effects(GameObject game);
 	static partial void MissionPoints(bool city);
 	static partial void RacePoints(bool city);
 	static partial void WorldProps(bool city);
