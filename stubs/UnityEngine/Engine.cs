@@ -64,12 +64,10 @@ namespace UnityEngine
 		/// <summary>The player's car (or the collider on object by) enters (or, with inside false, leaves) the trigger on that object.</summary>
 		public static void Contact(GameObject trigger, bool inside, GameObject by = null)
 		{
+			by = by ?? GameObject.FindGameObjectWithTag("Player");
+			if (by == null) { Print("error: no player in the scene"); return; }
 			if (inside) { if (!contacts.ContainsKey((trigger, by))) contacts[(trigger, by)] = 0; }
-			else if (contacts.ContainsKey((trigger, by)))
-			{
-				contacts.Remove((trigger, by));
-				if (trigger.live && trigger.activeInHierarchy) SendTrigger(trigger, "OnTriggerExit", by);
-			}
+			else if (contacts.Remove((trigger, by)) && trigger.live && trigger.activeInHierarchy) SendTrigger(trigger, "OnTriggerExit", by);
 		}
 
 		/// <summary>Taps the world for the next frame: the pointer is over that object (or nothing).</summary>
@@ -112,7 +110,7 @@ namespace UnityEngine
 			input?.Invoke();
 			foreach (var (trigger, by) in new List<(GameObject, GameObject)>(contacts.Keys))
 			{
-				if (!trigger.live || !trigger.activeInHierarchy) { contacts.Remove((trigger, by)); continue; }
+				if (!trigger.live || !trigger.activeInHierarchy || !by.live || !by.activeInHierarchy) { contacts.Remove((trigger, by)); continue; }
 				SendTrigger(trigger, contacts[(trigger, by)]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay", by);
 			}
 			foreach (MonoBehaviour mb in Running()) Send(mb, "Update");
@@ -137,9 +135,7 @@ namespace UnityEngine
 
 		static void SendTrigger(GameObject trigger, string message, GameObject by)
 		{
-			GameObject player = by ?? GameObject.FindGameObjectWithTag("Player");
-			if (player == null) { Print("error: no player in the scene"); return; }
-			Collider other = player.GetComponent<Collider>() ?? (Collider)player.AddComponent(typeof(BoxCollider));
+			Collider other = by.GetComponent<Collider>() ?? (Collider)by.AddComponent(typeof(BoxCollider));
 			foreach (Component c in trigger.components.ToArray())
 				if (c is MonoBehaviour mb && mb.enabledFlag && mb.awoken && !mb.destroyed) Send(mb, message, other);
 		}
