@@ -676,15 +676,14 @@ public partial class MEDIC_MANAGER : MonoBehaviour
         }
     }
     /// <summary>
-    /// Saves level and the clamped progress of 1 before clearing progress to 0 in memory; the next
-    /// CLOSE_COMPLETE saves that 0 under the same key.
+    /// Clears progress to 0 before saving level and progress, so the new level starts empty.
     /// </summary>
     IEnumerator NEW_LEVEL()
     {
       
+        GAME_MANAGER.MEDIC_DRIVER_PROGRESS = 0; 
         ES2.Save(GAME_MANAGER.MEDIC_DRIVER_LEVEL, "MEDIC_DRIVER_LEVEL");
         ES2.Save(GAME_MANAGER.MEDIC_DRIVER_PROGRESS, "MEDIC_DRIVER_PROGRESS");
-        GAME_MANAGER.MEDIC_DRIVER_PROGRESS = 0; 
         
         yield return new WaitForSecondsRealtime(3f);
         MEDIC_UI_NEW_LEVEl.SetActive(false);

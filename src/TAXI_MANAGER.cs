@@ -613,15 +613,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Level and progress are saved before progress is reset to 0, so the saved progress is the
-	/// clamped 1 from the finished level.
+	/// Progress is reset to 0 before level and progress are saved, so the new level starts empty.
 	/// </summary>
 	IEnumerator NEW_LEVEL()
 	{
 
+		GAME_MANAGER.TAXI_DRIVER_PROGRESS = 0;
 		ES2.Save<int> (GAME_MANAGER.TAXI_DRIVER_LEVEL, "TAXI_DRIVER_LEVEL");
 		ES2.Save<float> (GAME_MANAGER.TAXI_DRIVER_PROGRESS, "TAXI_DRIVER_PROGRESS");
-		GAME_MANAGER.TAXI_DRIVER_PROGRESS = 0;
 
 		yield return new WaitForSecondsRealtime(3);
 		TAXI_UI_NEW_LEVEl.SetActive (false);

@@ -23,6 +23,7 @@ namespace UnityEngine
 		static readonly List<SceneData> scenes = new List<SceneData>();
 		static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 		static readonly Dictionary<(GameObject trigger, GameObject by), int> contacts = new Dictionary<(GameObject, GameObject), int>();
+		static readonly HashSet<(MonoBehaviour, string)> leftEmpty = new HashSet<(MonoBehaviour, string)>();
 		static SceneData mainScene, building;
 		internal static int loadedLevel = -1;
 		internal static int? pendingLevel;
@@ -60,6 +61,10 @@ namespace UnityEngine
 
 		/// <summary>Makes a prefab asset: outside every scene, never updated, never found.</summary>
 		public static GameObject Prefab(string name) { return new GameObject(name, null); }
+
+		/// <summary>Leaves that reference of a script empty when its scene wakes, as the scene file does.</summary>
+		public static void LeaveEmpty(MonoBehaviour mb, string field) { leftEmpty.Add((mb, field)); }
+		internal static bool LeftEmpty(MonoBehaviour mb, string field) { return leftEmpty.Contains((mb, field)); }
 
 		/// <summary>The player's car (or the collider on object by) enters (or, with inside false, leaves) the trigger on that object.</summary>
 		public static void Contact(GameObject trigger, bool inside, GameObject by = null)
@@ -470,7 +475,7 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray())
 						if (c is MonoBehaviour mb && !IsStandIn(mb.GetType())) Placeholders.Fill(mb);
 			}
-			finally { building = null; }
+			finally { building = null; leftEmpty.Clear(); }
 			List<GameObject> made = objects.GetRange(first, objects.Count - first);
 			scene.awake = true;
 			if (main) mainScene = scene;

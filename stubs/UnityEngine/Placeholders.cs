@@ -16,7 +16,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					if (f.IsInitOnly || f.GetValue(mb) != null) continue;
+					if (f.IsInitOnly || f.GetValue(mb) != null || Engine.LeftEmpty(mb, f.Name)) continue;
 					Type type = f.FieldType;
 					if (type.IsArray && Fillable(type.GetElementType()))
 					{
