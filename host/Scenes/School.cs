@@ -89,6 +89,7 @@ static partial class Scenes
 			s.LEVEL_CANVAS = canvas;
 			s.COMPLETE_UI = Build.Obj("DONE", button, active: false);
 			if (index > 0) s.CLOSE_UI = Build.Obj("LOCK", button);
+			else Engine.LeaveEmpty(s, "CLOSE_UI");
 		});
 	}
 
