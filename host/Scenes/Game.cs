@@ -78,6 +78,8 @@ static partial class Scenes
 			m.ROCK_MUSIC = Station("ROCK");
 		});
 		radio.Add<MUSIC_MANAGER>(m => { m.RADIO_OBJ = radioPanel; m.XP_OBJ = xpBar; });
+		manager.RACE_MANGER_.GetComponent<RACE_MANAGER>().MUSIC_MANAGER = radio;
+		game.GetComponent<TRAFFIC_MANAGER>().MUSIC_MANAGER = radio;
 
 		Jobs(game);
 		Missions(game);

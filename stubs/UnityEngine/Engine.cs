@@ -113,6 +113,9 @@ namespace UnityEngine
 			foreach (var (trigger, by) in new List<(GameObject, GameObject)>(contacts.Keys))
 			{
 				if (!trigger.live || !trigger.activeInHierarchy) { contacts.Remove((trigger, by)); continue; }
+				// A car turned off (or gone) has left the triggers it was in, with no OnTriggerExit, as in Unity.
+				GameObject other = by ?? GameObject.FindGameObjectWithTag("Player");
+				if (contacts[(trigger, by)] > 0 && (other == null || !other.live || !other.activeInHierarchy)) { contacts.Remove((trigger, by)); continue; }
 				SendTrigger(trigger, contacts[(trigger, by)]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay", by);
 			}
 			foreach (MonoBehaviour mb in Running()) Send(mb, "Update");
