@@ -47,7 +47,6 @@ static partial class Scenes
 		race.RACE_AI_CARS = Build.Many(3, i =>
 		{
 			GameObject car = Build.Prefab(i == 0 ? "AI_RACE_CAR" : "AI_RACE_CAR" + (i + 1), "AI_" + (i + 1));
-			car.Add<BoxCollider>();
 			car.Add<RCC_CarControllerV3>();
 			car.Add<RCC_AICarController>(a => a.REAL_SPD = 100);
 			return car;
@@ -61,7 +60,6 @@ static partial class Scenes
 		traffic.TRAFFIC_CAR = Build.Many(3, i =>
 		{
 			GameObject car = Build.Prefab("TRAFFIC_CAR_" + (i + 1), "TRAFFIC");
-			car.Add<BoxCollider>();
 			car.Add<Rigidbody>();
 			car.Add<TRAFFIC_MOVE>();
 			return car;
@@ -78,7 +76,6 @@ static partial class Scenes
 	static void RacePoint(GameObject map, int index, float x, float z, int first, int second, int third, System.Action<RACE_TRIGGER> kind)
 	{
 		GameObject go = Build.Obj("RACE_POINT_" + index, map).At(x, 32, z);
-		go.Add<BoxCollider>();
 		RACE_TRIGGER point = go.Add<RACE_TRIGGER>(kind);
 		if (point.TRAFFIC_RACE) go.name = "RACE_TRAFFIC_POINT_" + index;
 		point.INDEX = index;
@@ -133,8 +130,6 @@ static partial class Scenes
 		GameObject[] cars = Build.Many(3, i =>
 		{
 			GameObject car = Build.Prefab("AI_CAR_" + (i + 1), "TRAFFIC");
-			car.Add<BoxCollider>();
-			car.Add<Rigidbody>();
 			car.Add<MeshRenderer>();
 			car.Add<AI_Traffic_Car_PRO>();
 			car.Add<AI_TYPE_RANDOM>();
