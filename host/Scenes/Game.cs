@@ -60,8 +60,13 @@ static partial class Scenes
 		game.Add<MEDIC_MANAGER>();
 		game.Add<COP_MANAGER>();
 		game.Add<TRAFFIC_MANAGER>(t => { t.RCC_CAMERA = camera; t.RCC_Camera = follow; t.LOADING_CANVAS = loading; });
+		// Each map's 3D points (races, side missions), which the managers hide and show.
+		GameObject points = Build.Obj("RACE_POINTS");
+		manager.RACE3D_POINTS_FARM = Build.Obj("RACE3D_POINTS_FARM", points);
+		manager.RACE3D_POINTS_CITY = Build.Obj("RACE3D_POINTS_CITY", points);
 		manager.RACE_MANGER_ = Build.Place<RACE_MANAGER>("RACE_MANAGER", r =>
 		{
+			r.RACE_POINTS = points;
 			r.GAME_MANAGER_ = game;
 			r.TRAFFIC_OBJ = game;
 			r.RCC_CAMERA = camera;
@@ -78,6 +83,8 @@ static partial class Scenes
 			m.ROCK_MUSIC = Station("ROCK");
 		});
 		radio.Add<MUSIC_MANAGER>(m => { m.RADIO_OBJ = radioPanel; m.XP_OBJ = xpBar; });
+		manager.RACE_MANGER_.GetComponent<RACE_MANAGER>().MUSIC_MANAGER = radio;
+		game.GetComponent<TRAFFIC_MANAGER>().MUSIC_MANAGER = radio;
 
 		Jobs(game);
 		Missions(game);

@@ -115,7 +115,7 @@ namespace UnityEngine
 			input?.Invoke();
 			foreach (var (trigger, by) in new List<(GameObject, GameObject)>(contacts.Keys))
 			{
-				if (!trigger.live || !trigger.activeInHierarchy || !by.live || !by.activeInHierarchy) { contacts.Remove((trigger, by)); continue; }
+				if (!trigger.live || !trigger.activeInHierarchy || !by.live || !by.activeInHierarchy) { contacts.Remove((trigger, by)); continue; } // a collider gone has left, with no OnTriggerExit, as in Unity
 				SendTrigger(trigger, contacts[(trigger, by)]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay", by);
 			}
 			foreach (MonoBehaviour mb in Running()) Send(mb, "Update");
@@ -142,7 +142,7 @@ namespace UnityEngine
 		{
 			Collider other = by.GetComponent<Collider>() ?? (Collider)by.AddComponent(typeof(BoxCollider));
 			foreach (Component c in trigger.components.ToArray())
-				if (c is MonoBehaviour mb && mb.enabledFlag && mb.awoken && !mb.destroyed) Send(mb, message, other);
+				if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed) Send(mb, message, other);
 		}
 
 		internal static void Fault(string where, Exception e)
