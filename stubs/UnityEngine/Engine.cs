@@ -178,6 +178,9 @@ namespace UnityEngine
 				Send(mb, "Awake");
 			}
 			if (mb.enabledFlag && !mb.destroyed && mb.go.activeInHierarchy) Signal(mb, true);
+			// Nothing is drawn: an enabled renderer that wakes is taken as seen by the camera.
+			foreach (Component c in mb.go.components.ToArray())
+				if (c is Renderer r && r.enabled && !mb.destroyed && mb.go.activeInHierarchy) { Send(mb, "OnBecameVisible"); break; }
 		}
 
 		// OnEnable and OnDisable alternate, as in Unity, also when an OnEnable or OnDisable
