@@ -135,9 +135,7 @@ static partial class Scenes
 		GameObject black = Build.Obj("BLACK_FX", manager.RCC_CAMERA, active: false);
 		black.Add<SpriteRenderer>();
 		black.Add<FX_BLACKSCREEN>();
-		game.GetComponent<MEDIC_MANAGER>().BLACK_FX = black;
-		TAXI_MANAGER taxi = game.GetComponent<TAXI_MANAGER>();
-		if (taxi.BLACK_FX == null) taxi.BLACK_FX = black;
+		game.GetComponent<MEDIC_MANAGER>().BLACK_FX = game.GetComponent<TAXI_MANAGER>().BLACK_FX = black;
 		GameObject green = Build.Obj("GREEN_FX", manager.RCC_CAMERA, active: false);
 		green.Add<SpriteRenderer>();
 		green.Add<FX_GREENSCREEN>();
