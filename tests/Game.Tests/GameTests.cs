@@ -11,16 +11,8 @@ public class GameTests
 	/// <summary>A new save with the taxi bought, the given keys, then PLAY from the main menu.</summary>
 	static GAME_MANAGER Play1(params (string key, object value)[] save)
 	{
-		GAME_MANAGER.START_RACE_FROM_MENU = false;
-		GAME_MANAGER.RESTORE_RACE = false;
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
-		RCC_CarControllerV3.SPEED = 0;
 		AndroidJavaObject.Calls.Clear();
-		Play.FirstRun();
-		ES2.Save(1, "CAR1");
-		foreach (var (key, value) in save)
-			if (value is float f) ES2.Save(f, key); else ES2.Save((int)value, key);
-		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1"));
+		Play.Game(save);
 		return Object.FindObjectOfType<GAME_MANAGER>();
 	}
 

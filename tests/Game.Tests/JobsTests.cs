@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -12,15 +13,8 @@ public class JobsTests
 		TAXI_MANAGER.PASSENGER_PICKUP = TAXI_MANAGER.PASSENGER_COMPLETE = TAXI_MANAGER.PASSENGER_HIT = TAXI_MANAGER.PASSENGER_FAIL = false;
 		MEDIC_MANAGER.PASSENGER_PICKUP = MEDIC_MANAGER.PASSENGER_COMPLETE = MEDIC_MANAGER.PASSENGER_HIT = MEDIC_MANAGER.PASSENGER_FAIL = false;
 		COP_MANAGER.PASSENGER_PICKUP = COP_MANAGER.PASSENGER_COMPLETE = COP_MANAGER.PASSENGER_HIT = COP_MANAGER.PASSENGER_FAIL = COP_MANAGER.NEAR = false;
-		GAME_MANAGER.START_RACE_FROM_MENU = GAME_MANAGER.RESTORE_RACE = GAME_MANAGER.IN_RACE = GAME_MANAGER.IN_MISSION = false;
-		MENU_MANAGER.LOADING_LEVEL = 0;
-		RCC_CarControllerV3.SPEED = 0;
-		Play.FirstRun();
-		ES2.Save(1, "CAR1");
-		foreach (string job in new[] { "TAXI", "MEDIC", "COP" }) ES2.Save(licences ? 1 : 0, job + "_LICENSE");
-		ES2.Save(System.DateTime.Now.Day, "DAILY_MISSION_DAY");
-		foreach (var (key, value) in save)
-			if (value is float f) ES2.Save(f, key); else if (value is string s) ES2.Save(s, key); else ES2.Save((int)value, key);
+		int licence = licences ? 1 : 0;
+		Play.GameSave(save.Concat(new (string, object)[] { ("TAXI_LICENSE", licence), ("MEDIC_LICENSE", licence), ("COP_LICENSE", licence), ("DAILY_MISSION_DAY", System.DateTime.Now.Day) }).ToArray());
 		Assert.Contains("scene 1", Play.Run("seed 5", "tap MENU_MANAGER.PLAY_BUTTON", "wait 1"));
 	}
 

@@ -8,17 +8,11 @@ using Xunit;
 public class MissionsTests
 {
 	/// <summary>A new save with the given keys, then PLAY from the main menu (the farm).</summary>
-	static void Play1(params (string key, int value)[] save)
+	static void Play1(params (string key, object value)[] save)
 	{
-		GAME_MANAGER.START_RACE_FROM_MENU = false;
-		GAME_MANAGER.RESTORE_RACE = false;
 		GAME_MANAGER.SHOW_WORD = GAME_MANAGER.SHOW_WORD_TODAY = false;
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 		MISSION_MANAGER.ADD_PROGRESS = 0;
-		RCC_CarControllerV3.SPEED = 0;
-		Play.FirstRun();
-		foreach (var (key, value) in save) ES2.Save(value, key);
-		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1"));
+		Play.Game(save);
 	}
 
 	[Fact]

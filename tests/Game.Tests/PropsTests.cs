@@ -9,18 +9,10 @@ using Xunit;
 public class PropsTests
 {
 	/// <summary>A first-run save with the taxi and the given keys, then PLAY from the main menu.</summary>
-	static void Play1(params (string key, int value)[] save)
+	static void Play1(params (string key, object value)[] save)
 	{
-		GAME_MANAGER.START_RACE_FROM_MENU = false;
-		GAME_MANAGER.RESTORE_RACE = false;
-		GAME_MANAGER.IN_RACE = false;
 		GAME_MANAGER.DEVIL_TIMER = 0;
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
-		RCC_CarControllerV3.SPEED = 0;
-		Play.FirstRun();
-		ES2.Save(1, "CAR1");
-		foreach (var (key, value) in save) ES2.Save(value, key);
-		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1"));
+		Play.Game(save);
 	}
 
 	[Fact]

@@ -10,16 +10,8 @@ public class RacesTests
 	/// <summary>A new save with the taxi, the race tutorials seen, a "win 3 races" daily goal and those races won.</summary>
 	static void NewSave(params string[] won)
 	{
-		GAME_MANAGER.START_RACE_FROM_MENU = false;
-		GAME_MANAGER.RESTORE_RACE = false;
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 		COP_MANAGER.NEAR = false;
-		RCC_CarControllerV3.SPEED = 0;
-		Play.FirstRun();
-		ES2.Save(1, "CAR1");
-		for (int i = 17; i <= 20; i++) ES2.Save(1, "TUTORIAL_" + i);
-		ES2.Save("WIN_RACES", "DAILY_MISSION_2_TYPE");
-		ES2.Save(3, "DAILY_MISSION_2_NEED");
+		Play.GameSave(("TUTORIAL_17", 1), ("TUTORIAL_18", 1), ("TUTORIAL_19", 1), ("TUTORIAL_20", 1), ("DAILY_MISSION_2_TYPE", "WIN_RACES"), ("DAILY_MISSION_2_NEED", 3));
 		foreach (string key in won) ES2.Save(1, key);
 	}
 
