@@ -159,7 +159,7 @@ public static class Shell
 				Button b = Engine.Components(go).OfType<Button>().FirstOrDefault();
 				return (go.activeInHierarchy ? "active" : "inactive") + (b == null ? "" : b.interactable ? ", interactable" : ", not interactable");
 			case float f: return f.ToString("0.####", CultureInfo.InvariantCulture);
-			case Array a: return "[" + string.Join(", ", a.Cast<object>().Select(Format)) + "]";
+			case System.Collections.IList a: return "[" + string.Join(", ", a.Cast<object>().Select(Format)) + "]";
 			default: return Convert.ToString(v, CultureInfo.InvariantCulture);
 		}
 	}

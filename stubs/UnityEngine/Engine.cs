@@ -72,7 +72,7 @@ namespace UnityEngine
 			by = by ?? GameObject.FindGameObjectWithTag("Player");
 			if (by == null) { Print("error: no player in the scene"); return; }
 			if (inside) { if (!contacts.ContainsKey((trigger, by))) contacts[(trigger, by)] = 0; }
-			else if (contacts.Remove((trigger, by)) && trigger.live && trigger.activeInHierarchy) SendTrigger(trigger, "OnTriggerExit", by);
+			else if (contacts.Remove((trigger, by)) && trigger.live && trigger.activeInHierarchy && !Disabled(trigger) && !Disabled(by)) SendTrigger(trigger, "OnTriggerExit", by);
 		}
 
 		/// <summary>Taps the world for the next frame: the pointer is over that object (or nothing).</summary>
@@ -116,6 +116,7 @@ namespace UnityEngine
 			foreach (var (trigger, by) in new List<(GameObject, GameObject)>(contacts.Keys))
 			{
 				if (!trigger.live || !trigger.activeInHierarchy || !by.live || !by.activeInHierarchy) { contacts.Remove((trigger, by)); continue; } // a collider gone has left, with no OnTriggerExit, as in Unity
+				if (Disabled(trigger) || Disabled(by)) { contacts[(trigger, by)] = 0; continue; } // a disabled collider gets no trigger message; enabled again, it enters anew
 				SendTrigger(trigger, contacts[(trigger, by)]++ == 0 ? "OnTriggerEnter" : "OnTriggerStay", by);
 			}
 			foreach (MonoBehaviour mb in Running()) Send(mb, "Update");
@@ -136,6 +137,12 @@ namespace UnityEngine
 						if (c is MonoBehaviour mb && mb.awoken) list.Add(mb);
 			foreach (MonoBehaviour mb in list)
 				if (!mb.destroyed && mb.go.activeInHierarchy && (mb.enabledFlag || mb.coroutines.Count > 0)) yield return mb;
+		}
+
+		static bool Disabled(GameObject go)
+		{
+			Collider collider = go.GetComponent<Collider>();
+			return collider != null && !collider.enabled;
 		}
 
 		static void SendTrigger(GameObject trigger, string message, GameObject by)

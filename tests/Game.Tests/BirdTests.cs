@@ -49,6 +49,9 @@ public class BirdTests
 		Play.Run("wait 1");
 		Assert.Equal(1f, Villy.FILL.fillAmount);
 		Assert.Equal("inactive", Play.Show("VILLY_MANAGMENT.FINISH_UI"));
+		// Its body's collider is off now: meeting it again after the spin ends nothing.
+		Play.Run("leave BODY", "enter BODY", "wait 1.2");
+		Assert.Equal("inactive", Play.Show("VILLY_MANAGMENT.FINISH_UI"));
 
 		// The camera moves on, and each tile it enters lays the next one 302 further.
 		Assert.True(Camera.main.transform.position.x < -150);

@@ -32,7 +32,7 @@ public class GameTests
 		Assert.Equal(14, GAME_MANAGER.TRAFFIC_MAXIMUM);
 		Assert.Equal(230f, Camera.main.farClipPlane);
 		Assert.True(Object.FindObjectOfType<ENTER_TO>().TO_CITY);
-		Assert.Contains("Call(vibrate, 1)", AndroidJavaObject.Calls);
+		Assert.Contains("Call(vibrate, 1)", Play.Show("AndroidJavaObject.Calls"));
 		Play.Run("wait 2");
 		Assert.Equal("active", Play.Show("MUSIC_MANAGER.STOP_BUTTON"));
 		Assert.Empty(Engine.Errors);
