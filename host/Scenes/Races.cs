@@ -3,9 +3,10 @@
 // menu loads no static scene; the race courses (RACE_MANAGER.RACE_PREFAB) and the rival cars; the
 // traffic race's prefabs and its additive TRAFFIC scene; the open-world traffic spawners (TRAFFIC_POINT,
 // TRAFFIC_POINT1) in FARM_STATIC and CITY_STATIC.
-// Farm: AI circuit 0 (2 laps), AI sprint 1, time race 2, speed race 3, traffic race 0. City: AI sprint
-// 14, traffic race 11. Indices match the menu's seasons (farm 0-13 and traffic 0-10, city 14-27 and
-// traffic 11-20).
+// A point for every race the menu offers (RACE_0..82, RACE_TRAFFIC0..61), on the map its menu season
+// loads (host/Scenes/Garage.cs: seasons 1, 3 and 5 the farm, 2, 4 and 6 the city). Kinds take turns
+// by index: AI circuit (2 laps), AI sprint, time race, speed race. Prizes grow by season, as do
+// traffic distances (1000 in season 1 to 6000 in season 6).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,24 +23,32 @@ static partial class Scenes
 
 		GameObject farm = traffic.RACEPOINTS = manager.RACE3D_POINTS_FARM;
 		GameObject city = traffic.RACEPOINTS2 = manager.RACE3D_POINTS_CITY;
-		RacePoint(farm, 0, 330, 560, 1000, 600, 300, t => { t.AI_RACE = true; t.RACE_CIRCUIT = true; t.RACE_CIRCUIT_LAPS = 2; });
-		RacePoint(farm, 1, 420, 620, 800, 500, 250, t => { t.AI_RACE = true; t.RACE_SPRINT = true; });
-		RacePoint(farm, 2, 260, 700, 700, 0, 0, t => t.TIME_RACE = true);
-		RacePoint(farm, 3, 500, 450, 900, 0, 0, t => t.SPEED_RACE = true);
-		RacePoint(farm, 0, 300, 420, 1000, 0, 0, t => { t.TRAFFIC_RACE = true; t.TRAFFIC_DISTANCE = 1000; });
-		RacePoint(city, 14, 360, 700, 1200, 700, 350, t => { t.AI_RACE = true; t.RACE_SPRINT = true; });
-		RacePoint(city, 11, 520, 580, 1500, 0, 0, t => { t.TRAFFIC_RACE = true; t.TRAFFIC_DISTANCE = 2000; });
+		race.RACE_PREFAB = new GameObject[83];
+		int[] first = { 1000, 800, 700, 900 }, checkpoints = { 6, 5, 4, 2 };
+		System.Action<RACE_TRIGGER>[] kinds =
+		{
+			t => { t.AI_RACE = true; t.RACE_CIRCUIT = true; t.RACE_CIRCUIT_LAPS = 2; },
+			t => { t.AI_RACE = true; t.RACE_SPRINT = true; },
+			t => t.TIME_RACE = true,
+			t => t.SPEED_RACE = true,
+		};
+		for (int i = 0; i < 83; i++)
+		{
+			int k = i % 4, season = i * 6 / 83, prize = first[k] + 500 * season;
+			float x = 330 + 90 * (i % 10), z = 560 + 60 * i;
+			RacePoint(season % 2 == 1 ? city : farm, i, x, z, prize, k < 2 ? prize * 3 / 5 : 0, k < 2 ? prize * 3 / 10 : 0, kinds[k]);
+			race.RACE_PREFAB[i] = Course(i, x, z + 40, checkpoints[k], k == 2, k == 3, k == 0);
+		}
+		for (int i = 0; i < 62; i++)
+		{
+			int season = i * 6 / 62;
+			RacePoint(season % 2 == 1 ? city : farm, i, 300 + 90 * (i % 10), 420 + 60 * i, 1000 + 500 * season, 0, 0, t => { t.TRAFFIC_RACE = true; t.TRAFFIC_DISTANCE = 1000 * (season + 1); });
+		}
 
 		race.RACE_UI = Build.Place<RACE_UI>("RACE_UI", active: false).gameObject;
 		race.FINISH_UI = Build.Obj("FINISH_UI", active: false);
 		race.FALIED_UI = Build.Obj("FALIED_UI", active: false);
 		race.COINS_MANAGER = manager.COINS_MANAGER_FARM;
-		race.RACE_PREFAB = new GameObject[15];
-		race.RACE_PREFAB[0] = Course(0, 330, 600, 6, false, false, true);
-		race.RACE_PREFAB[1] = Course(1, 420, 660, 5, false, false, false);
-		race.RACE_PREFAB[2] = Course(2, 260, 740, 4, true, false, false);
-		race.RACE_PREFAB[3] = Course(3, 500, 490, 2, false, true, false);
-		race.RACE_PREFAB[14] = Course(14, 360, 740, 5, false, false, false);
 		race.RACE_AI_CARS = Build.Many(3, i =>
 		{
 			GameObject car = Build.Prefab(i == 0 ? "AI_RACE_CAR" : "AI_RACE_CAR" + (i + 1), "AI_" + (i + 1));

@@ -165,4 +165,18 @@ public class RacesTests
 		Assert.Contains("scene 0", Play.Run("tap RACE_MANAGER.CLOSE_RACE_UI", "wait 0.5"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void ARaceBeyondTheOldSamplesStartedFromTheMenuIsOfferedAtItsPointAndCanBeWon()
+	{
+		NewSave();
+		Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_RACESMENU", "wait 0.1", "tap RACE_5.START_RACE", "wait 1");
+		Assert.Equal(new Vector3(780, 33, 860), Car());
+		StartRace("RACE_POINT_5");
+		Assert.Equal("SPRINT RACE", Play.Show("RACE_UI.RACE_TYPE"));
+		Play.Run(Pass("enter", "CHEKPOINT_0", "CHEKPOINT_1", "CHEKPOINT_2", "CHEKPOINT_3", "CHEKPOINT_4", "FINISH_LINE").Append("wait 5").ToArray());
+		Assert.Equal("active", Play.Show("RACE_MANAGER.FINISH_UI"));
+		Assert.Equal("1", Play.Show("RACE_5"));
+		Assert.Empty(Engine.Errors);
+	}
 }
