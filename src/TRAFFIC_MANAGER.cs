@@ -173,6 +173,8 @@ public class TRAFFIC_MANAGER : MonoBehaviour
         CLOCK_FILL.fillAmount = 1f;
         FUEL_FILL.fillAmount = 1f;
         ADD_MONEY = 0;
+        TIMER_MONEY_ACS = 0;
+        FINISH_CLOSE.interactable = false;
         ALL_MONEY = RACE_TRIGGER._1ST_AWARD_;
         // The finish is 500 units past the set distance; DISTANCE is measured from z = -1700, so
         // the finish is at z = _TRAFFIC_DISTANCE - 1200.

@@ -59,7 +59,7 @@ static partial class Scenes
 
 		traffic.RACE_FALIED_UI = Build.Obj("RACE_FALIED_UI", active: false);
 		traffic.RACE_COMPLETE_UI = Build.Obj("RACE_COMPLETE_UI", active: false);
-		// Locked until the prize is counted in (the race manager locks its own in code).
+		// Locked until the prize is counted in (each race start locks it again in code).
 		traffic.FINISH_CLOSE = Build.Place<Button>("FINISH_CLOSE", b => b.interactable = false, traffic.RACE_COMPLETE_UI);
 		traffic.ROAD_PREFAB = Build.Many(4, i => Road(i == 0 ? "ROAD_GAS" : "ROAD_" + i, i == 0));
 		traffic.TRAFFIC_CAR = Build.Many(3, i =>

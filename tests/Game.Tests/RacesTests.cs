@@ -114,7 +114,7 @@ public class RacesTests
 	}
 
 	[Fact]
-	public void TheTrafficRaceBuildsTheRoadAheadAndPassingTheDistanceWins()
+	public void TheTrafficRaceBuildsTheRoadAheadAndEachWinIsSaved()
 	{
 		Play1();
 		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5");
@@ -133,6 +133,10 @@ public class RacesTests
 		Assert.Null(GameObject.Find("ROAD_START"));
 		Assert.NotNull(GameObject.Find("TO_CITY"));
 		Assert.Equal("inactive", Play.Show("RACE_TRAFFIC_POINT_0.gameObject"));
+		Play.Run("enter RACE_TRAFFIC_POINT_1", "wait 0.2", "leave RACE_TRAFFIC_POINT_1", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5",
+			"tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 20");
+		Assert.Equal("1", Play.Show("RACE_TRAFFIC1"));
+		Assert.Equal("5500", Play.Show("PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
 
