@@ -7,6 +7,7 @@
 // loads (host/Scenes/Garage.cs: seasons 1, 3 and 5 the farm, 2, 4 and 6 the city). Kinds take turns
 // by index: AI circuit (2 laps), AI sprint, time race, speed race. Prizes grow by season, as do
 // traffic distances (1000 in season 1 to 6000 in season 6).
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -75,6 +76,10 @@ static partial class Scenes
 		traffic.GUARD_PREFAB.Add<GUARD>();
 		traffic.COIN_PREFAB = Build.Prefab("COIN", "COIN2");
 		traffic.NITRO_PREFAB = Build.Prefab("NITRO", "NUTRO");
+		// What the car drives past goes once it is 70 behind; not a road piece, placed at its start,
+		// which the car is still on then.
+		foreach (GameObject passed in traffic.TRAFFIC_CAR.Concat(new[] { traffic.TIME_PREFAB, traffic.GUARD_PREFAB, traffic.COIN_PREFAB, traffic.NITRO_PREFAB }))
+			passed.Add<TRAFFIC_DESTROYS>();
 	}
 
 	/// <summary>A race point; x and z its place, the y of each start position the heading.</summary>

@@ -114,7 +114,7 @@ public class RacesTests
 	}
 
 	[Fact]
-	public void TheTrafficRaceBuildsTheRoadAheadAndEachWinIsSaved()
+	public void TheTrafficRaceBuildsTheRoadAheadRemovesWhatItPassedAndEachWinIsSaved()
 	{
 		Play1();
 		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5");
@@ -123,8 +123,10 @@ public class RacesTests
 		Assert.Null(GameObject.Find("TO_CITY"));
 		Play.Run("tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 8");
 		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("ROAD_") && go.name.EndsWith("(Clone)") && go.transform.position.z == -1700 + 564.2f);
-		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("TRAFFIC_CAR_"));
+		GameObject[] passed = Engine.AllLive().Where(go => go.name.StartsWith("TRAFFIC_CAR_") && go.transform.position.z < Car().z - 70).ToArray();
+		Assert.NotEmpty(passed);
 		Play.Run("wait 12");
+		Assert.DoesNotContain(Engine.AllLive(), passed.Contains);
 		Assert.Equal("active", Play.Show("TRAFFIC_MANAGER.RACE_COMPLETE_UI"));
 		Assert.Equal("1", Play.Show("RACE_TRAFFIC0"));
 		Assert.Equal("4500", Play.Show("PLAYER_MONEY"));
