@@ -78,38 +78,38 @@ public partial class RACE_TRIGGER : MonoBehaviour
 				RACE_TRIGGER._TRAFFIC_DISTANCE = this.TRAFFIC_DISTANCE - 500;
 			}
 			RACE_TRIGGER._INDEX = this.INDEX;
+			RACE_TRIGGER._1ST_AWARD_ = this._1ST_AWARD;
+			RACE_TRIGGER._2ST_AWARD_ = this._2ST_AWARD;
+			RACE_TRIGGER._3ST_AWARD_ = this._3ST_AWARD;
 			if (this.TRAFFIC_RACE)
 			{
-				// A repeated race pays half. These fields are halved in place, so each new entry
-				// halves them again until the object is reloaded.
+				// A repeated race pays half: the prizes handed on are halved, once each offer; the
+				// point's own fields keep their values.
 				if (ES2.Load<int>("RACE_TRAFFIC" + this.INDEX) == 1)
 				{
-					this._1ST_AWARD /= 2;
+					RACE_TRIGGER._1ST_AWARD_ /= 2;
 				}
 			}
 			else
 			{
 				if (ES2.Load<int>("RACE_" + this.INDEX) == 1)
 				{
-					this._1ST_AWARD /= 2;
-					this._2ST_AWARD /= 2;
-					this._3ST_AWARD /= 2;
+					RACE_TRIGGER._1ST_AWARD_ /= 2;
+					RACE_TRIGGER._2ST_AWARD_ /= 2;
+					RACE_TRIGGER._3ST_AWARD_ /= 2;
 				}
 				// Saved value 2 or 3 halves only the places from that one down; e.g. 2 keeps the
 				// first prize whole.
 				if (ES2.Load<int>("RACE_" + this.INDEX) == 2)
 				{
-					this._2ST_AWARD /= 2;
-					this._3ST_AWARD /= 2;
+					RACE_TRIGGER._2ST_AWARD_ /= 2;
+					RACE_TRIGGER._3ST_AWARD_ /= 2;
 				}
 				if (ES2.Load<int>("RACE_" + this.INDEX) == 3)
 				{
-					this._3ST_AWARD /= 2;
+					RACE_TRIGGER._3ST_AWARD_ /= 2;
 				}
 			}
-			RACE_TRIGGER._1ST_AWARD_ = this._1ST_AWARD;
-			RACE_TRIGGER._2ST_AWARD_ = this._2ST_AWARD;
-			RACE_TRIGGER._3ST_AWARD_ = this._3ST_AWARD;
 			RACE_TRIGGER._PLAYER_POSITION = this.PLAYER_POSITION;
 			RACE_TRIGGER._AI1_POSITION = this.AI1_POSITION;
 			RACE_TRIGGER._AI2_POSITION = this.AI2_POSITION;

@@ -52,6 +52,21 @@ public class RacesTests
 	}
 
 	[Fact]
+	public void ARaceFinishedSecondPaysHalfItsSecondAndThirdPrizesAtEveryOffer()
+	{
+		NewSave();
+		ES2.Save(2, "RACE_0");
+		Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1");
+		for (int offer = 0; offer < 3; offer++)
+		{
+			Play.Run("enter RACE_POINT_0", "wait 0.2");
+			Assert.Equal(new[] { "1000", "300", "150" }, new[] { "_1ST_AWARD", "_2ST_AWARD", "_3ST_AWARD" }.Select(f => Play.Show("RACE_UI." + f)));
+			Play.Run("tap RACE_MANAGER.CLOSE_RACE_UI", "leave RACE_POINT_0");
+		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AnAiCircuitCountsCheckpointsInOrderReturnsTheCarAndPaysTheWinner()
 	{
 		Play1();
