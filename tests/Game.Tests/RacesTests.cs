@@ -52,6 +52,21 @@ public class RacesTests
 	}
 
 	[Fact]
+	public void ARaceFinishedSecondPaysHalfItsSecondAndThirdPrizesAtEveryOffer()
+	{
+		NewSave();
+		ES2.Save(2, "RACE_0");
+		Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1");
+		for (int offer = 0; offer < 3; offer++)
+		{
+			Play.Run("enter RACE_POINT_0", "wait 0.2");
+			Assert.Equal(new[] { "1000", "300", "150" }, new[] { "_1ST_AWARD", "_2ST_AWARD", "_3ST_AWARD" }.Select(f => Play.Show("RACE_UI." + f)));
+			Play.Run("tap RACE_MANAGER.CLOSE_RACE_UI", "leave RACE_POINT_0");
+		}
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AnAiCircuitCountsCheckpointsInOrderReturnsTheCarAndPaysTheWinner()
 	{
 		Play1();
@@ -114,7 +129,7 @@ public class RacesTests
 	}
 
 	[Fact]
-	public void TheTrafficRaceBuildsTheRoadAheadAndPassingTheDistanceWins()
+	public void TheTrafficRaceBuildsTheRoadAheadRemovesWhatItPassedAndEachWinIsSaved()
 	{
 		Play1();
 		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5");
@@ -123,8 +138,10 @@ public class RacesTests
 		Assert.Null(GameObject.Find("TO_CITY"));
 		Play.Run("tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 8");
 		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("ROAD_") && go.name.EndsWith("(Clone)") && go.transform.position.z == -1700 + 564.2f);
-		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("TRAFFIC_CAR_"));
+		GameObject[] passed = Engine.AllLive().Where(go => go.name.StartsWith("TRAFFIC_CAR_") && go.transform.position.z < Car().z - 70).ToArray();
+		Assert.NotEmpty(passed);
 		Play.Run("wait 12");
+		Assert.DoesNotContain(Engine.AllLive(), passed.Contains);
 		Assert.Equal("active", Play.Show("TRAFFIC_MANAGER.RACE_COMPLETE_UI"));
 		Assert.Equal("1", Play.Show("RACE_TRAFFIC0"));
 		Assert.Equal("4500", Play.Show("PLAYER_MONEY"));
@@ -133,6 +150,10 @@ public class RacesTests
 		Assert.Null(GameObject.Find("ROAD_START"));
 		Assert.NotNull(GameObject.Find("TO_CITY"));
 		Assert.Equal("inactive", Play.Show("RACE_TRAFFIC_POINT_0.gameObject"));
+		Play.Run("enter RACE_TRAFFIC_POINT_1", "wait 0.2", "leave RACE_TRAFFIC_POINT_1", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5",
+			"tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 20");
+		Assert.Equal("1", Play.Show("RACE_TRAFFIC1"));
+		Assert.Equal("5500", Play.Show("PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -163,6 +184,20 @@ public class RacesTests
 		Play.Run("enter RACE_POINT_1", "wait 0.2");
 		Assert.Equal("SPRINT RACE", Play.Show("RACE_UI.RACE_TYPE"));
 		Assert.Contains("scene 0", Play.Run("tap RACE_MANAGER.CLOSE_RACE_UI", "wait 0.5"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ARaceBeyondTheOldSamplesStartedFromTheMenuIsOfferedAtItsPointAndCanBeWon()
+	{
+		NewSave();
+		Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_RACESMENU", "wait 0.1", "tap RACE_5.START_RACE", "wait 1");
+		Assert.Equal(new Vector3(780, 33, 860), Car());
+		StartRace("RACE_POINT_5");
+		Assert.Equal("SPRINT RACE", Play.Show("RACE_UI.RACE_TYPE"));
+		Play.Run(Pass("enter", "CHEKPOINT_0", "CHEKPOINT_1", "CHEKPOINT_2", "CHEKPOINT_3", "CHEKPOINT_4", "FINISH_LINE").Append("wait 5").ToArray());
+		Assert.Equal("active", Play.Show("RACE_MANAGER.FINISH_UI"));
+		Assert.Equal("1", Play.Show("RACE_5"));
 		Assert.Empty(Engine.Errors);
 	}
 }
