@@ -155,6 +155,7 @@ public static class Shell
 			case Scrollbar s: return Format(s.value);
 			case Image i: return Format(i.fillAmount);
 			case InputField f: return f.text;
+			case Button button: return Format(button.gameObject);
 			case GameObject go:
 				Button b = Engine.Components(go).OfType<Button>().FirstOrDefault();
 				return (go.activeInHierarchy ? "active" : "inactive") + (b == null ? "" : b.interactable ? ", interactable" : ", not interactable");
