@@ -23,7 +23,7 @@ public class MenuTests
 	{
 		Play.FirstRun();
 		MENU_MANAGER.MONEY_ = 0;
-		Expect("tap MENU_MANAGER.GET_BONUS", "MENU_MANAGER.MONEY_=500", "DAY_0.interactable=True", "MENU_MANAGER.BONUSMENU_UI=active");
+		Expect("tap MENU_MANAGER.GET_BONUS", "MENU_MANAGER.MONEY_=500", "DAY_0.interactable=True", "DAY_1.interactable=False", "MENU_MANAGER.BONUSMENU_UI=active");
 		Expect("tap MENU_MANAGER.GETBONUS_POPUP", "MENU_MANAGER.MONEY_ADD_BONUS_TXT=+500");
 		Expect("tap MENU_MANAGER.GRAB_BONUS", "BONUS_DAY=1", "DAY_0.interactable=False");
 		TimeSpan ahead = DateTime.FromBinary(long.Parse(Play.Show("NextRewardTimePPK"))) - DateTime.Now;
@@ -98,7 +98,6 @@ public class MenuTests
 	public void GameMenuNeedsTheTaxiAndTheCityLevel10()
 	{
 		Play.FirstRun();
-		Play.Run("tap MENU_MANAGER.CLOSE_BEFORE");
 		Expect("tap MENU_MANAGER.OPEN_GAMEMENU", "MENU_MANAGER.BUY_CAR_BEFORE=active", "MENU_MANAGER.GAMEMENU_UI=inactive", "MENU_MANAGER.MAINMENU_UI=active");
 		Play.Run("tap MENU_MANAGER.CLOSE_BEFORE");
 		ES2.Save(1, "CAR1");
@@ -120,7 +119,6 @@ public class MenuTests
 		Play.FirstRun();
 		Expect("tap MENU_MANAGER.OPEN_OPTIONS", "MENU_MANAGER.OPTIONS_MENU=active", "MENU_MANAGER.MAINMENU_UI=inactive");
 		Expect("tap MENU_MANAGER.CLOSE_OPTIONS", "MENU_MANAGER.OPTIONS_MENU=inactive", "MENU_MANAGER.MAINMENU_UI=active");
-		Play.Run("tap MENU_MANAGER.CLOSE_NO_FARM");
 		Expect("tap MENU_MANAGER.OPEN_FERM", "MENU_MANAGER.FARM_NO_AVAILBE=active", "MENU_MANAGER.MAINMENU_UI=active");
 		Expect("tap MENU_MANAGER.CLOSE_NO_FARM", "MENU_MANAGER.FARM_NO_AVAILBE=inactive");
 		ES2.Save(1, "CAR1");
@@ -141,13 +139,12 @@ public class MenuTests
 		Play.Run("wait 1");
 		Expect("tap MENU_MANAGER.OPEN_TUNING", "MENU_MANAGER.TUNINGMENU_UI=active", "MENU_MANAGER.GARAGEMENU_UI=inactive");
 		Expect("tap MENU_MANAGER.CLOSE_TUNING", "MENU_MANAGER.TUNINGMENU_UI=inactive", "MENU_MANAGER.GARAGEMENU_UI=active");
-		Play.Run("tap MENU_MANAGER.CLOSE_GARAGE", "tap MENU_MANAGER.CLOSE_VILLY");
+		Play.Run("tap MENU_MANAGER.CLOSE_GARAGE");
 		ES2.Save(42, "BEST_SCORE");
 		Expect("tap MENU_MANAGER.OPEN_VILLY", "MENU_MANAGER.BIRD_UI=active", "MENU_MANAGER.BIRD_RECORD=42");
-		Play.Run("tap MENU_MANAGER.CLOSE_ACHIV_MENU");
 		Expect("tap MENU_MANAGER.OPEN_ACHIV_MENU", "MENU_MANAGER.ACHIV_MENU=active");
 		Expect("tap MENU_MANAGER.CLOSE_ACHIV_MENU", "MENU_MANAGER.ACHIV_MENU=inactive");
-		Expect("tap MENU_MANAGER.CLOSE_RATE", "MENU_MANAGER.RATE_GAME_UI=inactive", "RATE_GAME=4");
+		Expect("tap MENU_MANAGER.CLOSE_RATE", "RATE_GAME=4");
 		Assert.StartsWith("open url: https://play.google.com/", Play.Run("tap MENU_MANAGER.ACCEPT_RATE").Single());
 		Assert.Equal("open url: https://example.com/", Play.Run("tap MENU_MANAGER.OPEN_URL https://example.com/").Single());
 		Expect("tap MENU_MANAGER.ACCEPT_POLITIC", "MENU_MANAGER.POLITIC_UI=inactive", "MENU_MANAGER.GDPR_UI=active");

@@ -11,7 +11,10 @@ public class StartTests
 		Assert.Equal("active", Play.Show("MENU_MANAGER.START_UI"));
 		Assert.Equal("inactive", Play.Show("MENU_MANAGER.MAINMENU_UI"));
 		Assert.False(Object.FindObjectOfType<MENU_MANAGER>().enabled);
+		// No language is chosen for the player: CONTINUE stays greyed until a toggle is shown.
+		Assert.Equal("inactive inactive active, not interactable", string.Join(" ", Play.Show("MENU_MANAGER.SELECT_ENG"), Play.Show("MENU_MANAGER.SELECT_RUS"), Play.Show("MENU_MANAGER.CONTINUE_BUTTON")));
 		Play.Run("tap MENU_MANAGER.SELECT_RUS_");
+		Assert.Equal("active, interactable", Play.Show("MENU_MANAGER.CONTINUE_BUTTON"));
 		Assert.Equal("ВЫБОР ЯЗЫКА", Play.Show("MENU_MANAGER.TITLE_TXT"));
 		Assert.Contains("scene 0", Play.Run("tap MENU_MANAGER.CONTINUE", "wait 1"));
 		Assert.Equal("1", Play.Show("LANGUAGE"));
