@@ -49,6 +49,10 @@ static partial class Scenes
 		});
 
 		traffic.RACE_FALIED_UI = Build.Obj("RACE_FALIED_UI", active: false);
+		// Its three reasons, of which the code shows one (damage when neither time nor fuel is shown).
+		traffic.RACE_FALIED_DAMAGE = Shut("RACE_FALIED_DAMAGE", traffic.RACE_FALIED_UI);
+		traffic.RACE_FALIED_TIME = Shut("RACE_FALIED_TIME", traffic.RACE_FALIED_UI);
+		traffic.RACE_FALIED_FUEL = Shut("RACE_FALIED_FUEL", traffic.RACE_FALIED_UI);
 		traffic.RACE_COMPLETE_UI = Build.Obj("RACE_COMPLETE_UI", active: false);
 		// Locked until the prize is counted in (the race manager locks its own in code).
 		traffic.FINISH_CLOSE = Build.Place<Button>("FINISH_CLOSE", b => b.interactable = false, traffic.RACE_COMPLETE_UI);

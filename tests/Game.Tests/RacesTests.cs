@@ -137,6 +137,17 @@ public class RacesTests
 	}
 
 	[Fact]
+	public void ATrafficRaceLostToACrashGivesDamageAsTheReason()
+	{
+		Play1();
+		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5",
+			"tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set TRAFFIC_MANAGER.FALIED true", "wait 0.5");
+		string[] shown = { "RACE_FALIED_UI", "RACE_FALIED_DAMAGE", "RACE_FALIED_TIME", "RACE_FALIED_FUEL" };
+		Assert.Equal("active active inactive inactive", string.Join(" ", shown.Select(s => Play.Show("TRAFFIC_MANAGER." + s))));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void OpenWorldTrafficSpawnsAtSpeedUpToTheCapAndFarCarsGo()
 	{
 		Play1();
