@@ -31,6 +31,7 @@ public class MISSION_MANAGER : MonoBehaviour
 
         PROGRESS_UI.fillAmount = 0;
         PROGRESS = 0;
+        ADD_PROGRESS = 0;
 
         PLAYER_MONEY = 0;
         PLAYER_XP = 0;

@@ -11,7 +11,6 @@ public class MissionsTests
 	static void Play1(params (string key, object value)[] save)
 	{
 		GAME_MANAGER.SHOW_WORD = GAME_MANAGER.SHOW_WORD_TODAY = false;
-		MISSION_MANAGER.ADD_PROGRESS = 0;
 		Play.Game(save);
 	}
 
@@ -46,9 +45,12 @@ public class MissionsTests
 	}
 
 	[Fact]
-	public void DriftAirAndDestroyZonesFillTheBar()
+	public void AfterAMissionTheDriftAirAndDestroyZonesFillTheNextBar()
 	{
 		Play1();
+		// Mission 0 first, each piece's progress drained before the next is taken.
+		Play.Run("enter MISSION_POINT_0", "wait 0.1", "tap GAME_MANAGER.ACCEPT_MISSION", "leave MISSION_POINT_0", "enter BOX_1", "wait 1", "enter BOX_2", "wait 1",
+			"enter BOX_3", "wait 1", "set RCC_CarControllerV3.SPEED 120", "enter SPEED_POINT", "wait 1", "set RCC_CarControllerV3.SPEED 0", "tap MISSION_MANAGER.CLOSE_FINISH");
 		Play.Run("enter MISSION_POINT_1", "wait 0.1", "tap GAME_MANAGER.ACCEPT_MISSION", "leave MISSION_POINT_1",
 			"enter DRIFT_ZONE", "set GAME_MANAGER.IN_DRIFT true", "wait 11", "set GAME_MANAGER.IN_DRIFT true", "wait 7");
 		Assert.Equal("inactive", Play.Show("DRIFT_ZONE.gameObject"));
