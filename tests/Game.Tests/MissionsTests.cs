@@ -103,7 +103,7 @@ public class MissionsTests
 		Assert.Equal(0f, Time.timeScale);
 		foreach (int n in new[] { 1, 2, 3 })
 		{
-			Assert.NotEqual("", Play.Show("DAILY_MISSION_" + n + "_TYPE"));
+			Assert.Matches("^[A-Z_]+$", Play.Show("DAILY_MISSION_" + n + "_TYPE"));
 			Assert.NotEqual("", Play.Show("GAME_MANAGER.DM_" + n + "_TXT"));
 		}
 		Play.Run("tap GAME_MANAGER.CLOSE_DAILY_MISSIONS");
