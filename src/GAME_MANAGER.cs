@@ -547,7 +547,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
 				GameObject TERRAIN_FARM_TEMP = (GameObject)Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
 				// When a race is started from the menu, the static scene is not loaded and the
-				// record values keep their defaults. The records are only read on the farm map.
+				// record values keep their defaults.
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("FARM_STATIC", LoadSceneMode.Additive);
 					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
@@ -564,6 +564,9 @@ public partial class GAME_MANAGER : MonoBehaviour
 				GameObject TERRAIN_CITY_TEMP = (GameObject)Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("CITY_STATIC", LoadSceneMode.Additive);
+					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
+					AIR_REC = ES2.Load<int>("AIR_REC");
+					DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				}
 				HUD_ICON_FARM.SetActive (false);
 				HUD_ICON_CITY.SetActive (true);

@@ -148,14 +148,16 @@ public class GameTests
 	}
 
 	[Fact]
-	public void EnteringTheCityRoadLoadsTheCityAndBack()
+	public void EnteringTheCityRoadLoadsTheCityWithTheRecordsAndBack()
 	{
-		Play1();
+		Play1(("DRIFT_REC", 16));
 		Assert.Contains("scene 1", Play.Run("enter TO_CITY", "wait 1"));
 		Assert.Equal(1, MENU_MANAGER.LOADING_LEVEL);
 		Assert.True(Object.FindObjectOfType<ENTER_TO>().TO_FARM);
 		Transform car = Object.FindObjectOfType<RCC_Camera>().playerCar.transform;
 		Assert.Contains(Object.FindObjectOfType<GAME_MANAGER>().START_POSITION_CITY, p => p.x == car.position.x && p.z == car.position.z);
+		Play.Run("set GAME_MANAGER.IN_DRIFT true", "wait 0.5", "set GAME_MANAGER.IN_DRIFT false", "wait 4");
+		Assert.Equal("16", Play.Show("DRIFT_REC"));
 		Assert.Contains("scene 1", Play.Run("enter TO_FARM", "wait 1"));
 		Assert.Equal(0, MENU_MANAGER.LOADING_LEVEL);
 		Assert.Empty(Engine.Errors);
