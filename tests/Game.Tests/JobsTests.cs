@@ -137,7 +137,7 @@ public class JobsTests
 		Assert.True(suspect == null);
 		Assert.NotNull(Object.FindObjectOfType<RCC_AICarController>());
 		Play.Run("set COP_MANAGER.NEAR true", "set RCC_CarControllerV3.SPEED 120");
-		while (Play.Show("COP_MANAGER.CONTROL_FILL_TEXT") != "0 %") Play.Run("set COP_MANAGER.PASSENGER_HIT true");
+		for (int i = 0; i < 10 && Play.Show("COP_MANAGER.CONTROL_FILL_TEXT") != "0 %"; i++) Play.Run("set COP_MANAGER.PASSENGER_HIT true");
 		Play.Run("wait 6");
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_COMPLETE"));
 		Assert.Equal("inactive", Play.Show("TRAIL_CONTROLLER.COP_LIGHT"));
