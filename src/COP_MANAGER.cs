@@ -405,9 +405,10 @@ public partial class COP_MANAGER : MonoBehaviour
             
             CONTROL_FILL_IMG.fillAmount = PASSENGER_COMFORT_;
             CONTROL_FILL_TEXT.text = Mathf.Round(PASSENGER_COMFORT_ * 10000f / 100) + " %";
-            // The hit flag is cleared after one frame, so each reported hit is counted once.
-            PASSENGER_HIT = false;
         }
+        // The hit flag is cleared the frame it is seen, so each hit counts once and one while a
+        // panel is open does not count later.
+        PASSENGER_HIT = false;
         if (PASSENGER_COMPLETE == true && PASSENGER_PICKUP == true)
         {
             NEAR_SND.SetActive(false);

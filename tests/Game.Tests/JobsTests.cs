@@ -143,11 +143,14 @@ public class JobsTests
 		Assert.Equal("inactive", Play.Show("TRAIL_CONTROLLER.COP_LIGHT"));
 		int reward = int.Parse(Play.Show("COP_MANAGER.COMPLETE_MONEY_TXT").Substring(2));
 		Assert.InRange(reward, 40, 59);
-		Play.Run("tap COP_MANAGER.CLOSE_COMPLETE", "wait 0.2");
+		// A hit after the catch counts for nothing.
+		Play.Run("set COP_MANAGER.PASSENGER_HIT true", "tap COP_MANAGER.CLOSE_COMPLETE", "wait 0.2");
 		Assert.Equal((3500 + reward).ToString(), Play.Show("PLAYER_MONEY"));
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_NEW_LEVEl"));
 		Assert.Equal("1", Play.Show("COP_DRIVER_LEVEL"));
 		Assert.Equal("0", Play.Show("COP_DRIVER_PROGRESS"));
+		Play.Run("wait 6");
+		Assert.Equal((3500 + reward).ToString(), Play.Show("GAME_MANAGER.PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
 }
