@@ -153,4 +153,18 @@ public class JobsTests
 		Assert.Equal((3500 + reward).ToString(), Play.Show("GAME_MANAGER.PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AfterQuittingMidChaseTheCopJobStartsAgain()
+	{
+		Play1(true);
+		Play.Run("tap COP_MANAGER.SWITCH_", "wait 20");
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_CONTROL"));
+		Assert.Contains("scene 0", Play.Run("tap GAME_MANAGER.PAUSE", "tap GAME_MANAGER.PAUSE_QUIT_", "tap GAME_MANAGER.PAUSE_QUIT_YES", "wait 1"));
+		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1", "tap COP_MANAGER.SWITCH_"));
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_START"));
+		Play.Run("wait 20");
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_CONTROL"));
+		Assert.Empty(Engine.Errors);
+	}
 }
