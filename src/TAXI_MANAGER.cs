@@ -323,9 +323,6 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			}
 			if (TIME__ < 0.2f) {
 				PASSENGER_COMFORT_ = 0;
-				// Returning here skips the rest of this frame; the fail branch runs on the next
-				// frame, when the clock check no longer passes.
-				return;
 			}
 		}
 

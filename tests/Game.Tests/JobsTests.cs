@@ -85,6 +85,19 @@ public class JobsTests
 	}
 
 	[Fact]
+	public void ATimedRideFailsWhenItsClockFallsUnderAFifth()
+	{
+		Play1(true);
+		PickUp("TAXI");
+		Assert.Equal("active", Play.Show("TAXI_MANAGER.TIME_OBJ"));
+		Play.Run("wait 36");
+		Assert.InRange(float.Parse(Play.Show("TAXI_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
+		Assert.Equal("active", Play.Show("TAXI_MANAGER.FALIED_TIME_UI"));
+		Assert.Null(GameObject.FindGameObjectWithTag("PASSENGER_TARGET"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AMedicRunLightsTheCarAndAnEmptyTankEndsIt()
 	{
 		Play1(true);
