@@ -85,6 +85,19 @@ public class JobsTests
 	}
 
 	[Fact]
+	public void ATimedRideFailsWhenItsClockFallsUnderAFifth()
+	{
+		Play1(true);
+		PickUp("TAXI");
+		Assert.Equal("active", Play.Show("TAXI_MANAGER.TIME_OBJ"));
+		Play.Run("wait 36");
+		Assert.InRange(float.Parse(Play.Show("TAXI_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
+		Assert.Equal("active", Play.Show("TAXI_MANAGER.FALIED_TIME_UI"));
+		Assert.Null(GameObject.FindGameObjectWithTag("PASSENGER_TARGET"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void AMedicRunLightsTheCarAndAnEmptyTankEndsIt()
 	{
 		Play1(true);
@@ -137,17 +150,34 @@ public class JobsTests
 		Assert.True(suspect == null);
 		Assert.NotNull(Object.FindObjectOfType<RCC_AICarController>());
 		Play.Run("set COP_MANAGER.NEAR true", "set RCC_CarControllerV3.SPEED 120");
-		while (Play.Show("COP_MANAGER.CONTROL_FILL_TEXT") != "0 %") Play.Run("set COP_MANAGER.PASSENGER_HIT true");
+		for (int i = 0; i < 10 && Play.Show("COP_MANAGER.CONTROL_FILL_TEXT") != "0 %"; i++) Play.Run("set COP_MANAGER.PASSENGER_HIT true");
 		Play.Run("wait 6");
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_COMPLETE"));
 		Assert.Equal("inactive", Play.Show("TRAIL_CONTROLLER.COP_LIGHT"));
 		int reward = int.Parse(Play.Show("COP_MANAGER.COMPLETE_MONEY_TXT").Substring(2));
 		Assert.InRange(reward, 40, 59);
-		Play.Run("tap COP_MANAGER.CLOSE_COMPLETE", "wait 0.2");
+		// A hit after the catch counts for nothing.
+		Play.Run("set COP_MANAGER.PASSENGER_HIT true", "tap COP_MANAGER.CLOSE_COMPLETE", "wait 0.2");
 		Assert.Equal((3500 + reward).ToString(), Play.Show("PLAYER_MONEY"));
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_NEW_LEVEl"));
 		Assert.Equal("1", Play.Show("COP_DRIVER_LEVEL"));
 		Assert.Equal("0", Play.Show("COP_DRIVER_PROGRESS"));
+		Play.Run("wait 6");
+		Assert.Equal((3500 + reward).ToString(), Play.Show("GAME_MANAGER.PLAYER_MONEY"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AfterQuittingMidChaseTheCopJobStartsAgain()
+	{
+		Play1(true);
+		Play.Run("tap COP_MANAGER.SWITCH_", "wait 20");
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_CONTROL"));
+		Assert.Contains("scene 0", Play.Run("tap GAME_MANAGER.PAUSE", "tap GAME_MANAGER.PAUSE_QUIT_", "tap GAME_MANAGER.PAUSE_QUIT_YES", "wait 1"));
+		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.PLAY_BUTTON", "wait 1", "tap COP_MANAGER.SWITCH_"));
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_START"));
+		Play.Run("wait 20");
+		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_CONTROL"));
 		Assert.Empty(Engine.Errors);
 	}
 }
