@@ -54,6 +54,18 @@ static partial class Scenes
 			g.RAIN_FX = Build.Obj("RAIN_FX", active: false);
 			g.RAIN_FX.Add<ParticleSystem>();
 			g.RAIN_FX.Add<AudioSource>();
+			// The tutorials, the road notices (each with its Russian line), the combo, new-record and gear
+			// notices and the pause screen, whose main page is the one its pages go back to.
+			g.TUTORIAL_1 = Shut("TUTORIAL_1"); g.TUTORIAL_2 = Shut("TUTORIAL_2"); g.TUTORIAL_3 = Shut("TUTORIAL_3");
+			g.TUTORIAL_4 = Shut("TUTORIAL_4"); g.TUTORIAL_5 = Shut("TUTORIAL_5"); g.TUTORIAL_6 = Shut("TUTORIAL_6");
+			g.ROAD_CLOSED_ui = Shut("ROAD_CLOSED_ui"); g.ROAD_CLOSED_ui_RUS = Shut("ROAD_CLOSED_ui_RUS", g.ROAD_CLOSED_ui);
+			g.ROAD_OPEN_ui = Shut("ROAD_OPEN_ui"); g.ROAD_OPEN_ui_RUS = Shut("ROAD_OPEN_ui_RUS", g.ROAD_OPEN_ui);
+			g.DRIFT_COMPLETE_UI = Shut("DRIFT_COMPLETE_UI"); g.AIR_COMPLETE_UI = Shut("AIR_COMPLETE_UI"); g.DESTROY_COMPLETE_UI = Shut("DESTROY_COMPLETE_UI");
+			g.DRIFT_REC_UI = Shut("DRIFT_REC_UI"); g.AIR_REC_UI = Shut("AIR_REC_UI"); g.DESTROY_REC_UI = Shut("DESTROY_REC_UI");
+			g.CURRENT_GEAR_UI = Build.Place<Animator>("CURRENT_GEAR_UI", active: false).gameObject;
+			g.PAUSE_CANVAS = Shut("PAUSE_CANVAS");
+			g.PAUSE_MAIN = Build.Obj("PAUSE_MAIN", g.PAUSE_CANVAS); g.PAUSE_EXIT = Shut("PAUSE_EXIT", g.PAUSE_CANVAS); g.PAUSE_RESTART = Shut("PAUSE_RESTART", g.PAUSE_CANVAS);
+			g.MAIN_ = Build.Obj("MAIN_", g.PAUSE_CANVAS); g.OPTIONS_ = Shut("OPTIONS_", g.PAUSE_CANVAS);
 		});
 		game.Add<MISSION_MANAGER>();
 		game.Add<TAXI_MANAGER>();

@@ -49,6 +49,9 @@ static partial class Scenes
 		g.DAILY_MISSIONS = Build.Obj("DAILY_MISSIONS", active: false);
 		g.DPART_COMPLETE = Build.Obj("DPART_COMPLETE", active: false);
 		g.DAILY_COMPLETE = Build.Obj("DAILY_COMPLETE", active: false);
+		// Each daily mission's complete marks.
+		g.DM_1_CMP = Shut("DM_1_CMP"); g.DM_2_CMP = Shut("DM_2_CMP"); g.DM_3_CMP = Shut("DM_3_CMP");
+		g.COMPLETE_1_MISSION = Shut("COMPLETE_1_MISSION"); g.COMPLETE_2_MISSION = Shut("COMPLETE_2_MISSION"); g.COMPLETE_3_MISSION = Shut("COMPLETE_3_MISSION");
 		g.WORD_OF_DAY_UI = Build.Obj("WORD_OF_DAY_UI", active: false);
 		g.FIND_WORD_UI = Build.Obj("FIND_WORD_UI", active: false);
 		g.LETTER_OBJ = Pickup<LETTER_CHECK>("LETTER", "LETTER");

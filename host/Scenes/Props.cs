@@ -139,6 +139,9 @@ static partial class Scenes
 		GameObject green = Build.Obj("GREEN_FX", manager.RCC_CAMERA, active: false);
 		green.Add<SpriteRenderer>();
 		green.Add<FX_GREENSCREEN>();
+		// The pickup and boost flashes.
+		manager.CAM_FX = Build.Place<SpriteRenderer>("CAM_FX", parent: manager.RCC_CAMERA, active: false).gameObject;
+		manager.CAM_FX2 = Build.Place<SpriteRenderer>("CAM_FX2", parent: manager.RCC_CAMERA, active: false).gameObject;
 		GameObject box = Build.Obj("DROPPED_BOX");
 		box.Add<Rigidbody>();
 		box.Add<DDS>();

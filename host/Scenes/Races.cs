@@ -46,9 +46,22 @@ static partial class Scenes
 			RacePoint(season % 2 == 1 ? city : farm, i, 300 + 90 * (i % 10), 420 + 60 * i, 1000 + 500 * season, 0, 0, t => { t.TRAFFIC_RACE = true; t.TRAFFIC_DISTANCE = 1000 * (season + 1); });
 		}
 
-		race.RACE_UI = Build.Place<RACE_UI>("RACE_UI", active: false).gameObject;
+		// The offer's other backgrounds show for time and speed races.
+		RACE_UI offer = Build.Place<RACE_UI>("RACE_UI", active: false);
+		race.RACE_UI = offer.gameObject;
+		offer.BKG_1 = Shut("BKG_1", race.RACE_UI); offer.BGK_2 = Shut("BGK_2", race.RACE_UI);
 		race.FINISH_UI = Build.Obj("FINISH_UI", active: false);
+		race.FINISH_1MESTO = Shut("FINISH_1MESTO", race.FINISH_UI); race.FINISH_2MESTO = Shut("FINISH_2MESTO", race.FINISH_UI); race.FINISH_3MESTO = Shut("FINISH_3MESTO", race.FINISH_UI);
 		race.FALIED_UI = Build.Obj("FALIED_UI", active: false);
+		// A race's loading screen, countdown, dashboard, HUD, notices and tutorials, shown while it runs.
+		race.LOADING_OBJ_ = Shut("LOADING_OBJ_", race.LOADING_CANVAS); race.START_OBJ_ = Shut("START_OBJ_", race.LOADING_CANVAS);
+		race.START_OBJ = Shut("START_OBJ"); race.RACING_DASHBOARD_UI = Shut("RACING_DASHBOARD_UI");
+		race.RACE_UI_ = Shut("RACE_UI_"); race.RACE_PROGRESS = Shut("RACE_PROGRESS"); race.RACE_LAP_ = Shut("RACE_LAP_");
+		race.RACE_PLACE_ = Shut("RACE_PLACE_"); race.RACE_TIME_ = Shut("RACE_TIME_");
+		race.RACE_SPEED_ = Build.Place<AudioSource>("RACE_SPEED_", active: false).gameObject;
+		race.LASTLAP_UI = Shut("LASTLAP_UI"); race.NEW_LAP_FX = Shut("NEW_LAP_FX"); race.ADD_TIME = Shut("ADD_TIME");
+		race.CHECKPOINT_FX = Build.Place<SpriteRenderer>("CHECKPOINT_FX", active: false).gameObject;
+		race.TUTORIAL_7 = Shut("TUTORIAL_7"); race.TUTORIAL_8 = Shut("TUTORIAL_8"); race.TUTORIAL_9 = Shut("TUTORIAL_9");
 		race.COINS_MANAGER = manager.COINS_MANAGER_FARM;
 		race.RACE_AI_CARS = Build.Many(3, i =>
 		{
@@ -64,6 +77,10 @@ static partial class Scenes
 		traffic.RACE_FALIED_TIME = Shut("RACE_FALIED_TIME", traffic.RACE_FALIED_UI);
 		traffic.RACE_FALIED_FUEL = Shut("RACE_FALIED_FUEL", traffic.RACE_FALIED_UI);
 		traffic.RACE_COMPLETE_UI = Build.Obj("RACE_COMPLETE_UI", active: false);
+		// The traffic race's loading screen, countdown, HUD, notices and tutorial.
+		traffic.START_BUTTON = Shut("START_BUTTON", traffic.LOADING_CANVAS); traffic.LAODING_FIIL = Shut("LAODING_FIIL", traffic.LOADING_CANVAS);
+		traffic.START_OBJ = Shut("TRAFFIC_START_OBJ"); traffic.TRAFFIC_UI = Shut("TRAFFIC_UI"); traffic.TRAFFIC_UI2 = Shut("TRAFFIC_UI2");
+		traffic.WRONG_WAY = Shut("WRONG_WAY"); traffic.SHOW_GAS = Shut("SHOW_GAS"); traffic.TUTORIAL_6 = Shut("TRAFFIC_TUTORIAL_6");
 		// Locked until the prize is counted in (each race start locks it again in code).
 		traffic.FINISH_CLOSE = Build.Place<Button>("FINISH_CLOSE", b => b.interactable = false, traffic.RACE_COMPLETE_UI);
 		traffic.ROAD_PREFAB = Build.Many(4, i => Road(i == 0 ? "ROAD_GAS" : "ROAD_" + i, i == 0));
