@@ -24,6 +24,7 @@ static partial class Scenes
 		villy.TUTORIAL = Build.Obj("TUTORIAL", active: false);
 		villy.START_OBJ = Build.Obj("START_OBJ", active: false);
 		villy.FINISH_UI = Build.Obj("FINISH_UI", active: false);
+		villy.NEW_REC = Shut("NEW_REC", villy.FINISH_UI);
 		villy.PAUSE_UI = Build.Obj("PAUSE_UI", active: false);
 		villy.RESTART_UI = Build.Obj("RESTART_UI", active: false);
 		villy.QUIT_UI = Build.Obj("QUIT_UI", active: false);

@@ -22,6 +22,9 @@ static partial class Scenes
 		school.gameObject.Add<AudioSource>();
 		school.RCC_CAMERA = camera;
 		school.FGX_ = camera.Add<CameraFilterPack_Color_GrayScale>(f => f.enabled = false);
+		// The boost flash and the nitro mark of a checkpoint lesson.
+		school.CAM_FX2 = Build.Place<SpriteRenderer>("CAM_FX2", parent: camera, active: false).gameObject;
+		school.NITRO_AVA = Shut("NITRO_AVA");
 		school.TUTORIAL = Build.Obj("TUTORIAL", active: false);
 		school.TUTORIAL2 = Build.Obj("TUTORIAL2", active: false);
 		school.TUTORIAL3 = Build.Obj("TUTORIAL3", active: false);
@@ -68,7 +71,7 @@ static partial class Scenes
 					g.CENTER = new[] { Lane("CENTER", guard, at.x, at.z) };
 					g.RIGHT = new[] { Lane("RIGHT", guard, at.x + 4, at.z) };
 				});
-				Build.Place<GUARD_CHECK>("GUARD_CHECK_" + k, parent: guard).gameObject.At(at.x, 0, at.z + 5);
+				Build.Place<GUARD_CHECK>("GUARD_CHECK_" + k, c => c.FX = Shut("FX", c.gameObject), guard).gameObject.At(at.x, 0, at.z + 5);
 			}
 		}));
 		SchoolProps();
