@@ -14,6 +14,8 @@ static partial class Scenes
 			f.BYED_FARM = Build.Obj("BYED_FARM", ui, active: false);
 			f.LOCKED_UI = Build.Obj("LOCKED_UI", ui, active: false);
 			f.INFO_UI = Build.Obj("INFO_UI", ui, active: false);
+			f.WATER_UI = Shut("WATER_UI", ui);
+			f.MINUS_UI = Build.Place<Animator>("MINUS_UI", parent: ui, active: false).gameObject;
 			f.FARMCAMERA = menu.FARMCAMERA;
 			f.FIELD_1_OBJ = Field(1, 170f, 168f, out f.FIELD_1_SECTORS);
 			f.FIELD_2_OBJ = Field(2, 240f, 166f, out f.FIELD_2_SECTORS);

@@ -101,6 +101,15 @@ static partial class Scenes
 		menu.BUYCAR_UI = Shut("BUYCAR_UI");
 		menu.NEWCAR_POPUP = Shut("NEWCAR_POPUP");
 		menu.NEED_LEVEL_POPUP = Shut("NEED_LEVEL_POPUP");
+		// What is set for the car shown once it appears: its buy button (greyed unless the car can be
+		// bought), current mark, select button, lock, price or bought mark, upgrade and tuning buttons;
+		// the purchase effect; the shop's gear page (SELECT_GEARS).
+		menu.BUYCAR_BUTTON = Build.Place<Button>("BUYCAR_BUTTON", b => b.interactable = false, active: false).gameObject;
+		menu.BUYCAR_BUTTON.Add<Image>();
+		menu.CURRENT_CAR = Shut("CURRENT_CAR"); menu.SELECT_BUTTON = Shut("SELECT_BUTTON"); menu.ZAMOK_IMAGE = Shut("ZAMOK_IMAGE");
+		menu.COST_OBJ = Shut("COST_OBJ"); menu.BYED_OBJ = Shut("BYED_OBJ"); menu.UPGARDE_OBJ = Shut("UPGARDE_OBJ"); menu.TUNING_OBJ = Shut("TUNING_OBJ");
+		menu.BUY_FX = Shut("BUY_FX");
+		menu.SHOP_GEAR_MENU = Shut("SHOP_GEAR_MENU");
 	}
 
 	static GameObject Character(string name)

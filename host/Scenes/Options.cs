@@ -13,6 +13,13 @@ static partial class Scenes
 			o.ALL_CAM = new[] { menu.GAMECAMERA, menu.MAINCAMERA, menu.DRIVERCAMERA, menu.GARAGECAMERA, menu.FARMCAMERA, menu.SHOPCAMERA };
 		}, active: false);
 		menu.OPTIONS_MENU = options.gameObject;
+		// The categories OnEnable does not show first, the chosen control's and language's marks, and the
+		// benchmark's loading screen.
+		GameObject o = options.gameObject;
+		options.CONTROL_CATEGORY = Shut("CONTROL_CATEGORY", o); options.AUDIO_CATEGORY = Shut("AUDIO_CATEGORY", o); options.GAME_CATEGORY = Shut("GAME_CATEGORY", o);
+		options.SET_ARROW = Shut("SET_ARROW", o); options.SET_RUL = Shut("SET_RUL", o); options.SET_TILT = Shut("SET_TILT", o);
+		options.ENGLISH_OBJ = Shut("ENGLISH_OBJ", o); options.RUSSIAN_OBJ = Shut("RUSSIAN_OBJ", o);
+		options.LOADING_SCREEN = Shut("LOADING_SCREEN");
 	}
 
 	static partial void RegisterBenchmark()

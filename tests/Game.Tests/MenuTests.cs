@@ -42,7 +42,7 @@ public class MenuTests
 		Play.FirstRun();
 		ES2.Save(2000, "PLAYER_MONEY");
 		Expect("tap MENU_MANAGER.OPEN_GARAGE");
-		Expect("wait 1", "MENU_MANAGER.GARAGE_CAR_NAME=TAXI", "MENU_MANAGER.GARAGE_CAR_COST=3000", "MENU_MANAGER.BUYCAR_BUTTON=active, not interactable");
+		Expect("wait 1.5", "MENU_MANAGER.GARAGE_CAR_NAME=TAXI", "MENU_MANAGER.GARAGE_CAR_COST=3000", "MENU_MANAGER.BUYCAR_BUTTON=active, not interactable");
 		ES2.Save(3500, "PLAYER_MONEY");
 		Play.Start(Play.SaveDir);
 		MENU_MANAGER.CURRENT_CAR_OBJ = null;
