@@ -27,6 +27,11 @@ public class RacesTests
 		Play.Run("enter " + point, "wait 0.2", "leave " + point, "tap RACE_MANAGER.START_RACE_UI", "wait 5", "tap RACE_MANAGER.START_RACE_", "wait 7");
 	}
 
+	static void StartTraffic(string point)
+	{
+		Play.Run("enter " + point, "wait 0.2", "leave " + point, "tap RACE_MANAGER.START_RACE_UI", "wait 4.5", "tap TRAFFIC_MANAGER.START_RACE_", "wait 4");
+	}
+
 	static string[] Pass(string verb, params string[] triggers) { return triggers.Select(t => verb + " " + t).ToArray(); }
 
 	static readonly string[] Lap = { "CHEKPOINT_0", "CHEKPOINT_1", "CHEKPOINT_2", "CHEKPOINT_3", "CHEKPOINT_4", "CHEKPOINT_5", "FINISH_LINE" };
@@ -132,11 +137,12 @@ public class RacesTests
 	public void TheTrafficRaceBuildsTheRoadAheadRemovesWhatItPassedAndEachWinIsSaved()
 	{
 		Play1();
-		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5");
+		Play.Run("seed 2");
+		StartTraffic("RACE_TRAFFIC_POINT_0");
 		Assert.True(TRAFFIC_MANAGER.TRAFFIC_MODE);
 		Assert.NotNull(GameObject.Find("ROAD_START"));
 		Assert.Null(GameObject.Find("TO_CITY"));
-		Play.Run("tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 8");
+		Play.Run("set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 8");
 		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("ROAD_") && go.name.EndsWith("(Clone)") && go.transform.position.z == -1700 + 564.2f);
 		GameObject[] passed = Engine.AllLive().Where(go => go.name.StartsWith("TRAFFIC_CAR_") && go.transform.position.z < Car().z - 70).ToArray();
 		Assert.NotEmpty(passed);
@@ -150,8 +156,8 @@ public class RacesTests
 		Assert.Null(GameObject.Find("ROAD_START"));
 		Assert.NotNull(GameObject.Find("TO_CITY"));
 		Assert.Equal("inactive", Play.Show("RACE_TRAFFIC_POINT_0.gameObject"));
-		Play.Run("enter RACE_TRAFFIC_POINT_1", "wait 0.2", "leave RACE_TRAFFIC_POINT_1", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5",
-			"tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 20");
+		StartTraffic("RACE_TRAFFIC_POINT_1");
+		Play.Run("set RCC_CarControllerV3.SPEED 250", "enter ROAD_TRIGGER_START", "wait 20");
 		Assert.Equal("1", Play.Show("RACE_TRAFFIC1"));
 		Assert.Equal("5500", Play.Show("PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
@@ -161,8 +167,9 @@ public class RacesTests
 	public void ATrafficRaceLostToACrashGivesDamageAsTheReason()
 	{
 		Play1();
-		Play.Run("seed 2", "enter RACE_TRAFFIC_POINT_0", "wait 0.2", "leave RACE_TRAFFIC_POINT_0", "tap RACE_MANAGER.START_RACE_UI", "wait 4.5",
-			"tap TRAFFIC_MANAGER.START_RACE_", "wait 4", "set TRAFFIC_MANAGER.FALIED true", "wait 0.5");
+		Play.Run("seed 2");
+		StartTraffic("RACE_TRAFFIC_POINT_0");
+		Play.Run("set TRAFFIC_MANAGER.FALIED true", "wait 0.5");
 		string[] shown = { "RACE_FALIED_UI", "RACE_FALIED_DAMAGE", "RACE_FALIED_TIME", "RACE_FALIED_FUEL" };
 		Assert.Equal("active active inactive inactive", string.Join(" ", shown.Select(s => Play.Show("TRAFFIC_MANAGER." + s))));
 		Assert.Empty(Engine.Errors);
