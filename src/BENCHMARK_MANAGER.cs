@@ -151,7 +151,7 @@ public class BENCHMARK_MANAGER : MonoBehaviour
     {
         // This runs every frame, so it overrides any frame-rate cap set elsewhere while this scene
         // is active.
-        Application.targetFrameRate = 20;
+        Application.targetFrameRate = 60;
 
         // The progress text and the finish check run once every 30 frames, not every frame.
         if (Time.frameCount % 30 == 0)

@@ -330,7 +330,8 @@ namespace UnityEngine
 		public HeaderAttribute(string header) { }
 	}
 
-	// Every frame lasts 1/60 s of real time; deltaTime is that times timeScale.
+	// Every frame lasts 1/60 s of real time (1/targetFrameRate when that caps it lower); deltaTime is
+	// that times timeScale.
 	public static class Time
 	{
 		public static float timeScale { get; set; } = 1f;

@@ -98,13 +98,14 @@ namespace UnityEngine
 		internal static void Register(GameObject go) { objects.Add(go); }
 		internal static bool IsStandIn(Type t) { return t.Assembly == typeof(Engine).Assembly; }
 
-		/// <summary>Runs one frame of 1/60 s; a player's input, if any, comes after the Start calls, as
-		/// the UI's events do.</summary>
+		/// <summary>Runs one frame of 1/60 s (longer when Application.targetFrameRate caps it lower); a
+		/// player's input, if any, comes after the Start calls, as the UI's events do.</summary>
 		public static void Frame(Action input = null)
 		{
+			float rate = Application.targetFrameRate > 0 && Application.targetFrameRate < 60 ? Application.targetFrameRate : 60f;
 			Time.frameCount++;
-			Time.realtime += 1f / 60f;
-			Time.deltaTime = Time.timeScale / 60f;
+			Time.realtime += 1f / rate;
+			Time.deltaTime = Time.timeScale / rate;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour mb in Running())
 				if (!mb.started && mb.go.activeInHierarchy && mb.enabledFlag && !mb.destroyed)
