@@ -52,8 +52,8 @@ public static IntenseVibration Instance {
     }
     
     public void Vibrate(long milliseconds, int intensity) {
-        // Intensity must be 0 to 9; other values do nothing. Patterns exist only after Start, so
-        // an earlier call fails on the empty list.
+        // Intensity must be 0 to 9; other values do nothing. Patterns are made in Awake, so they
+        // exist as soon as Instance returns.
         if(intensity>=0 && intensity<10) {
             Vibrate(mPatterns[intensity], 0);
             // Milliseconds become seconds for the Update countdown, so 200 becomes 0.2.
@@ -68,7 +68,7 @@ public static IntenseVibration Instance {
         mJVibrator.Call("cancel");
     }
 
-    void Start() {
+    void Awake() {
         Init();
         
         // Index i-1 holds {10-i, i*5}: intensity 0 gives {9, 5}, intensity 9 gives {0, 50}.
@@ -78,10 +78,10 @@ public static IntenseVibration Instance {
     }
     
     void Update() {
-        // Cancel fires every frame once the countdown goes below zero, because nothing resets it
-        // to 0.
+        // Cancel fires once when the countdown goes below zero, which then resets it to 0.
         if(mVibrateTimeLeft < 0) {
             Cancel();
+            mVibrateTimeLeft = 0;
         }
         if(mVibrateTimeLeft>0) {
             mVibrateTimeLeft -= Time.deltaTime;

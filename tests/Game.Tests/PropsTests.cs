@@ -85,4 +85,17 @@ public class PropsTests
 		Assert.Equal("False", Play.Show("STOP_GATE.isTrigger"));
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void AnIntensityVibrationPlaysAtOnceAndIsCancelledOnceItsTimeIsUp()
+	{
+		Play.Start();
+		Object.Destroy(IntenseVibration.Instance); // one an earlier test's scene left
+		Play.Run("wait 0.1");
+		AndroidJavaObject.Calls.Clear();
+		IntenseVibration.Instance.Vibrate(200, 9);
+		Play.Run("wait 0.5");
+		Assert.Equal(new[] { "Call(vibrate, [0, 50], 0)", "Call(cancel)" }, AndroidJavaObject.Calls);
+		Assert.Empty(Engine.Errors);
+	}
 }
