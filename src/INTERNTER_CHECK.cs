@@ -29,7 +29,7 @@ public class INTERNTER_CHECK : MonoBehaviour
     }
     void Update()
     {
-        // Checks every 15th frame. Nothing here turns the object back on when the network returns.
+        // Checks every 15th frame. A button is made interactable again when the network returns.
         if (Time.frameCount % 15 == 0)
         {
             if (Application.internetReachability == NetworkReachability.NotReachable)
@@ -44,6 +44,10 @@ public class INTERNTER_CHECK : MonoBehaviour
                     // Once inactive, Update stops, so a hidden object stays hidden.
                     gameObject.SetActive(false);
                 }
+            }
+            else if (IS_BUTTON)
+            {
+                gameObject.GetComponent<Button>().interactable = true;
             }
         }
     }

@@ -36,6 +36,17 @@ public class PropsTests
 	}
 
 	[Fact]
+	public void TheFreeMoneyButtonIsGreyedOnlyWhileTheNetworkIsDown()
+	{
+		Play.FirstRun();
+		Play.Run("set Application.internetReachability NotReachable", "wait 0.5");
+		Assert.Equal("active, not interactable", Play.Show("SHOPFREE_MONEY.gameObject"));
+		Play.Run("set Application.internetReachability ReachableViaCarrierDataNetwork", "wait 0.5");
+		Assert.Equal("active, interactable", Play.Show("SHOPFREE_MONEY.gameObject"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void WaterFollowsItsQualityAndTheCityGroupWaitsForLevel10()
 	{
 		foreach (int level in new[] { 9, 10 })
