@@ -942,13 +942,13 @@ public class OPTIONS_MANAGER : MonoBehaviour {
 	// CHANGE RADIO VOLUME
 	public void CHANGE_RADIO_VOLUME () {
 		ES2.Save (RADIO_VOLUME.value, "RADIO_VOLUME");
-		MUSIC_VOLUME.value = ES2.Load<float>("MUSIC_VOLUME");
+		RADIO_VOLUME.value = ES2.Load<float>("RADIO_VOLUME");
 	}
 
 	// CHANGE MUSIC VOLUME
 	public void CHANGE_MUSIC_VOLUME () {
 		ES2.Save (MUSIC_VOLUME.value, "MUSIC_VOLUME");
-		RADIO_VOLUME.value = ES2.Load<float>("RADIO_VOLUME");
+		MUSIC_VOLUME.value = ES2.Load<float>("MUSIC_VOLUME");
 	}
 
 
