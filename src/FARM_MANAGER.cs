@@ -373,8 +373,6 @@ public class FARM_MANAGER : MonoBehaviour {
         FARMCAMERA.transform.rotation = Quaternion.Euler(54.8f, -90f, 0);
         CURRENT_FIELD = 1;
 
-        // Only the locked case is handled here. When plot 1 is owned, the two panels keep their
-        // scene state.
         if (F_1 == 0) {
             WATER_UI.SetActive(false);
             LOCKED_UI.SetActive(true);
@@ -387,6 +385,9 @@ public class FARM_MANAGER : MonoBehaviour {
                 BUY_BUTTON.interactable = false;
             }
 
+        } else {
+            WATER_UI.SetActive(true);
+            LOCKED_UI.SetActive(false);
         }
 
         // The water button stays usable until the tank reaches 1. The same rule is repeated after

@@ -52,8 +52,11 @@ public class FarmTests
 		Assert.Equal("2490", Play.Show("PLAYER_MONEY"));
 		Assert.Equal("0.6", Play.Show("WATER"));
 
+		// Left while viewing locked plot 2, the farm reopens on owned plot 1 with its water panel.
 		ES2.Save(9, "PLAYER_MONEY");
-		Play.Run("tap MENU_MANAGER.CLOSE_FERM", "tap MENU_MANAGER.OPEN_FERM", "tap FARM_MANAGER.ADD_WATER_");
+		Play.Run("tap FARM_MANAGER.NEXT_FIELD", "tap MENU_MANAGER.CLOSE_FERM", "tap MENU_MANAGER.OPEN_FERM", "tap FARM_MANAGER.ADD_WATER_");
+		Assert.Equal("inactive", Play.Show("FARM_MANAGER.LOCKED_UI"));
+		Assert.Equal("active", Play.Show("FARM_MANAGER.WATER_UI"));
 		Assert.Equal("9", Play.Show("PLAYER_MONEY"));
 		Assert.Equal("0.6", Play.Show("WATER"));
 		Assert.Empty(Engine.Errors);
