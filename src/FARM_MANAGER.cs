@@ -551,7 +551,7 @@ public class FARM_MANAGER : MonoBehaviour {
                             // Water is checked before seeds, so when both are short, only the
                             // water warning shows. Either warning ends the click without changing
                             // state.
-                            if (CURRENT_WATER < .2f) {
+                            if (CURRENT_WATER <= .19f) {
                                 WARN_WATER.SetActive(true);
                                 return;
                             }
@@ -684,7 +684,7 @@ public class FARM_MANAGER : MonoBehaviour {
                                 return;
                             }
 
-                            if (CURRENT_WATER < .2f) {
+                            if (CURRENT_WATER <= .19f) {
                                 WARN_WATER.SetActive(true);
                                 return;
                             }
@@ -805,7 +805,7 @@ public class FARM_MANAGER : MonoBehaviour {
                                 return;
                             }
 
-                            if (CURRENT_WATER < .2f) {
+                            if (CURRENT_WATER <= .19f) {
                                 WARN_WATER.SetActive(true);
                                 return;
                             }
