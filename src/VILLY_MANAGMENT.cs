@@ -84,9 +84,9 @@ float scale;
 /// </summary>
 public void OPEN_PAUSE()
 {
-AudioListener.volume=0;
 if(START_OBJ.activeInHierarchy==false)
 {
+AudioListener.volume=0;
 scale=Time.timeScale;
 Time.timeScale=0;
 if(END_GAME==false)
@@ -130,6 +130,7 @@ QUIT_UI.SetActive(false);
 
 public void ACCEPT_RESTART()
 {
+AudioListener.volume=ES2.Load <float>("MAIN_VOLUME");
 PAUSE_UI.SetActive(false);
 Time.timeScale=1;
 Application.LoadLevel(Application.loadedLevel);

@@ -145,7 +145,12 @@ public class BirdTests
 		Play.Run("tap VILLY_MANAGMENT.OPEN_PAUSE", "tap VILLY_MANAGMENT.OPEN_RESTART");
 		Assert.Contains("scene 7", Play.Run("tap VILLY_MANAGMENT.ACCEPT_RESTART"));
 		Assert.InRange(Time.timeScale, 1f, 1.001f);
-		Play.Run("wait 4.2", "tap VILLY_MANAGMENT.OPEN_PAUSE", "tap VILLY_MANAGMENT.OPEN_QUIT");
+		Assert.Equal(1f, AudioListener.volume);
+		// Pause is not taken during the countdown, and the sound stays on.
+		Play.Run("wait 1", "tap VILLY_MANAGMENT.OPEN_PAUSE");
+		Assert.Equal("inactive", Play.Show("VILLY_MANAGMENT.PAUSE_UI"));
+		Assert.Equal(1f, AudioListener.volume);
+		Play.Run("wait 3.2", "tap VILLY_MANAGMENT.OPEN_PAUSE", "tap VILLY_MANAGMENT.OPEN_QUIT");
 		Assert.Contains("scene 0", Play.Run("tap VILLY_MANAGMENT.ACCEPT_QUIT"));
 		Assert.InRange(Time.timeScale, 1f, 1.001f);
 		Assert.Empty(Engine.Errors);
