@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public class TRAFFIC_POINT : MonoBehaviour 
@@ -28,11 +29,21 @@ public class TRAFFIC_POINT : MonoBehaviour
                 // When both lane flags are set, the second assignment wins and WAYPOINT2 is used.
                 if (WAYPOINT_LINE1) {clone.GetComponent<AI_Traffic_Car_PRO>().WAYPOINTS_ = WAYPOINTS_S.WAYPOINT1;}
                     if (WAYPOINT_LINE2) {clone.GetComponent<AI_Traffic_Car_PRO>().WAYPOINTS_ = WAYPOINTS_S.WAYPOINT2;}
-                // The collider turns off only after a spawn; OnTriggerExit turns it back on.
+                // The collider turns off only after a spawn; turned off, it gets no OnTriggerExit,
+                // so ENABLE_ turns it back on.
                 gameObject.GetComponent<BoxCollider>().enabled = false;
+                StartCoroutine(ENABLE_());
             }
             create = true;
         }
+    }
+
+    IEnumerator ENABLE_()
+    {
+        // 10 seconds on, the car has passed the point, which can spawn again on the next pass.
+        yield return new WaitForSeconds(10f);
+        gameObject.GetComponent<BoxCollider>().enabled = true;
+        create = false;
     }
 
     void OnTriggerExit(Collider car2)

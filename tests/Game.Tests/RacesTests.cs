@@ -183,6 +183,10 @@ public class RacesTests
 		for (int i = 0; i < 20 && GAME_MANAGER.TRAFFIC_CURRENT == 0; i++) Play.Run("enter TRAFFIC_POINT_1", "leave TRAFFIC_POINT_1");
 		Assert.Equal(1, GAME_MANAGER.TRAFFIC_CURRENT);
 		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("AI_CAR_"));
+		// The point spawns again on a pass some seconds later.
+		Play.Run("wait 11");
+		for (int i = 0; i < 20 && GAME_MANAGER.TRAFFIC_CURRENT == 1; i++) Play.Run("enter TRAFFIC_POINT_1", "leave TRAFFIC_POINT_1");
+		Assert.Equal(2, GAME_MANAGER.TRAFFIC_CURRENT);
 		Play.Run("set RCC_CarControllerV3.SPEED 250", "wait 18");
 		Assert.Equal(0, GAME_MANAGER.TRAFFIC_CURRENT);
 		Assert.DoesNotContain(Engine.AllLive(), go => go.name.StartsWith("AI_CAR_"));
