@@ -427,7 +427,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 FUEL_ -= Time.deltaTime / 200;
 
                 // Below 0.3 the bar blinks on a 1 second cycle: hidden for the first half, shown
-                // for the second.
+                // for the second; above it, it shows.
                 if (FUEL_ < 0.3f)
                 {
                     FUEL_GLITCH += Time.deltaTime;
@@ -444,6 +444,10 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                         FUEL_GLITCH = 0;
 
                     }
+                }
+                else
+                {
+                    FUEL_FILL.color = new Color(1, 1, 1, 1);
                 }
             }
             if (ADD_TIME == true)

@@ -164,11 +164,17 @@ public class RacesTests
 	}
 
 	[Fact]
-	public void ATrafficRaceLostToACrashGivesDamageAsTheReason()
+	public void ATrafficRaceFuelBarShowsAgainAfterALowFuelRefuelAndACrashGivesDamageAsTheReason()
 	{
 		Play1();
 		Play.Run("seed 2");
 		StartTraffic("RACE_TRAFFIC_POINT_0");
+		var fuel = Object.FindObjectOfType<TRAFFIC_MANAGER>().FUEL_FILL;
+		for (int i = 0; i < 5; i++) Play.Run("wait 24", "set TRAFFIC_MANAGER.ADD_TIME true");
+		for (int i = 0; i < 20 && fuel.color.a == 1; i++) Play.Run("wait 0.1");
+		Assert.Equal(0f, fuel.color.a);
+		Play.Run("set TRAFFIC_MANAGER.ADD_FUEL true", "wait 1");
+		Assert.Equal(1f, fuel.color.a);
 		Play.Run("set TRAFFIC_MANAGER.FALIED true", "wait 0.5");
 		string[] shown = { "RACE_FALIED_UI", "RACE_FALIED_DAMAGE", "RACE_FALIED_TIME", "RACE_FALIED_FUEL" };
 		Assert.Equal("active active inactive inactive", string.Join(" ", shown.Select(s => Play.Show("TRAFFIC_MANAGER." + s))));
