@@ -118,8 +118,7 @@ public class RACE_MENU : MonoBehaviour
 				this.SEASON_NAME.text = "SEASON " + this.CUR_SEASON1;
 			}
 		}
-		// Level needed is 10 per season index: index 3 needs level 30. Indices above 5 keep the
-		// value left by the previous season.
+		// Level needed is 10 per season index: index 3 needs level 30; index 5 and above need 50.
 		if (this.CUR_SEASON == 0)
 		{
 			this.NEED_LEVEL_ = 0;
@@ -140,7 +139,7 @@ public class RACE_MENU : MonoBehaviour
 		{
 			this.NEED_LEVEL_ = 40;
 		}
-		if (this.CUR_SEASON == 5)
+		if (this.CUR_SEASON >= 5)
 		{
 			this.NEED_LEVEL_ = 50;
 		}
@@ -221,7 +220,7 @@ public class RACE_MENU : MonoBehaviour
 		{
 			this.NEED_LEVEL_ = 40;
 		}
-		if (this.CUR_SEASON == 5)
+		if (this.CUR_SEASON >= 5)
 		{
 			this.NEED_LEVEL_ = 50;
 		}
