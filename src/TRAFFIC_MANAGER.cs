@@ -399,9 +399,10 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                         AudioSource.PlayClipAtPoint(MONEY_SND, Camera.main.transform.position);
                     }
                     // The last 50 step can go past a prize that is not a multiple of 50, so the
-                    // count shown is capped at ALL_MONEY.
+                    // count shown and the money paid are capped at ALL_MONEY.
                     if (ADD_MONEY > ALL_MONEY)
                     {
+                        GAME_MANAGER.PLAYER_MONEY -= ADD_MONEY - ALL_MONEY;
                         ADD_MONEY = ALL_MONEY;
                     }
                     MONEY_FINISH_TXT.text = "+ " + ADD_MONEY;
