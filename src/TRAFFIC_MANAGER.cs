@@ -492,7 +492,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
 
             // A heading between 100 and 270 degrees faces back down the road, so auto gas stops
-            // and the warning shows. The check waits until the countdown is over.
+            // and the warning shows. The check, and auto gas, wait until the countdown is over.
             if (RCC_Camera.playerCar.transform.rotation.eulerAngles.y > 100 && RCC_Camera.playerCar.transform.rotation.eulerAngles.y < 270 && FALIED == false && START_OBJ.activeInHierarchy == false)
             {
                 WRONG_WAY.SetActive(true);
@@ -502,7 +502,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             {
 
                 WRONG_WAY.SetActive(false);
-                if (COMPLETE == false && !LOADING_CANVAS.activeInHierarchy)
+                if (COMPLETE == false && !LOADING_CANVAS.activeInHierarchy && start_count > 4)
                 {
                     RCC_Camera.playerCar.permanentGas = true;
                 }
