@@ -399,9 +399,10 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                         AudioSource.PlayClipAtPoint(MONEY_SND, Camera.main.transform.position);
                     }
                     // The last 50 step can go past a prize that is not a multiple of 50, so the
-                    // count shown is capped at ALL_MONEY.
+                    // count shown and the money paid are capped at ALL_MONEY.
                     if (ADD_MONEY > ALL_MONEY)
                     {
+                        GAME_MANAGER.PLAYER_MONEY -= ADD_MONEY - ALL_MONEY;
                         ADD_MONEY = ALL_MONEY;
                     }
                     MONEY_FINISH_TXT.text = "+ " + ADD_MONEY;
@@ -427,7 +428,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 FUEL_ -= Time.deltaTime / 200;
 
                 // Below 0.3 the bar blinks on a 1 second cycle: hidden for the first half, shown
-                // for the second.
+                // for the second; above it, it shows.
                 if (FUEL_ < 0.3f)
                 {
                     FUEL_GLITCH += Time.deltaTime;
@@ -444,6 +445,10 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                         FUEL_GLITCH = 0;
 
                     }
+                }
+                else
+                {
+                    FUEL_FILL.color = new Color(1, 1, 1, 1);
                 }
             }
             if (ADD_TIME == true)
@@ -487,7 +492,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
 
             // A heading between 100 and 270 degrees faces back down the road, so auto gas stops
-            // and the warning shows. The check waits until the countdown is over.
+            // and the warning shows. The check, and auto gas, wait until the countdown is over.
             if (RCC_Camera.playerCar.transform.rotation.eulerAngles.y > 100 && RCC_Camera.playerCar.transform.rotation.eulerAngles.y < 270 && FALIED == false && START_OBJ.activeInHierarchy == false)
             {
                 WRONG_WAY.SetActive(true);
@@ -497,7 +502,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             {
 
                 WRONG_WAY.SetActive(false);
-                if (COMPLETE == false && !LOADING_CANVAS.activeInHierarchy)
+                if (COMPLETE == false && !LOADING_CANVAS.activeInHierarchy && start_count > 4)
                 {
                     RCC_Camera.playerCar.permanentGas = true;
                 }

@@ -164,11 +164,17 @@ public class RacesTests
 	}
 
 	[Fact]
-	public void ATrafficRaceLostToACrashGivesDamageAsTheReason()
+	public void ATrafficRaceFuelBarShowsAgainAfterALowFuelRefuelAndACrashGivesDamageAsTheReason()
 	{
 		Play1();
 		Play.Run("seed 2");
 		StartTraffic("RACE_TRAFFIC_POINT_0");
+		var fuel = Object.FindObjectOfType<TRAFFIC_MANAGER>().FUEL_FILL;
+		for (int i = 0; i < 5; i++) Play.Run("wait 24", "set TRAFFIC_MANAGER.ADD_TIME true");
+		for (int i = 0; i < 20 && fuel.color.a == 1; i++) Play.Run("wait 0.1");
+		Assert.Equal(0f, fuel.color.a);
+		Play.Run("set TRAFFIC_MANAGER.ADD_FUEL true", "wait 1");
+		Assert.Equal(1f, fuel.color.a);
 		Play.Run("set TRAFFIC_MANAGER.FALIED true", "wait 0.5");
 		string[] shown = { "RACE_FALIED_UI", "RACE_FALIED_DAMAGE", "RACE_FALIED_TIME", "RACE_FALIED_FUEL" };
 		Assert.Equal("active active inactive inactive", string.Join(" ", shown.Select(s => Play.Show("TRAFFIC_MANAGER." + s))));
@@ -183,6 +189,10 @@ public class RacesTests
 		for (int i = 0; i < 20 && GAME_MANAGER.TRAFFIC_CURRENT == 0; i++) Play.Run("enter TRAFFIC_POINT_1", "leave TRAFFIC_POINT_1");
 		Assert.Equal(1, GAME_MANAGER.TRAFFIC_CURRENT);
 		Assert.Contains(Engine.AllLive(), go => go.name.StartsWith("AI_CAR_"));
+		// The point spawns again on a pass some seconds later.
+		Play.Run("wait 11");
+		for (int i = 0; i < 20 && GAME_MANAGER.TRAFFIC_CURRENT == 1; i++) Play.Run("enter TRAFFIC_POINT_1", "leave TRAFFIC_POINT_1");
+		Assert.Equal(2, GAME_MANAGER.TRAFFIC_CURRENT);
 		Play.Run("set RCC_CarControllerV3.SPEED 250", "wait 18");
 		Assert.Equal(0, GAME_MANAGER.TRAFFIC_CURRENT);
 		Assert.DoesNotContain(Engine.AllLive(), go => go.name.StartsWith("AI_CAR_"));
