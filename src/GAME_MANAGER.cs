@@ -546,14 +546,14 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
 				GameObject TERRAIN_FARM_TEMP = (GameObject)Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
-				// When a race is started from the menu, the static scene is not loaded and the
-				// record values keep their defaults.
+				// When a race is started from the menu, the static scene is not loaded. The records
+				// are loaded either way, so a smaller combo never overwrites a saved one.
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("FARM_STATIC", LoadSceneMode.Additive);
-					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
-					AIR_REC = ES2.Load<int>("AIR_REC");
-					DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				}
+				DRIFT_REC = ES2.Load<int>("DRIFT_REC");
+				AIR_REC = ES2.Load<int>("AIR_REC");
+				DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				HUD_ICON_FARM.SetActive (true);
 				HUD_ICON_CITY.SetActive (false);
 				RACE3D_POINTS_FARM.SetActive (true);
@@ -564,10 +564,10 @@ public partial class GAME_MANAGER : MonoBehaviour
 				GameObject TERRAIN_CITY_TEMP = (GameObject)Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("CITY_STATIC", LoadSceneMode.Additive);
-					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
-					AIR_REC = ES2.Load<int>("AIR_REC");
-					DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				}
+				DRIFT_REC = ES2.Load<int>("DRIFT_REC");
+				AIR_REC = ES2.Load<int>("AIR_REC");
+				DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				HUD_ICON_FARM.SetActive (false);
 				HUD_ICON_CITY.SetActive (true);
 				RACE3D_POINTS_FARM.SetActive (false);

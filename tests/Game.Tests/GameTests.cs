@@ -164,6 +164,16 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ARaceFromTheMenuKeepsTheSavedRecords()
+	{
+		Play.GameSave(("DRIFT_REC", 16));
+		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_RACESMENU", "wait 0.1", "tap RACE_1.START_RACE", "wait 1"));
+		Play.Run("set GAME_MANAGER.IN_DRIFT true", "wait 0.5", "set GAME_MANAGER.IN_DRIFT false", "wait 4");
+		Assert.Equal("16", Play.Show("DRIFT_REC"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void RainStartsAfterItsPauseAndStops()
 	{
 		GAME_MANAGER game = Play1(("RAIN", 1));
