@@ -2254,9 +2254,9 @@ public partial class GAME_MANAGER : MonoBehaviour
 			FIND_LETTER = ES2.Load<int> ("LETTERS");
 		}
 
-		// One letter is spawned for each letter not yet found. Letters are found in order, so the
-		// first FIND_LETTER letters count as found.
-		for (int sss = WORD.Length - FIND_LETTER, zzz = 0; zzz < sss; zzz++) {
+		// One letter is spawned for each letter not yet found and not already on the map. Letters
+		// are found in order, so the first FIND_LETTER letters count as found.
+		for (int sss = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, zzz = 0; zzz < sss; zzz++) {
 			GameObject LETTER_TEMP = (GameObject)Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 

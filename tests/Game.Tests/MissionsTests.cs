@@ -133,6 +133,7 @@ public class MissionsTests
 		Assert.Equal("active", Play.Show("GAME_MANAGER.WORD_OF_DAY_UI"));
 		Play.Run("enter LETTER(Clone)", "wait 0.1");
 		Assert.Equal("1", Play.Show("LETTERS"));
+		Assert.Equal(word.Length - 1, GameObject.FindGameObjectsWithTag("LETTER").Length);
 		Assert.StartsWith("<color=#00ffffff>" + word[0] + "</color><color=#808080ff>" + word[1], Play.Show("GAME_MANAGER.WORD_TEXT"));
 		for (int i = 1; i < word.Length; i++) Play.Run("enter LETTER(Clone)", "wait 0.1");
 		Assert.Equal("active", Play.Show("GAME_MANAGER.FIND_WORD_UI"));
