@@ -144,9 +144,11 @@ public class music : MonoBehaviour {
             }
             AudioSource notSel = selFirstAS ? audio1 : audio1;
             
-            // Fades in over fadingMusic seconds. With fadingMusic 2 and time 1 the volume is 0.5.
-            selAS.volume = Mathf.Clamp01(selAS.time / fadingMusic);
+            // The other source is set first, as the radio has one source and its fade-in must win.
+            // It fades in over fadingMusic seconds up to the radio volume. With fadingMusic 2, time
+            // 1 and VOLUME 0.6 the volume is 0.3.
             notSel.volume = VOLUME - 0.25f;
+            selAS.volume = Mathf.Clamp01(selAS.time / fadingMusic) * VOLUME;
 
         }
     }

@@ -132,7 +132,11 @@ public class GameTests
 	[Fact]
 	public void TheRadioSwitchesStationsStopsAndSavesItsVolume()
 	{
-		Play1();
+		Play1(("RADIO_VOLUME", 0.2f));
+		// A second into the song, half way through its fade-in up to the radio volume.
+		Object.FindObjectOfType<music>().audio1.time = 1;
+		Play.Run("wait 0.5");
+		Assert.Equal(0.1f, Object.FindObjectOfType<music>().audio1.volume);
 		Play.Run("tap MUSIC_MANAGER.OPEN_RADIO_");
 		Assert.Equal("active", Play.Show("GAME_MANAGER.RADIO_UI"));
 		string[] names = Enumerable.Range(0, 3).Select(_ => { Play.Run("tap MUSIC_MANAGER.NEXT_"); return Play.Show("music.SONG_NAME"); }).ToArray();
