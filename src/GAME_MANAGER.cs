@@ -2811,7 +2811,6 @@ public partial class GAME_MANAGER : MonoBehaviour
 		}
 					
 
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 		RACE_MANAGER.FINISH_RACE = false;
 		RACE_MANAGER.START_RACE = false;
 		START_RACE_FROM_MENU = false;
@@ -2820,6 +2819,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (TRAFFIC_MANAGER.TRAFFIC_MODE) {
 			this.gameObject.GetComponent<TRAFFIC_MANAGER>().CLOSE_FALIED();
 		}
+		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 
 		RESTORE_RACE = false;
 		if (IN_RACE) {
