@@ -882,6 +882,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			if (PLAYER_LEVEL >= 10 & ROAD_INFO == 1) {
 				StartCoroutine (ROAD_OPEN_ ());
 				ES2.Save<int> (0, "ROAD_INFO");
+				ROAD_INFO = 0;
 			}
 
 			//LEVELSYSTEM
@@ -2699,6 +2700,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (PLAYER_LEVEL >= 10 & ROAD_INFO == 1) {
 			StartCoroutine (ROAD_OPEN_ ());
 			ES2.Save<int> (0, "ROAD_INFO");
+			ROAD_INFO = 0;
 		}
 
 		HIDE_3D_ICONS();
