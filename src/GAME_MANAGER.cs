@@ -1475,7 +1475,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				}
 
 				if (SELECTED_CAR < 4 & kk == 3) {
-					kk = Random.Range (0, 3);
+					kk = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
 				}
 
 				// A job goal without its saved license falls back to winning races.
