@@ -1531,16 +1531,15 @@ public partial class GAME_MANAGER : MonoBehaviour
 				if (PLAYER_LEVEL == 0) {
 					DM_AWARD.text = "" + 50;
 				} else {
-					// The panel shows level times 50, while CLOSE_COMPLETE_TASK pays level times
-					// 100.
-					DM_AWARD.text = "" + PLAYER_LEVEL * 50;
+					// The panel shows level times 100, what CLOSE_COMPLETE_TASK pays.
+					DM_AWARD.text = "" + PLAYER_LEVEL * 100;
 				}
 			} else {
 				DISPLAY_MISSION_TXT ();
 				if (PLAYER_LEVEL == 0) {
 					DM_AWARD.text = "" + 50;
 				} else {
-					DM_AWARD.text = "" + PLAYER_LEVEL * 50;
+					DM_AWARD.text = "" + PLAYER_LEVEL * 100;
 				}
 			}
 		}
