@@ -1956,7 +1956,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 				// During the last 0.3 s the panel's scale is changed by one unit per frame.
 				if (PLAYER_DRIFT_TIMER < 0.3) {
-					DRIFT_UI.transform.localScale -= Vector3.left;
+					DRIFT_UI.transform.localScale -= Vector3.right;
 					DRIFT_UI.transform.localScale -= Vector3.up;
 				}
 
@@ -2048,7 +2048,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				PLAYER_AIR_TIMER -= Time.deltaTime;
 
 				if (PLAYER_AIR_TIMER < 0.3) {
-					AIR_UI.transform.localScale -= Vector3.left;
+					AIR_UI.transform.localScale -= Vector3.right;
 					AIR_UI.transform.localScale -= Vector3.up;
 				}
 
