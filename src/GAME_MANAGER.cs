@@ -2171,8 +2171,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 		}
 
 		if (gg != System.DateTime.Now.Day) {
-			// Random.Range(0, 17) yields 0 to 16.
-			int rr = Random.Range (0, 17);
+			// Random.Range(0, 18) yields 0 to 17.
+			int rr = Random.Range (0, 18);
 			if (rr == 0) {
 				WORD = "LUCKY";
 			}
