@@ -448,6 +448,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 	float A2_;
 	int DD;
 	float RAIN_COLOR;
+	IEnumerator WORD_OF_DAY_COUR;
 
 	//*************** START
 
@@ -2280,11 +2281,13 @@ public partial class GAME_MANAGER : MonoBehaviour
 		WORD_TEXT.text = WORD_;
 
 		if (START_RACE_FROM_MENU == false & SHOW_WORD_TODAY == false) {
-			StartCoroutine (WORD_OF_DAY_ON ());
+			StartCoroutine (WORD_OF_DAY_COUR = WORD_OF_DAY_ON ());
 		}
 
 		if (ES2.Load<int> ("LETTERS") >= ES2.Load<string> ("WORD_OF_DAY").Length) {
-			StopCoroutine (WORD_OF_DAY_ON ());
+			if (WORD_OF_DAY_COUR != null) {
+				StopCoroutine (WORD_OF_DAY_COUR);
+			}
 			COP_MANAGER.PASSENGER_COMPLETE = true;
 			WORD_OF_DAY_UI.SetActive (false);
 			FIND_WORD_UI.SetActive (true);
