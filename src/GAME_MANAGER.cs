@@ -448,6 +448,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 	float A2_;
 	int DD;
 	float RAIN_COLOR;
+	IEnumerator WORD_OF_DAY_COUR;
 
 	//*************** START
 
@@ -546,14 +547,14 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
 				GameObject TERRAIN_FARM_TEMP = (GameObject)Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
-				// When a race is started from the menu, the static scene is not loaded and the
-				// record values keep their defaults.
+				// When a race is started from the menu, the static scene is not loaded. The records
+				// are loaded either way, so a smaller combo never overwrites a saved one.
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("FARM_STATIC", LoadSceneMode.Additive);
-					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
-					AIR_REC = ES2.Load<int>("AIR_REC");
-					DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				}
+				DRIFT_REC = ES2.Load<int>("DRIFT_REC");
+				AIR_REC = ES2.Load<int>("AIR_REC");
+				DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				HUD_ICON_FARM.SetActive (true);
 				HUD_ICON_CITY.SetActive (false);
 				RACE3D_POINTS_FARM.SetActive (true);
@@ -564,10 +565,10 @@ public partial class GAME_MANAGER : MonoBehaviour
 				GameObject TERRAIN_CITY_TEMP = (GameObject)Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("CITY_STATIC", LoadSceneMode.Additive);
-					DRIFT_REC = ES2.Load<int>("DRIFT_REC");
-					AIR_REC = ES2.Load<int>("AIR_REC");
-					DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				}
+				DRIFT_REC = ES2.Load<int>("DRIFT_REC");
+				AIR_REC = ES2.Load<int>("AIR_REC");
+				DESTROY_REC = ES2.Load<int>("DESTROY_REC");
 				HUD_ICON_FARM.SetActive (false);
 				HUD_ICON_CITY.SetActive (true);
 				RACE3D_POINTS_FARM.SetActive (false);
@@ -882,6 +883,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			if (PLAYER_LEVEL >= 10 & ROAD_INFO == 1) {
 				StartCoroutine (ROAD_OPEN_ ());
 				ES2.Save<int> (0, "ROAD_INFO");
+				ROAD_INFO = 0;
 			}
 
 			//LEVELSYSTEM
@@ -1474,7 +1476,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				}
 
 				if (SELECTED_CAR < 4 & kk == 3) {
-					kk = Random.Range (0, 3);
+					kk = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
 				}
 
 				// A job goal without its saved license falls back to winning races.
@@ -1530,16 +1532,15 @@ public partial class GAME_MANAGER : MonoBehaviour
 				if (PLAYER_LEVEL == 0) {
 					DM_AWARD.text = "" + 50;
 				} else {
-					// The panel shows level times 50, while CLOSE_COMPLETE_TASK pays level times
-					// 100.
-					DM_AWARD.text = "" + PLAYER_LEVEL * 50;
+					// The panel shows level times 100, what CLOSE_COMPLETE_TASK pays.
+					DM_AWARD.text = "" + PLAYER_LEVEL * 100;
 				}
 			} else {
 				DISPLAY_MISSION_TXT ();
 				if (PLAYER_LEVEL == 0) {
 					DM_AWARD.text = "" + 50;
 				} else {
-					DM_AWARD.text = "" + PLAYER_LEVEL * 50;
+					DM_AWARD.text = "" + PLAYER_LEVEL * 100;
 				}
 			}
 		}
@@ -1956,7 +1957,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 				// During the last 0.3 s the panel's scale is changed by one unit per frame.
 				if (PLAYER_DRIFT_TIMER < 0.3) {
-					DRIFT_UI.transform.localScale -= Vector3.left;
+					DRIFT_UI.transform.localScale -= Vector3.right;
 					DRIFT_UI.transform.localScale -= Vector3.up;
 				}
 
@@ -2048,7 +2049,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				PLAYER_AIR_TIMER -= Time.deltaTime;
 
 				if (PLAYER_AIR_TIMER < 0.3) {
-					AIR_UI.transform.localScale -= Vector3.left;
+					AIR_UI.transform.localScale -= Vector3.right;
 					AIR_UI.transform.localScale -= Vector3.up;
 				}
 
@@ -2171,8 +2172,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 		}
 
 		if (gg != System.DateTime.Now.Day) {
-			// Random.Range(0, 17) yields 0 to 16.
-			int rr = Random.Range (0, 17);
+			// Random.Range(0, 18) yields 0 to 17.
+			int rr = Random.Range (0, 18);
 			if (rr == 0) {
 				WORD = "LUCKY";
 			}
@@ -2254,9 +2255,9 @@ public partial class GAME_MANAGER : MonoBehaviour
 			FIND_LETTER = ES2.Load<int> ("LETTERS");
 		}
 
-		// One letter is spawned for each letter not yet found. Letters are found in order, so the
-		// first FIND_LETTER letters count as found.
-		for (int sss = WORD.Length - FIND_LETTER, zzz = 0; zzz < sss; zzz++) {
+		// One letter is spawned for each letter not yet found and not already on the map. Letters
+		// are found in order, so the first FIND_LETTER letters count as found.
+		for (int sss = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, zzz = 0; zzz < sss; zzz++) {
 			GameObject LETTER_TEMP = (GameObject)Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 
@@ -2280,11 +2281,13 @@ public partial class GAME_MANAGER : MonoBehaviour
 		WORD_TEXT.text = WORD_;
 
 		if (START_RACE_FROM_MENU == false & SHOW_WORD_TODAY == false) {
-			StartCoroutine (WORD_OF_DAY_ON ());
+			StartCoroutine (WORD_OF_DAY_COUR = WORD_OF_DAY_ON ());
 		}
 
 		if (ES2.Load<int> ("LETTERS") >= ES2.Load<string> ("WORD_OF_DAY").Length) {
-			StopCoroutine (WORD_OF_DAY_ON ());
+			if (WORD_OF_DAY_COUR != null) {
+				StopCoroutine (WORD_OF_DAY_COUR);
+			}
 			COP_MANAGER.PASSENGER_COMPLETE = true;
 			WORD_OF_DAY_UI.SetActive (false);
 			FIND_WORD_UI.SetActive (true);
@@ -2699,6 +2702,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (PLAYER_LEVEL >= 10 & ROAD_INFO == 1) {
 			StartCoroutine (ROAD_OPEN_ ());
 			ES2.Save<int> (0, "ROAD_INFO");
+			ROAD_INFO = 0;
 		}
 
 		HIDE_3D_ICONS();
@@ -2811,7 +2815,6 @@ public partial class GAME_MANAGER : MonoBehaviour
 		}
 					
 
-		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 		RACE_MANAGER.FINISH_RACE = false;
 		RACE_MANAGER.START_RACE = false;
 		START_RACE_FROM_MENU = false;
@@ -2820,6 +2823,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (TRAFFIC_MANAGER.TRAFFIC_MODE) {
 			this.gameObject.GetComponent<TRAFFIC_MANAGER>().CLOSE_FALIED();
 		}
+		TRAFFIC_MANAGER.TRAFFIC_MODE = false;
 
 		RESTORE_RACE = false;
 		if (IN_RACE) {

@@ -132,7 +132,11 @@ public class GameTests
 	[Fact]
 	public void TheRadioSwitchesStationsStopsAndSavesItsVolume()
 	{
-		Play1();
+		Play1(("RADIO_VOLUME", 0.2f));
+		// A second into the song, half way through its fade-in up to the radio volume.
+		Object.FindObjectOfType<music>().audio1.time = 1;
+		Play.Run("wait 0.5");
+		Assert.Equal(0.1f, Object.FindObjectOfType<music>().audio1.volume);
 		Play.Run("tap MUSIC_MANAGER.OPEN_RADIO_");
 		Assert.Equal("active", Play.Show("GAME_MANAGER.RADIO_UI"));
 		string[] names = Enumerable.Range(0, 3).Select(_ => { Play.Run("tap MUSIC_MANAGER.NEXT_"); return Play.Show("music.SONG_NAME"); }).ToArray();
@@ -160,6 +164,16 @@ public class GameTests
 		Assert.Equal("16", Play.Show("DRIFT_REC"));
 		Assert.Contains("scene 1", Play.Run("enter TO_FARM", "wait 1"));
 		Assert.Equal(0, MENU_MANAGER.LOADING_LEVEL);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ARaceFromTheMenuKeepsTheSavedRecords()
+	{
+		Play.GameSave(("DRIFT_REC", 16));
+		Assert.Contains("scene 1", Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_RACESMENU", "wait 0.1", "tap RACE_1.START_RACE", "wait 1"));
+		Play.Run("set GAME_MANAGER.IN_DRIFT true", "wait 0.5", "set GAME_MANAGER.IN_DRIFT false", "wait 4");
+		Assert.Equal("16", Play.Show("DRIFT_REC"));
 		Assert.Empty(Engine.Errors);
 	}
 
