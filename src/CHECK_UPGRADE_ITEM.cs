@@ -86,15 +86,16 @@ public class CHECK_UPGRADE_ITEM : MonoBehaviour {
 				LVL_TEXT.color = new Color(1, 1, 1, 1);
 			}
 			UPGRADE_MENU.BUY_AVAIBLE = true;
+			int COST_ = COST, GEAR_ = GEAR;
 			if (UPGRADE_MENU.MORE_COST == 1){
-				// MORE_COST 1 takes 10% off with integer division, e.g. COST 250 becomes 225.
-				COST = COST-(COST/10);
+				// MORE_COST 1 takes 10% off with integer division, e.g. COST 250 is asked as 225.
+				COST_ = COST-(COST/10);
 			}
 			if (UPGRADE_MENU.MORE_COST == 1){
-				GEAR = GEAR-(GEAR/10);
+				GEAR_ = GEAR-(GEAR/10);
 			}
-			COST_TXT.text = ""+COST;
-			GEAR_TXT.text = ""+GEAR;
+			COST_TXT.text = ""+COST_;
+			GEAR_TXT.text = ""+GEAR_;
 
 			if (ENGINE){
 				UPGRADE_MENU.UPGRADE_ITEM = "ENGINE";
@@ -117,8 +118,8 @@ public class CHECK_UPGRADE_ITEM : MonoBehaviour {
 			if (WEIGHT){
 				UPGRADE_MENU.UPGRADE_ITEM = "WEIGHT";
 			}
-			UPGRADE_MENU.UPGRADE_COST = COST;
-			UPGRADE_MENU.UPGRADE_GEAR = GEAR;
+			UPGRADE_MENU.UPGRADE_COST = COST_;
+			UPGRADE_MENU.UPGRADE_GEAR = GEAR_;
 			UPGRADE_MENU.UPGRADE_STADIA = STADIA;
 		}
 		}

@@ -74,6 +74,17 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void RichardsUpgradeDiscountIsTakenOnceHoweverOftenThePageOpens()
+	{
+		Save(("CAR1", 1), ("CHAR9", 1), ("SELECT_CHARACTER", 8), ("PLAYER_MONEY", 450), ("PLAYER_GEAR", 5));
+		OpenGarage("OPEN_UPGRADE");
+		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1", "tap UPGRADE_MENU.BACK_TO_MAIN", "tap UPGRADE_MENU.TO_ENGINES", "wait 1");
+		Assert.Equal("450", Play.Show("UPGRADE_MENU.COST_TXT"));
+		Play.Run("tap UPGRADE_MENU.BUY_ITEM", "tap UPGRADE_MENU.ACCEPT_BUY_ITEM");
+		Assert.Equal("0", Play.Show("PLAYER_MONEY"));
+	}
+
+	[Fact]
 	public void TooLittleMoneyOrGearsLocksTheUpgrade()
 	{
 		Save(("CAR1", 1), ("PLAYER_MONEY", 499), ("PLAYER_GEAR", 10));
