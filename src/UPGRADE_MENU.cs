@@ -79,6 +79,13 @@ public class UPGRADE_MENU : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        // The buy button left from the last opening was set for the stage shown then; it shows
+        // again once the stage shown now asks for it.
+        BUY_BUTTON.SetActive(false);
+    }
+
     // Start is called before the first frame update
     void Start()
     {

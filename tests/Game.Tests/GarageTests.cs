@@ -85,6 +85,17 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void AReopenedUpgradeScreenOffersTheBuyButtonOnlyForTheNewCarsStage()
+	{
+		Save(("CAR1", 1), ("CAR2", 1), ("CAR2_ENGINE", 2), ("PLAYER_LEVEL", 10), ("PLAYER_MONEY", 600), ("PLAYER_GEAR", 50));
+		OpenGarage("OPEN_UPGRADE");
+		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1", "tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.NEXT_CAR", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE");
+		Assert.StartsWith("inactive", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+		Play.Run("wait 1");
+		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+	}
+
+	[Fact]
 	public void TooLittleMoneyOrGearsLocksTheUpgrade()
 	{
 		Save(("CAR1", 1), ("PLAYER_MONEY", 499), ("PLAYER_GEAR", 10));
