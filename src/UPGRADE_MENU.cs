@@ -82,8 +82,13 @@ public class UPGRADE_MENU : MonoBehaviour
     void OnEnable()
     {
         // The buy button left from the last opening was set for the stage shown then; it shows
-        // again once the stage shown now asks for it.
+        // again once the stage shown now asks for it. The balance is read again, as a car or a
+        // driver bought since the last opening has changed it.
         BUY_BUTTON.SetActive(false);
+        PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
+        PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
+        CURRENT_MONEY_TXT.text = ""+ PLAYER_MONEY;
+        CURRENT_GEAR_TXT.text = ""+ PLAYER_GEAR;
     }
 
     // Start is called before the first frame update
@@ -101,7 +106,7 @@ public class UPGRADE_MENU : MonoBehaviour
         BACK_UI.SetActive(true);
 
         // These fields are the in-memory copy used for the affordability check and for
-        // subtraction. They are reloaded from storage on every Start() call.
+        // subtraction. They are reloaded from storage on every Start() call and every opening.
         PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
         PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
         CURRENT_MONEY_TXT.text = ""+ PLAYER_MONEY;

@@ -102,14 +102,14 @@ public class GarageTests
 		OpenGarage("OPEN_UPGRADE");
 		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1");
 		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
-		// The upgrade screen reads the balance once, when it first opens in the scene.
+		// The upgrade screen reads the balance each time it opens.
 		ES2.Save(600, "PLAYER_MONEY");
 		ES2.Save(4, "PLAYER_GEAR");
-		Play.Start(Play.SaveDir);
-		Play.Run("wait 0.5");
-		OpenGarage("OPEN_UPGRADE");
-		Play.Run("tap UPGRADE_MENU.TO_NITRO", "wait 1");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "tap UPGRADE_MENU.TO_NITRO", "wait 1");
 		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+		ES2.Save(10, "PLAYER_GEAR");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "wait 1");
+		Assert.Equal("active, interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
 	}
 
 	[Fact]
