@@ -65,10 +65,10 @@ public class UPGRADE_MENU : MonoBehaviour
 
     //SKIDKA?!
     public static int MORE_COST;
-    void Awake()
+    void OnEnable()
     {
-        // MORE_COST depends only on whether the saved SELECT_CHARACTER is 8. It is set once, when
-        // this object awakes.
+        // MORE_COST depends only on whether the saved SELECT_CHARACTER is 8. It is set on each
+        // opening, as the driver may have been changed since the last one.
         if (ES2.Load<int>("SELECT_CHARACTER") == 8)
         {
             MORE_COST = 1;
@@ -77,10 +77,6 @@ public class UPGRADE_MENU : MonoBehaviour
         {
             MORE_COST = 0;
         }
-    }
-
-    void OnEnable()
-    {
         // The buy button left from the last opening was set for the stage shown then; it shows
         // again once the stage shown now asks for it. The balance is read again, as a car or a
         // driver bought since the last opening has changed it.

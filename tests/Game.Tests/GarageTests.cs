@@ -76,8 +76,11 @@ public class GarageTests
 	[Fact]
 	public void RichardsUpgradeDiscountIsTakenOnceHoweverOftenThePageOpens()
 	{
-		Save(("CAR1", 1), ("CHAR9", 1), ("SELECT_CHARACTER", 8), ("PLAYER_MONEY", 450), ("PLAYER_GEAR", 5));
+		Save(("CAR1", 1), ("CHAR9", 1), ("PLAYER_MONEY", 450), ("PLAYER_GEAR", 5));
 		OpenGarage("OPEN_UPGRADE");
+		// Richard is chosen in the driver shop after the upgrade screen's first opening.
+		ES2.Save(8, "SELECT_CHARACTER");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE");
 		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1", "tap UPGRADE_MENU.BACK_TO_MAIN", "tap UPGRADE_MENU.TO_ENGINES", "wait 1");
 		Assert.Equal("450", Play.Show("UPGRADE_MENU.COST_TXT"));
 		Play.Run("tap UPGRADE_MENU.BUY_ITEM", "tap UPGRADE_MENU.ACCEPT_BUY_ITEM");
