@@ -135,7 +135,7 @@ public class TARGETS_MENU : MonoBehaviour
             ZADANIE3_IMG.color = new Color(0f, 0f, 0f, 0.25f);
 
         ZADANIE4_TXT.text = DAY_ALL + " / 50";
-        if (DAY_ALL >= 500)
+        if (DAY_ALL >= 50)
         {
             ALL_ += 1;
             ZADANIE4_IMG.color = new Color(1f, 1f, 1f, 1f);

@@ -185,13 +185,15 @@ public class GarageTests
 		for (int i = 0; i < 83; i++) ES2.Save(2, "RACE_" + i);
 		for (int i = 0; i < 62; i++) ES2.Save(1, "RACE_TRAFFIC" + i);
 		foreach (string job in new[] { "TAXI", "MEDIC", "COP" }) { ES2.Save(10, job + "_DRIVER_LEVEL"); ES2.Save(1, job + "_LICENSE"); }
-		foreach (string key in new[] { "ALL_MONEY", "SALE_ALL", "DAY_ALL", "ALL_EVENTS" }) ES2.Save(5000, key);
+		foreach (string key in new[] { "ALL_MONEY", "SALE_ALL", "ALL_EVENTS" }) ES2.Save(5000, key);
+		ES2.Save(50, "DAY_ALL");
 		ES2.Save(70, "PLAYER_LEVEL");
 		Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_TARGETSMENU");
 		Assert.Equal("145 / 145", Play.Show("TARGETS_MENU.ZADANIE1_TXT"));
 		Assert.Equal("22 / 22", Play.Show("TARGETS_MENU.ZADANIE5_TXT"));
 		Assert.Equal("10 / 10", Play.Show("TARGETS_MENU.ZADANIE6_TXT"));
 		Assert.Equal("70 / 70", Play.Show("TARGETS_MENU.ZADANIE8_TXT"));
+		Assert.Equal("50 / 50", Play.Show("TARGETS_MENU.ZADANIE4_TXT"));
 		Assert.Equal("active", Play.Show("TARGETS_MENU.END_GAME"));
 		Play.Run("tap TARGETS_MENU.CLOSE_END_GAME", "tap MENU_MANAGER.CLOSE_TARGETSMENU", "tap MENU_MANAGER.OPEN_TARGETSMENU");
 		Assert.Equal("1", Play.Show("END_GAME"));
