@@ -1992,6 +1992,9 @@ public static bool BONUS_AVAILABLE;
 		}
 	}
 
+    // The buy button coroutine started for the car shown, so that the next car can stop it.
+    IEnumerator BUY_ROUTINE;
+
     /// <summary>
     /// These three coroutines wait 0.7 s of real time and show their button only if the garage menu
     /// is still open. Leaving the garage during the wait therefore leaves the button hidden.
@@ -2266,7 +2269,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2297,7 +2300,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2328,7 +2331,7 @@ public static bool BONUS_AVAILABLE;
                 TUNING_OBJ.SetActive(true);
                 COST_OBJ.SetActive(false);
                 BYED_OBJ.SetActive(true);
-                StopCoroutine(BUY_BUTTON_());
+                if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
                 BUYCAR_BUTTON.SetActive(false);
                 if (SELECTED_CAR == SPAWN_CAR_)
                 {
@@ -2359,7 +2362,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2390,7 +2393,7 @@ public static bool BONUS_AVAILABLE;
                 TUNING_OBJ.SetActive(true);
                 COST_OBJ.SetActive(false);
                 BYED_OBJ.SetActive(true);
-                StopCoroutine(BUY_BUTTON_());
+                if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
                 BUYCAR_BUTTON.SetActive(false);
                 if (SELECTED_CAR == SPAWN_CAR_)
                 {
@@ -2421,7 +2424,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2452,7 +2455,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2483,7 +2486,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2514,7 +2517,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2545,7 +2548,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2663,7 +2666,7 @@ public static bool BONUS_AVAILABLE;
 	private void CHECK_CAR()
 	{
 		// Shows the buy button after 0.7 s; the state set below decides whether it can be pressed.
-		StartCoroutine(BUY_BUTTON_());
+		StartCoroutine(BUY_ROUTINE = BUY_BUTTON_());
 
         if (PLAYER_LEVEL < CAR_LEVEL)
         {

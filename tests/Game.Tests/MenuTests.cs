@@ -62,6 +62,19 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void AQuickSwitchInTheGarageShowsOnlyTheNewCarsButtons()
+	{
+		Play.FirstRun();
+		ES2.Save(1, "CAR1");
+		ES2.Save(1, "CAR2");
+		// Back to the owned taxi before the buy button of PROJECT: Z has shown.
+		Play.Run("tap MENU_MANAGER.OPEN_GARAGE", "wait 1.5", "tap MENU_MANAGER.PREV_CAR", "wait 0.6", "tap MENU_MANAGER.NEXT_CAR", "wait 1");
+		Assert.Equal("TAXI", Play.Show("MENU_MANAGER.GARAGE_CAR_NAME"));
+		Assert.StartsWith("inactive", Play.Show("MENU_MANAGER.BUYCAR_BUTTON"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void ShopRewardsAddMoneyAndDetails()
 	{
 		Play.FirstRun();
