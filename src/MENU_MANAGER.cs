@@ -1992,8 +1992,9 @@ public static bool BONUS_AVAILABLE;
 		}
 	}
 
-    // The buy button coroutine started for the car shown, so that the next car can stop it.
-    IEnumerator BUY_ROUTINE;
+    // The buy and select button coroutines started for the car shown, so that the next car can
+    // stop them.
+    IEnumerator BUY_ROUTINE, SELECT_ROUTINE;
 
     /// <summary>
     /// These three coroutines wait 0.7 s of real time and show their button only if the garage menu
@@ -2037,6 +2038,8 @@ public static bool BONUS_AVAILABLE;
 		// Clearing this first makes NEXT_CAR, PREV_CAR, BUY_CAR, OPEN_UPGRADE, OPEN_TUNING and
 		// CLOSE_GARAGE ignore input during the wait.
 		CURRENT_CAR_OBJ = null;
+		// A select button still to show for the last car would select the car coming next.
+		if (SELECT_ROUTINE != null) StopCoroutine(SELECT_ROUTINE);
 		var CLEAR_CAR = GameObject.FindGameObjectsWithTag("Player");
 		foreach (GameObject Enemy in CLEAR_CAR)
 		{
@@ -2277,7 +2280,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2308,7 +2311,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2339,7 +2342,7 @@ public static bool BONUS_AVAILABLE;
                 }
                 else
                 {
-                    StartCoroutine(SELECT_CAR_());
+                    StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
                 }
             }
         }
@@ -2370,7 +2373,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2401,7 +2404,7 @@ public static bool BONUS_AVAILABLE;
                 }
                 else
                 {
-                    StartCoroutine(SELECT_CAR_());
+                    StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
                 }
             }
         }
@@ -2432,7 +2435,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2463,7 +2466,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2494,7 +2497,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2525,7 +2528,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2556,7 +2559,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}

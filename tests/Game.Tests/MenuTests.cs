@@ -71,6 +71,10 @@ public class MenuTests
 		Play.Run("tap MENU_MANAGER.OPEN_GARAGE", "wait 1.5", "tap MENU_MANAGER.PREV_CAR", "wait 0.6", "tap MENU_MANAGER.NEXT_CAR", "wait 1");
 		Assert.Equal("TAXI", Play.Show("MENU_MANAGER.GARAGE_CAR_NAME"));
 		Assert.StartsWith("inactive", Play.Show("MENU_MANAGER.BUYCAR_BUTTON"));
+		// On from the owned thunder to the medic, for sale, before thunder's select button has shown.
+		Play.Run("tap MENU_MANAGER.NEXT_CAR", "wait 0.6", "tap MENU_MANAGER.NEXT_CAR", "wait 1");
+		Assert.Equal("medic", Play.Show("MENU_MANAGER.GARAGE_CAR_NAME"));
+		Assert.Equal("inactive", Play.Show("MENU_MANAGER.SELECT_BUTTON"));
 		Assert.Empty(Engine.Errors);
 	}
 
