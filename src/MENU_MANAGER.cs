@@ -2038,7 +2038,9 @@ public static bool BONUS_AVAILABLE;
 		// Clearing this first makes NEXT_CAR, PREV_CAR, BUY_CAR, OPEN_UPGRADE, OPEN_TUNING and
 		// CLOSE_GARAGE ignore input during the wait.
 		CURRENT_CAR_OBJ = null;
-		// A select button still to show for the last car would select the car coming next.
+		// A select button shown, or still to show, for the last car would select the car coming
+		// next.
+		SELECT_BUTTON.SetActive(false);
 		if (SELECT_ROUTINE != null) StopCoroutine(SELECT_ROUTINE);
 		var CLEAR_CAR = GameObject.FindGameObjectsWithTag("Player");
 		foreach (GameObject Enemy in CLEAR_CAR)

@@ -75,6 +75,8 @@ public class MenuTests
 		Play.Run("tap MENU_MANAGER.NEXT_CAR", "wait 0.6", "tap MENU_MANAGER.NEXT_CAR", "wait 1");
 		Assert.Equal("medic", Play.Show("MENU_MANAGER.GARAGE_CAR_NAME"));
 		Assert.Equal("inactive", Play.Show("MENU_MANAGER.SELECT_BUTTON"));
+		Play.Run("tap MENU_MANAGER.PREV_CAR", "wait 1.5", "tap MENU_MANAGER.NEXT_CAR");
+		Assert.Equal("inactive", Play.Show("MENU_MANAGER.SELECT_BUTTON"));
 		Assert.Empty(Engine.Errors);
 	}
 
