@@ -59,6 +59,8 @@ public Sprite NOT_AVAILIBLE;
 public Sprite AVAILIBLE;
 
 GameObject OBJ_;
+// The select button coroutine started for the driver shown, so that the next driver can stop it.
+IEnumerator SELECT_ROUTINE;
 
 
 void OnEnable () { 
@@ -352,14 +354,14 @@ COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
 // The owned state never shows the unlock button. It shows either "current" or "select", depending
 // on the saved choice.
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 // SELECT_CHAR holds the saved active driver. The driver on screen counts as current only when the
 // two indices match.
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -373,12 +375,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -393,12 +395,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -413,12 +415,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -433,12 +435,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -453,12 +455,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -473,12 +475,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -493,12 +495,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -512,12 +514,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -531,12 +533,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -550,12 +552,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -570,12 +572,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -590,12 +592,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -610,12 +612,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -630,12 +632,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -733,6 +735,8 @@ CHAR_15 = ES2.Load<int>("CHAR15");
 /// button itself appears after a 0.7 s delay.
 /// </summary>
 void CHECK_CHAR () {
+// A select button still to show for the last driver would show for this one, who is not owned.
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
 StartCoroutine(UNLOCK_BUTTON_());
 
 // This first pass handles money only. The level check after it can override the result.

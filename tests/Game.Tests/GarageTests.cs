@@ -54,6 +54,20 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void AQuickSwitchInTheDriverShopShowsOnlyTheNewDriversButtons()
+	{
+		Save(("CHAR2", 1), ("PLAYER_LEVEL", 8), ("PLAYER_MONEY", 1000));
+		// From the owned Jack back to the chosen Mac, then on to Michael, for sale, each before Jack's
+		// select button has shown.
+		Play.Run("tap MENU_MANAGER.OPEN_DRIVER", "wait 1.5", "tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 1");
+		Assert.Equal("Mac", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.Equal("inactive", Play.Show("DRIVER_MENU.SELECT_BUTTON"));
+		Play.Run("tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.NEXT_PERS", "wait 1");
+		Assert.Equal("Michael", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.Equal("inactive", Play.Show("DRIVER_MENU.SELECT_BUTTON"));
+	}
+
+	[Fact]
 	public void EachUpgradeCategoryBuysTheNextStage()
 	{
 		Save(("CAR1", 1), ("PLAYER_MONEY", 3600), ("PLAYER_GEAR", 36));
