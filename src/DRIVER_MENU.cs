@@ -59,8 +59,9 @@ public Sprite NOT_AVAILIBLE;
 public Sprite AVAILIBLE;
 
 GameObject OBJ_;
-// The select button coroutine started for the driver shown, so that the next driver can stop it.
-IEnumerator SELECT_ROUTINE;
+// The unlock and select button coroutines started for the driver shown, so that the next driver
+// can stop them.
+IEnumerator UNLOCK_ROUTINE, SELECT_ROUTINE;
 
 
 void OnEnable () { 
@@ -100,6 +101,8 @@ StartCoroutine(SPAWN_CHARACTER());
 /// </summary>
 IEnumerator SPAWN_CHARACTER () {	
 NEED_LVL_POPUP.SetActive(false);   
+// An unlock button still to show for the last driver would show for the next one.
+if(UNLOCK_ROUTINE != null){StopCoroutine(UNLOCK_ROUTINE);}
 GetComponent<AudioSource>().Stop();
 // Every spawned driver model must carry the CHARACTER tag, or it is not cleared here and stays
 // next to the new one.
@@ -737,7 +740,7 @@ CHAR_15 = ES2.Load<int>("CHAR15");
 void CHECK_CHAR () {
 // A select button still to show for the last driver would show for this one, who is not owned.
 if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
-StartCoroutine(UNLOCK_BUTTON_());
+StartCoroutine(UNLOCK_ROUTINE = UNLOCK_BUTTON_());
 
 // This first pass handles money only. The level check after it can override the result.
 if(CURRENT_MONEY < COST_ ){

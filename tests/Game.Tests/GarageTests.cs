@@ -65,6 +65,10 @@ public class GarageTests
 		Play.Run("tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.NEXT_PERS", "wait 1");
 		Assert.Equal("Michael", Play.Show("DRIVER_MENU.DRIVER_NAME"));
 		Assert.Equal("inactive", Play.Show("DRIVER_MENU.SELECT_BUTTON"));
+		// From Michael back to the owned Jack before Michael's unlock button has shown.
+		Play.Run("wait 1", "tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 1");
+		Assert.Equal("Jack", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.StartsWith("inactive", Play.Show("DRIVER_MENU.UNLOCK_BUTTON"));
 	}
 
 	[Fact]
