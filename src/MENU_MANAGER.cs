@@ -2843,6 +2843,7 @@ public static bool BONUS_AVAILABLE;
             {
                 BONUS_TXT.text = "GET BONUS";
             }
+            BONUS_BUTTON.interactable = true;
             BONUS_AVAILABLE = true;
 		}
 		else
