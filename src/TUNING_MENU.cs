@@ -304,10 +304,13 @@ public class TUNING_MENU : MonoBehaviour {
 		APPLY_CAMBER.GetComponent<Image> ().sprite = BUTTON_OFF;
 	}
 
+	// The OFF_TURN copy started by the last slider change.
+	IEnumerator OFF_TURN_;
+
 	/// <summary>
 	/// Turns off drag-rotation of the car for 2 seconds of real time, so a paused timeScale does
-	/// not stretch the wait. Every slider change starts another copy, and an older copy can turn
-	/// rotation back on while a newer one is still waiting.
+	/// not stretch the wait. Every slider change stops the copy before it and starts another, so
+	/// rotation comes back 2 seconds after the last change.
 	/// </summary>
 	IEnumerator OFF_TURN(){
 		MENU_MANAGER.CURRENT_CAR_OBJ.GetComponent<Mouse_drag_rotate_scale_control> ().enabled = false;
@@ -319,7 +322,8 @@ public class TUNING_MENU : MonoBehaviour {
 	public void CHANGE_CAMBER(){
 		// The slider drag would otherwise also rotate the car, so rotation is paused while the
 		// camber changes.
-		StartCoroutine (OFF_TURN ());
+		if (OFF_TURN_ != null) StopCoroutine (OFF_TURN_);
+		StartCoroutine (OFF_TURN_ = OFF_TURN ());
 		CAMBER_VALUE = (int) CAMBER_SLIDER.value;
 		//Camber
 		CAMBER_TXT.text = string.Empty + CAMBER_VALUE + " %";
