@@ -69,6 +69,12 @@ public class TUNING_MENU : MonoBehaviour {
 
 	string CAR_NAME;
 	
+	void OnEnable () {
+		// A car, driver or upgrade bought since the last opening has changed the balance.
+		PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
+		CURRENT_MONEY_TXT.text = string.Empty + PLAYER_MONEY;
+	}
+
 	void Start () {
 		//Hide
 		HIDE_ALL ();

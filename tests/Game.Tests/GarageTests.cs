@@ -167,6 +167,17 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void TuningChargesFromTheBalanceLeftByAnUpgradeSinceItsLastOpening()
+	{
+		Save(("CAR1", 1), ("PLAYER_MONEY", 2000), ("PLAYER_GEAR", 10));
+		OpenGarage("OPEN_TUNING");
+		Play.Run("tap MENU_MANAGER.CLOSE_TUNING", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "tap UPGRADE_MENU.TO_ENGINES", "wait 1",
+			"tap UPGRADE_MENU.BUY_ITEM", "tap UPGRADE_MENU.ACCEPT_BUY_ITEM", "tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_TUNING",
+			"tap TUNING_MENU.TO_CAMBER", "set TUNING_MENU.CAMBER_SLIDER 3", "tap TUNING_MENU.CHANGE_CAMBER", "tap TUNING_MENU.SAVE_CAMBER");
+		Assert.Equal("1250", Play.Show("PLAYER_MONEY"));
+	}
+
+	[Fact]
 	public void RaceSeasonsShowProgressAndTheLevelGateAndACityRaceLoadsSunRiseTown()
 	{
 		Save(("CAR1", 1), ("RACE_2", 3), ("RACE_TRAFFIC1", 1));
