@@ -59,6 +59,9 @@ public Sprite NOT_AVAILIBLE;
 public Sprite AVAILIBLE;
 
 GameObject OBJ_;
+// The unlock and select button coroutines started for the driver shown, so that the next driver
+// can stop them.
+IEnumerator UNLOCK_ROUTINE, SELECT_ROUTINE;
 
 
 void OnEnable () { 
@@ -98,6 +101,8 @@ StartCoroutine(SPAWN_CHARACTER());
 /// </summary>
 IEnumerator SPAWN_CHARACTER () {	
 NEED_LVL_POPUP.SetActive(false);   
+// An unlock button still to show for the last driver would show for the next one.
+if(UNLOCK_ROUTINE != null){StopCoroutine(UNLOCK_ROUTINE);}
 GetComponent<AudioSource>().Stop();
 // Every spawned driver model must carry the CHARACTER tag, or it is not cleared here and stays
 // next to the new one.
@@ -352,14 +357,14 @@ COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
 // The owned state never shows the unlock button. It shows either "current" or "select", depending
 // on the saved choice.
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 // SELECT_CHAR holds the saved active driver. The driver on screen counts as current only when the
 // two indices match.
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -373,12 +378,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -393,12 +398,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -413,12 +418,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -433,12 +438,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -453,12 +458,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -473,12 +478,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -493,12 +498,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -512,12 +517,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -531,12 +536,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -550,12 +555,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -570,12 +575,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -590,12 +595,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -610,12 +615,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -630,12 +635,12 @@ CHECK_CHAR();
 }else{	
 COST_OBJ.SetActive(false);
 BUYED_OBJ.SetActive(true);
-StopCoroutine(SELECT_CHAR_());				 
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}				 
 UNLOCK_BUTTON.SetActive(false);
 if(SELECT_CHAR == CHARACTER_INDEX){
 StartCoroutine(CURRENT_CHAR_());
 }else{
-StartCoroutine(SELECT_CHAR_());
+StartCoroutine(SELECT_ROUTINE = SELECT_CHAR_());
 }
 }}
 
@@ -733,7 +738,9 @@ CHAR_15 = ES2.Load<int>("CHAR15");
 /// button itself appears after a 0.7 s delay.
 /// </summary>
 void CHECK_CHAR () {
-StartCoroutine(UNLOCK_BUTTON_());
+// A select button still to show for the last driver would show for this one, who is not owned.
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
+StartCoroutine(UNLOCK_ROUTINE = UNLOCK_BUTTON_());
 
 // This first pass handles money only. The level check after it can override the result.
 if(CURRENT_MONEY < COST_ ){

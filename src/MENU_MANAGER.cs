@@ -1992,6 +1992,10 @@ public static bool BONUS_AVAILABLE;
 		}
 	}
 
+    // The buy and select button coroutines started for the car shown, so that the next car can
+    // stop them.
+    IEnumerator BUY_ROUTINE, SELECT_ROUTINE;
+
     /// <summary>
     /// These three coroutines wait 0.7 s of real time and show their button only if the garage menu
     /// is still open. Leaving the garage during the wait therefore leaves the button hidden.
@@ -2034,6 +2038,10 @@ public static bool BONUS_AVAILABLE;
 		// Clearing this first makes NEXT_CAR, PREV_CAR, BUY_CAR, OPEN_UPGRADE, OPEN_TUNING and
 		// CLOSE_GARAGE ignore input during the wait.
 		CURRENT_CAR_OBJ = null;
+		// A select button shown, or still to show, for the last car would select the car coming
+		// next.
+		SELECT_BUTTON.SetActive(false);
+		if (SELECT_ROUTINE != null) StopCoroutine(SELECT_ROUTINE);
 		var CLEAR_CAR = GameObject.FindGameObjectsWithTag("Player");
 		foreach (GameObject Enemy in CLEAR_CAR)
 		{
@@ -2266,7 +2274,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2274,7 +2282,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2297,7 +2305,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2305,7 +2313,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2328,7 +2336,7 @@ public static bool BONUS_AVAILABLE;
                 TUNING_OBJ.SetActive(true);
                 COST_OBJ.SetActive(false);
                 BYED_OBJ.SetActive(true);
-                StopCoroutine(BUY_BUTTON_());
+                if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
                 BUYCAR_BUTTON.SetActive(false);
                 if (SELECTED_CAR == SPAWN_CAR_)
                 {
@@ -2336,7 +2344,7 @@ public static bool BONUS_AVAILABLE;
                 }
                 else
                 {
-                    StartCoroutine(SELECT_CAR_());
+                    StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
                 }
             }
         }
@@ -2359,7 +2367,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2367,7 +2375,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2390,7 +2398,7 @@ public static bool BONUS_AVAILABLE;
                 TUNING_OBJ.SetActive(true);
                 COST_OBJ.SetActive(false);
                 BYED_OBJ.SetActive(true);
-                StopCoroutine(BUY_BUTTON_());
+                if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
                 BUYCAR_BUTTON.SetActive(false);
                 if (SELECTED_CAR == SPAWN_CAR_)
                 {
@@ -2398,7 +2406,7 @@ public static bool BONUS_AVAILABLE;
                 }
                 else
                 {
-                    StartCoroutine(SELECT_CAR_());
+                    StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
                 }
             }
         }
@@ -2421,7 +2429,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2429,7 +2437,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2452,7 +2460,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2460,7 +2468,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2483,7 +2491,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2491,7 +2499,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2514,7 +2522,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2522,7 +2530,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2545,7 +2553,7 @@ public static bool BONUS_AVAILABLE;
 				TUNING_OBJ.SetActive(true);
 				COST_OBJ.SetActive(false);
 				BYED_OBJ.SetActive(true);
-				StopCoroutine(BUY_BUTTON_());
+				if (BUY_ROUTINE != null) StopCoroutine(BUY_ROUTINE);
 				BUYCAR_BUTTON.SetActive(false);
 				if (SELECTED_CAR == SPAWN_CAR_)
 				{
@@ -2553,7 +2561,7 @@ public static bool BONUS_AVAILABLE;
 				}
 				else
 				{
-					StartCoroutine(SELECT_CAR_());
+					StartCoroutine(SELECT_ROUTINE = SELECT_CAR_());
 				}
 			}
 		}
@@ -2663,7 +2671,7 @@ public static bool BONUS_AVAILABLE;
 	private void CHECK_CAR()
 	{
 		// Shows the buy button after 0.7 s; the state set below decides whether it can be pressed.
-		StartCoroutine(BUY_BUTTON_());
+		StartCoroutine(BUY_ROUTINE = BUY_BUTTON_());
 
         if (PLAYER_LEVEL < CAR_LEVEL)
         {
@@ -2835,6 +2843,7 @@ public static bool BONUS_AVAILABLE;
             {
                 BONUS_TXT.text = "GET BONUS";
             }
+            BONUS_BUTTON.interactable = true;
             BONUS_AVAILABLE = true;
 		}
 		else

@@ -65,10 +65,10 @@ public class UPGRADE_MENU : MonoBehaviour
 
     //SKIDKA?!
     public static int MORE_COST;
-    void Awake()
+    void OnEnable()
     {
-        // MORE_COST depends only on whether the saved SELECT_CHARACTER is 8. It is set once, when
-        // this object awakes.
+        // MORE_COST depends only on whether the saved SELECT_CHARACTER is 8. It is set on each
+        // opening, as the driver may have been changed since the last one.
         if (ES2.Load<int>("SELECT_CHARACTER") == 8)
         {
             MORE_COST = 1;
@@ -77,6 +77,14 @@ public class UPGRADE_MENU : MonoBehaviour
         {
             MORE_COST = 0;
         }
+        // The buy button left from the last opening was set for the stage shown then; it shows
+        // again once the stage shown now asks for it. The balance is read again, as a car or a
+        // driver bought since the last opening has changed it.
+        BUY_BUTTON.SetActive(false);
+        PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
+        PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
+        CURRENT_MONEY_TXT.text = ""+ PLAYER_MONEY;
+        CURRENT_GEAR_TXT.text = ""+ PLAYER_GEAR;
     }
 
     // Start is called before the first frame update
@@ -94,7 +102,7 @@ public class UPGRADE_MENU : MonoBehaviour
         BACK_UI.SetActive(true);
 
         // These fields are the in-memory copy used for the affordability check and for
-        // subtraction. They are reloaded from storage on every Start() call.
+        // subtraction. They are reloaded from storage on every Start() call and every opening.
         PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
         PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
         CURRENT_MONEY_TXT.text = ""+ PLAYER_MONEY;

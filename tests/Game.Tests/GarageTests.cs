@@ -54,6 +54,24 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void AQuickSwitchInTheDriverShopShowsOnlyTheNewDriversButtons()
+	{
+		Save(("CHAR2", 1), ("PLAYER_LEVEL", 8), ("PLAYER_MONEY", 1000));
+		// From the owned Jack back to the chosen Mac, then on to Michael, for sale, each before Jack's
+		// select button has shown.
+		Play.Run("tap MENU_MANAGER.OPEN_DRIVER", "wait 1.5", "tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 1");
+		Assert.Equal("Mac", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.Equal("inactive", Play.Show("DRIVER_MENU.SELECT_BUTTON"));
+		Play.Run("tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.NEXT_PERS", "wait 1");
+		Assert.Equal("Michael", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.Equal("inactive", Play.Show("DRIVER_MENU.SELECT_BUTTON"));
+		// From Michael back to the owned Jack before Michael's unlock button has shown.
+		Play.Run("wait 1", "tap DRIVER_MENU.NEXT_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 0.6", "tap DRIVER_MENU.PREV_PERS", "wait 1");
+		Assert.Equal("Jack", Play.Show("DRIVER_MENU.DRIVER_NAME"));
+		Assert.StartsWith("inactive", Play.Show("DRIVER_MENU.UNLOCK_BUTTON"));
+	}
+
+	[Fact]
 	public void EachUpgradeCategoryBuysTheNextStage()
 	{
 		Save(("CAR1", 1), ("PLAYER_MONEY", 3600), ("PLAYER_GEAR", 36));
@@ -74,20 +92,45 @@ public class GarageTests
 	}
 
 	[Fact]
+	public void RichardsUpgradeDiscountIsTakenOnceHoweverOftenThePageOpens()
+	{
+		Save(("CAR1", 1), ("CHAR9", 1), ("PLAYER_MONEY", 450), ("PLAYER_GEAR", 5));
+		OpenGarage("OPEN_UPGRADE");
+		// Richard is chosen in the driver shop after the upgrade screen's first opening.
+		ES2.Save(8, "SELECT_CHARACTER");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE");
+		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1", "tap UPGRADE_MENU.BACK_TO_MAIN", "tap UPGRADE_MENU.TO_ENGINES", "wait 1");
+		Assert.Equal("450", Play.Show("UPGRADE_MENU.COST_TXT"));
+		Play.Run("tap UPGRADE_MENU.BUY_ITEM", "tap UPGRADE_MENU.ACCEPT_BUY_ITEM");
+		Assert.Equal("0", Play.Show("PLAYER_MONEY"));
+	}
+
+	[Fact]
+	public void AReopenedUpgradeScreenOffersTheBuyButtonOnlyForTheNewCarsStage()
+	{
+		Save(("CAR1", 1), ("CAR2", 1), ("CAR2_ENGINE", 2), ("PLAYER_LEVEL", 10), ("PLAYER_MONEY", 600), ("PLAYER_GEAR", 50));
+		OpenGarage("OPEN_UPGRADE");
+		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1", "tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.NEXT_CAR", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE");
+		Assert.StartsWith("inactive", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+		Play.Run("wait 1");
+		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+	}
+
+	[Fact]
 	public void TooLittleMoneyOrGearsLocksTheUpgrade()
 	{
 		Save(("CAR1", 1), ("PLAYER_MONEY", 499), ("PLAYER_GEAR", 10));
 		OpenGarage("OPEN_UPGRADE");
 		Play.Run("tap UPGRADE_MENU.TO_ENGINES", "wait 1");
 		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
-		// The upgrade screen reads the balance once, when it first opens in the scene.
+		// The upgrade screen reads the balance each time it opens.
 		ES2.Save(600, "PLAYER_MONEY");
 		ES2.Save(4, "PLAYER_GEAR");
-		Play.Start(Play.SaveDir);
-		Play.Run("wait 0.5");
-		OpenGarage("OPEN_UPGRADE");
-		Play.Run("tap UPGRADE_MENU.TO_NITRO", "wait 1");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "tap UPGRADE_MENU.TO_NITRO", "wait 1");
 		Assert.Equal("active, not interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
+		ES2.Save(10, "PLAYER_GEAR");
+		Play.Run("tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "wait 1");
+		Assert.Equal("active, interactable", Play.Show("UPGRADE_MENU.BUY_BUTTON"));
 	}
 
 	[Fact]
@@ -121,6 +164,17 @@ public class GarageTests
 		Assert.Equal(7, car.GetComponent<RCC_CarControllerV3>().RearLeftWheelCollider.camber);
 		Assert.Same(car._FRONT[1], car.CAR_FRONT.GetComponent<MeshFilter>().mesh);
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void TuningChargesFromTheBalanceLeftByAnUpgradeSinceItsLastOpening()
+	{
+		Save(("CAR1", 1), ("PLAYER_MONEY", 2000), ("PLAYER_GEAR", 10));
+		OpenGarage("OPEN_TUNING");
+		Play.Run("tap MENU_MANAGER.CLOSE_TUNING", "wait 1.5", "tap MENU_MANAGER.OPEN_UPGRADE", "tap UPGRADE_MENU.TO_ENGINES", "wait 1",
+			"tap UPGRADE_MENU.BUY_ITEM", "tap UPGRADE_MENU.ACCEPT_BUY_ITEM", "tap MENU_MANAGER.CLOSE_UPGRADE", "wait 1.5", "tap MENU_MANAGER.OPEN_TUNING",
+			"tap TUNING_MENU.TO_CAMBER", "set TUNING_MENU.CAMBER_SLIDER 3", "tap TUNING_MENU.CHANGE_CAMBER", "tap TUNING_MENU.SAVE_CAMBER");
+		Assert.Equal("1250", Play.Show("PLAYER_MONEY"));
 	}
 
 	[Fact]
@@ -160,13 +214,15 @@ public class GarageTests
 		for (int i = 0; i < 83; i++) ES2.Save(2, "RACE_" + i);
 		for (int i = 0; i < 62; i++) ES2.Save(1, "RACE_TRAFFIC" + i);
 		foreach (string job in new[] { "TAXI", "MEDIC", "COP" }) { ES2.Save(10, job + "_DRIVER_LEVEL"); ES2.Save(1, job + "_LICENSE"); }
-		foreach (string key in new[] { "ALL_MONEY", "SALE_ALL", "DAY_ALL", "ALL_EVENTS" }) ES2.Save(5000, key);
+		foreach (string key in new[] { "ALL_MONEY", "SALE_ALL", "ALL_EVENTS" }) ES2.Save(5000, key);
+		ES2.Save(50, "DAY_ALL");
 		ES2.Save(70, "PLAYER_LEVEL");
 		Play.Run("tap MENU_MANAGER.OPEN_GAMEMENU", "tap MENU_MANAGER.OPEN_TARGETSMENU");
 		Assert.Equal("145 / 145", Play.Show("TARGETS_MENU.ZADANIE1_TXT"));
 		Assert.Equal("22 / 22", Play.Show("TARGETS_MENU.ZADANIE5_TXT"));
 		Assert.Equal("10 / 10", Play.Show("TARGETS_MENU.ZADANIE6_TXT"));
 		Assert.Equal("70 / 70", Play.Show("TARGETS_MENU.ZADANIE8_TXT"));
+		Assert.Equal("50 / 50", Play.Show("TARGETS_MENU.ZADANIE4_TXT"));
 		Assert.Equal("active", Play.Show("TARGETS_MENU.END_GAME"));
 		Play.Run("tap TARGETS_MENU.CLOSE_END_GAME", "tap MENU_MANAGER.CLOSE_TARGETSMENU", "tap MENU_MANAGER.OPEN_TARGETSMENU");
 		Assert.Equal("1", Play.Show("END_GAME"));
