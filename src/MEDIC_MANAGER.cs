@@ -559,14 +559,14 @@ public partial class MEDIC_MANAGER : MonoBehaviour
                     Destroy(GameObjectToDestroy);
                 }
             }
-            // Clearing TIME_RND stops the timer branch above and makes later frames of this
-            // failure show the regular fail panel as well as the time panel.
+            // Clearing TIME_RND stops the timer branch above; later frames of this failure keep
+            // the time panel alone.
             if(TIME_RND==1)
             {
                 FALIED_TIME_UI.SetActive(true);
                 TIME_RND = 0;
             }
-            else
+            else if (FALIED_TIME_UI.activeInHierarchy == false)
             {
                 MEDIC_UI_FAIL.SetActive(true);
             }

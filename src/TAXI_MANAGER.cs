@@ -509,12 +509,12 @@ public partial class TAXI_MANAGER : MonoBehaviour
 					Destroy (go);
 				}
 			}
-			// A timed ride that failed shows the time-out panel; TIME_RND is cleared so the clock
-			// stops draining.
+			// A timed ride that failed shows the time-out panel alone; TIME_RND is cleared so the
+			// clock stops draining.
 			if (TIME_RND == 1) {
 				FALIED_TIME_UI.SetActive (true);
 				TIME_RND = 0;
-			} else {
+			} else if (FALIED_TIME_UI.activeInHierarchy == false) {
 				TAXI_UI_FAIL.SetActive (true);
 			}
 			PASSENGER_FAIL = true;

@@ -84,15 +84,18 @@ public class JobsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void ATimedRideFailsWhenItsClockFallsUnderAFifth()
+	[Theory]
+	[InlineData("TAXI")]
+	[InlineData("MEDIC")]
+	public void ATimedRideFailsWhenItsClockFallsUnderAFifth(string job)
 	{
 		Play1(true);
-		PickUp("TAXI");
-		Assert.Equal("active", Play.Show("TAXI_MANAGER.TIME_OBJ"));
+		PickUp(job);
+		Assert.Equal("active", Play.Show(job + "_MANAGER.TIME_OBJ"));
 		Play.Run("wait 36");
-		Assert.InRange(float.Parse(Play.Show("TAXI_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
-		Assert.Equal("active", Play.Show("TAXI_MANAGER.FALIED_TIME_UI"));
+		Assert.InRange(float.Parse(Play.Show(job + "_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
+		Assert.Equal("active", Play.Show(job + "_MANAGER.FALIED_TIME_UI"));
+		Assert.Equal("inactive", Play.Show($"{job}_MANAGER.{job}_UI_FAIL"));
 		Assert.Null(GameObject.FindGameObjectWithTag("PASSENGER_TARGET"));
 		Assert.Empty(Engine.Errors);
 	}
