@@ -326,6 +326,7 @@ public partial class MEDIC_MANAGER : MonoBehaviour
                 TIME__ = 0.7f;
                 TIME_OBJ.SetActive(true);
                 TIME_FILL.fillAmount = TIME__;
+                TIME_FILL.color = new Color(1, 1, 1, 1);
             }
           
 

@@ -335,6 +335,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 				TIME__ = 0.7f;
 				TIME_OBJ.SetActive (true);
 				TIME_FILL.fillAmount = TIME__;
+				TIME_FILL.color = new Color (1, 1, 1, 1);
 			}
 			STOP_.SetActive (true);
 			STOP2_.SetActive (true);

@@ -97,6 +97,13 @@ public class JobsTests
 		Assert.Equal("active", Play.Show(job + "_MANAGER.FALIED_TIME_UI"));
 		Assert.Equal("inactive", Play.Show($"{job}_MANAGER.{job}_UI_FAIL"));
 		Assert.Null(GameObject.FindGameObjectWithTag("PASSENGER_TARGET"));
+		// The clock stopped while its blink hid the bar; the next timed ride shows it.
+		UnityEngine.UI.Image fill = job == "TAXI" ? Object.FindObjectOfType<TAXI_MANAGER>().TIME_FILL : Object.FindObjectOfType<MEDIC_MANAGER>().TIME_FILL;
+		Assert.Equal(0f, fill.color.a);
+		Play.Run($"tap {job}_MANAGER.CLOSE_FAIL", "wait 37", "seed 7");
+		Play.Run("enter " + GameObject.FindGameObjectWithTag("PASSENGER_PREFAB").name, "wait 0.2");
+		Assert.Equal("active", Play.Show(job + "_MANAGER.TIME_OBJ"));
+		Assert.Equal(1f, fill.color.a);
 		Assert.Empty(Engine.Errors);
 	}
 
