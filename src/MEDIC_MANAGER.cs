@@ -423,17 +423,15 @@ public partial class MEDIC_MANAGER : MonoBehaviour
             //money!
             if (GAME_MANAGER.MEDIC_DRIVER_LEVEL == 0)
             {
-                // The cast binds before the multiply, so (int)PASSENGER_COMFORT_ is 1 only at full
-                // comfort and 0 otherwise; comfort 0.6 with roll 30 pays 30, full comfort pays 40.
-                // Random.Range(int,int) excludes 40, so the base is 20 to 39.
-                ALL_MONEY = Random.Range(20, 40) + (int)PASSENGER_COMFORT_ * 10;
+                // The bonus is comfort times 10, rounded down; comfort 0.6 with roll 30 pays 36,
+                // full comfort pays 40. Random.Range(int,int) excludes 40, so the base is 20 to 39.
+                ALL_MONEY = Random.Range(20, 40) + (int)(PASSENGER_COMFORT_ * 10);
             }
             else
             {
-                // Same cast order: only full comfort adds 10 times the level, e.g. level 4 with
-                // roll 25 and comfort 1 pays 65, while any hit that lowers comfort leaves just the
-                // base roll.
-                ALL_MONEY = Random.Range(20, 40) + (int)PASSENGER_COMFORT_ * 10 * GAME_MANAGER.MEDIC_DRIVER_LEVEL;
+                // Comfort times 10 times the level, rounded down, e.g. level 4 with roll 25 pays 65
+                // at comfort 1 and 49 at comfort 0.6.
+                ALL_MONEY = Random.Range(20, 40) + (int)(PASSENGER_COMFORT_ * 10 * GAME_MANAGER.MEDIC_DRIVER_LEVEL);
             }
 
           

@@ -402,15 +402,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			STOP2_.SetActive (false);
 			
 			if (GAME_MANAGER.TAXI_DRIVER_LEVEL == 0) {
-				// The (int) cast binds to PASSENGER_COMFORT_ before the multiply, so the comfort
-				// bonus is 10 only when comfort is exactly 1 and 0 otherwise; with fare 10..29
-				// from Random.Range's exclusive upper bound, a ride at 0.8 comfort pays 10..29 and
-				// a perfect one 20..39.
-				ALL_MONEY = Random.Range (10, 30) + (int)PASSENGER_COMFORT_ * 10;
+				// The comfort bonus is comfort times 10, rounded down; with fare 10..29 from
+				// Random.Range's exclusive upper bound, a ride at 0.8 comfort pays 18..37 and a
+				// perfect one 20..39.
+				ALL_MONEY = Random.Range (10, 30) + (int)(PASSENGER_COMFORT_ * 10);
 			} else {
-				// Same cast order: at level 3 a perfect ride adds 1 * 10 * 3 = 30 on top of the
-				// 10..29 base, and any comfort below 1 adds nothing.
-				ALL_MONEY = Random.Range (10, 30) + (int)PASSENGER_COMFORT_ * 10 * GAME_MANAGER.TAXI_DRIVER_LEVEL;
+				// At level 3 a perfect ride adds 1 * 10 * 3 = 30 on top of the 10..29 base, and a
+				// ride at 0.8 comfort adds 24.
+				ALL_MONEY = Random.Range (10, 30) + (int)(PASSENGER_COMFORT_ * 10 * GAME_MANAGER.TAXI_DRIVER_LEVEL);
 			}
 			
 			AudioSource.PlayClipAtPoint (DOOR_CLOSED_SND, Camera.main.transform.position);

@@ -48,7 +48,7 @@ public class JobsTests
 		Assert.NotEqual("100 %", Play.Show("TAXI_MANAGER.CONTROL_FILL_TEXT"));
 		DropOff("TAXI");
 		int fare = int.Parse(Play.Show("TAXI_MANAGER.COMPLETE_MONEY_TXT").Substring(2));
-		Assert.InRange(fare, 10, 29);
+		Assert.InRange(fare, 17, 37);
 		Assert.Equal((3500 + fare).ToString(), Play.Show("PLAYER_MONEY"));
 		Assert.InRange(float.Parse(Play.Show("TAXI_DRIVER_PROGRESS"), System.Globalization.CultureInfo.InvariantCulture), 0.35f, 0.43f);
 		Assert.Equal("1", Play.Show("DAILY_MISSION_2"));
