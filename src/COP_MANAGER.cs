@@ -649,6 +649,7 @@ public partial class COP_MANAGER : MonoBehaviour
         TIMER_MONEY = 0;
         TIMER_MONEY_ACS = 0;
         ADD_MONEY = 0;
+        ALL_MONEY = 0;
         PASSENGER_COMPLETE = false;
         COP_UI_COMPLETE.SetActive(false);
         // The longest delay, 20 to 39 seconds of timer, comes after a success.

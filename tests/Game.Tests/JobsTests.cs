@@ -172,7 +172,8 @@ public class JobsTests
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_NEW_LEVEl"));
 		Assert.Equal("1", Play.Show("COP_DRIVER_LEVEL"));
 		Assert.Equal("0", Play.Show("COP_DRIVER_PROGRESS"));
-		Play.Run("wait 6");
+		// The daily, word and house panels raise the catch flag while open: the reward is not paid again.
+		Play.Run("set COP_MANAGER.PASSENGER_COMPLETE true", "wait 6");
 		Assert.Equal((3500 + reward).ToString(), Play.Show("GAME_MANAGER.PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
