@@ -529,6 +529,12 @@ public partial class COP_MANAGER : MonoBehaviour
     {
         this.gameObject.GetComponent<GAME_MANAGER>().SHOW_3D_ICONS();
         COP_UI_CONTROL.SetActive(false);
+        if (COP_LIGHT != null)
+        {
+            COP_LIGHT.SetActive(false);
+        }
+        NEAR_SND.SetActive(false);
+        NEAR = false;
         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
         foreach (GameObject nat in target)
         {
