@@ -348,6 +348,7 @@ public partial class COP_MANAGER : MonoBehaviour
                 ALL_MONEY = 0;
                 ADD_MONEY = 0;
                 PASSENGER_FAIL = false;
+                PASSENGER_COMPLETE = false;
                 PASSENGER_HIT = false;
                 GPS_DIST = 1f;
                 CONTROL_FILL_IMG2.fillAmount = 1f;
