@@ -205,12 +205,12 @@ public partial class COP_MANAGER : MonoBehaviour
         }
     }
     /// <summary>
-    /// Toggles the cop job; it only works outside races and missions and with COP_LICENSE equal to
-    /// 1, otherwise the negative sound plays.
+    /// Toggles the cop job; it only works outside races, missions and payouts and with COP_LICENSE
+    /// equal to 1, otherwise the negative sound plays.
     /// </summary>
     public void SWITCH_()
     {
-        if (!GAME_MANAGER.IN_RACE & LICENSE == 1 & !GAME_MANAGER.IN_MISSION)
+        if (!GAME_MANAGER.IN_RACE & LICENSE == 1 & !GAME_MANAGER.IN_MISSION & !PASSENGER_COMPLETE)
         {
             if(!GAME_MANAGER.COP_DRIVER)
             {

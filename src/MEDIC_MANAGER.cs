@@ -148,9 +148,9 @@ public partial class MEDIC_MANAGER : MonoBehaviour
     public void SWITCH_()
     {
       
-        // Switching is refused with a warning sound during a race, a mission, or when the loaded
-        // license flag is not 1.
-        if ( GAME_MANAGER.IN_RACE==false & LICENSE==1& GAME_MANAGER.IN_MISSION==false)
+        // Switching is refused with a warning sound during a race, a mission, a payout, or when
+        // the loaded license flag is not 1.
+        if ( GAME_MANAGER.IN_RACE==false & LICENSE==1& GAME_MANAGER.IN_MISSION==false & PASSENGER_COMPLETE==false)
         {
 
           

@@ -214,9 +214,9 @@ public partial class TAXI_MANAGER : MonoBehaviour
 	public void SWITCH_()
 	{
 		bool i = true;
-		// Duty can be toggled only with a taxi license, outside races and missions; otherwise a
-		// refusal sound plays.
-		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false) {
+		// Duty can be toggled only with a taxi license, outside races and missions and not while
+		// a fare is being paid; otherwise a refusal sound plays.
+		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false & PASSENGER_COMPLETE == false) {
 			if (GAME_MANAGER.TAXI_DRIVER == false) {
 				AudioSource.PlayClipAtPoint (UI_CLICK, Camera.main.transform.position);
 				GAME_MANAGER.TAXI_DRIVER = true;
