@@ -205,12 +205,12 @@ public partial class COP_MANAGER : MonoBehaviour
         }
     }
     /// <summary>
-    /// Toggles the cop job; it only works outside races and missions and with COP_LICENSE equal to
-    /// 1, otherwise the negative sound plays.
+    /// Toggles the cop job; it only works outside races, missions and payouts and with COP_LICENSE
+    /// equal to 1, otherwise the negative sound plays.
     /// </summary>
     public void SWITCH_()
     {
-        if (!GAME_MANAGER.IN_RACE & LICENSE == 1 & !GAME_MANAGER.IN_MISSION)
+        if (!GAME_MANAGER.IN_RACE & LICENSE == 1 & !GAME_MANAGER.IN_MISSION & !PASSENGER_COMPLETE)
         {
             if(!GAME_MANAGER.COP_DRIVER)
             {
@@ -348,6 +348,7 @@ public partial class COP_MANAGER : MonoBehaviour
                 ALL_MONEY = 0;
                 ADD_MONEY = 0;
                 PASSENGER_FAIL = false;
+                PASSENGER_COMPLETE = false;
                 PASSENGER_HIT = false;
                 GPS_DIST = 1f;
                 CONTROL_FILL_IMG2.fillAmount = 1f;
@@ -529,6 +530,12 @@ public partial class COP_MANAGER : MonoBehaviour
     {
         this.gameObject.GetComponent<GAME_MANAGER>().SHOW_3D_ICONS();
         COP_UI_CONTROL.SetActive(false);
+        if (COP_LIGHT != null)
+        {
+            COP_LIGHT.SetActive(false);
+        }
+        NEAR_SND.SetActive(false);
+        NEAR = false;
         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
         foreach (GameObject nat in target)
         {
@@ -649,6 +656,7 @@ public partial class COP_MANAGER : MonoBehaviour
         TIMER_MONEY = 0;
         TIMER_MONEY_ACS = 0;
         ADD_MONEY = 0;
+        ALL_MONEY = 0;
         PASSENGER_COMPLETE = false;
         COP_UI_COMPLETE.SetActive(false);
         // The longest delay, 20 to 39 seconds of timer, comes after a success.

@@ -214,9 +214,9 @@ public partial class TAXI_MANAGER : MonoBehaviour
 	public void SWITCH_()
 	{
 		bool i = true;
-		// Duty can be toggled only with a taxi license, outside races and missions; otherwise a
-		// refusal sound plays.
-		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false) {
+		// Duty can be toggled only with a taxi license, outside races and missions and not while
+		// a fare is being paid; otherwise a refusal sound plays.
+		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false & PASSENGER_COMPLETE == false) {
 			if (GAME_MANAGER.TAXI_DRIVER == false) {
 				AudioSource.PlayClipAtPoint (UI_CLICK, Camera.main.transform.position);
 				GAME_MANAGER.TAXI_DRIVER = true;
@@ -335,6 +335,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 				TIME__ = 0.7f;
 				TIME_OBJ.SetActive (true);
 				TIME_FILL.fillAmount = TIME__;
+				TIME_FILL.color = new Color (1, 1, 1, 1);
 			}
 			STOP_.SetActive (true);
 			STOP2_.SetActive (true);
@@ -401,15 +402,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			STOP2_.SetActive (false);
 			
 			if (GAME_MANAGER.TAXI_DRIVER_LEVEL == 0) {
-				// The (int) cast binds to PASSENGER_COMFORT_ before the multiply, so the comfort
-				// bonus is 10 only when comfort is exactly 1 and 0 otherwise; with fare 10..29
-				// from Random.Range's exclusive upper bound, a ride at 0.8 comfort pays 10..29 and
-				// a perfect one 20..39.
-				ALL_MONEY = Random.Range (10, 30) + (int)PASSENGER_COMFORT_ * 10;
+				// The comfort bonus is comfort times 10, rounded down; with fare 10..29 from
+				// Random.Range's exclusive upper bound, a ride at 0.8 comfort pays 18..37 and a
+				// perfect one 20..39.
+				ALL_MONEY = Random.Range (10, 30) + (int)(PASSENGER_COMFORT_ * 10);
 			} else {
-				// Same cast order: at level 3 a perfect ride adds 1 * 10 * 3 = 30 on top of the
-				// 10..29 base, and any comfort below 1 adds nothing.
-				ALL_MONEY = Random.Range (10, 30) + (int)PASSENGER_COMFORT_ * 10 * GAME_MANAGER.TAXI_DRIVER_LEVEL;
+				// At level 3 a perfect ride adds 1 * 10 * 3 = 30 on top of the 10..29 base, and a
+				// ride at 0.8 comfort adds 24.
+				ALL_MONEY = Random.Range (10, 30) + (int)(PASSENGER_COMFORT_ * 10 * GAME_MANAGER.TAXI_DRIVER_LEVEL);
 			}
 			
 			AudioSource.PlayClipAtPoint (DOOR_CLOSED_SND, Camera.main.transform.position);
@@ -509,12 +509,12 @@ public partial class TAXI_MANAGER : MonoBehaviour
 					Destroy (go);
 				}
 			}
-			// A timed ride that failed shows the time-out panel; TIME_RND is cleared so the clock
-			// stops draining.
+			// A timed ride that failed shows the time-out panel alone; TIME_RND is cleared so the
+			// clock stops draining.
 			if (TIME_RND == 1) {
 				FALIED_TIME_UI.SetActive (true);
 				TIME_RND = 0;
-			} else {
+			} else if (FALIED_TIME_UI.activeInHierarchy == false) {
 				TAXI_UI_FAIL.SetActive (true);
 			}
 			PASSENGER_FAIL = true;

@@ -48,7 +48,7 @@ public class JobsTests
 		Assert.NotEqual("100 %", Play.Show("TAXI_MANAGER.CONTROL_FILL_TEXT"));
 		DropOff("TAXI");
 		int fare = int.Parse(Play.Show("TAXI_MANAGER.COMPLETE_MONEY_TXT").Substring(2));
-		Assert.InRange(fare, 10, 29);
+		Assert.InRange(fare, 17, 37);
 		Assert.Equal((3500 + fare).ToString(), Play.Show("PLAYER_MONEY"));
 		Assert.InRange(float.Parse(Play.Show("TAXI_DRIVER_PROGRESS"), System.Globalization.CultureInfo.InvariantCulture), 0.35f, 0.43f);
 		Assert.Equal("1", Play.Show("DAILY_MISSION_2"));
@@ -84,16 +84,26 @@ public class JobsTests
 		Assert.Empty(Engine.Errors);
 	}
 
-	[Fact]
-	public void ATimedRideFailsWhenItsClockFallsUnderAFifth()
+	[Theory]
+	[InlineData("TAXI")]
+	[InlineData("MEDIC")]
+	public void ATimedRideFailsWhenItsClockFallsUnderAFifth(string job)
 	{
 		Play1(true);
-		PickUp("TAXI");
-		Assert.Equal("active", Play.Show("TAXI_MANAGER.TIME_OBJ"));
+		PickUp(job);
+		Assert.Equal("active", Play.Show(job + "_MANAGER.TIME_OBJ"));
 		Play.Run("wait 36");
-		Assert.InRange(float.Parse(Play.Show("TAXI_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
-		Assert.Equal("active", Play.Show("TAXI_MANAGER.FALIED_TIME_UI"));
+		Assert.InRange(float.Parse(Play.Show(job + "_MANAGER.TIME_FILL"), System.Globalization.CultureInfo.InvariantCulture), 0.15f, 0.2f);
+		Assert.Equal("active", Play.Show(job + "_MANAGER.FALIED_TIME_UI"));
+		Assert.Equal("inactive", Play.Show($"{job}_MANAGER.{job}_UI_FAIL"));
 		Assert.Null(GameObject.FindGameObjectWithTag("PASSENGER_TARGET"));
+		// The clock stopped while its blink hid the bar; the next timed ride shows it.
+		UnityEngine.UI.Image fill = job == "TAXI" ? Object.FindObjectOfType<TAXI_MANAGER>().TIME_FILL : Object.FindObjectOfType<MEDIC_MANAGER>().TIME_FILL;
+		Assert.Equal(0f, fill.color.a);
+		Play.Run($"tap {job}_MANAGER.CLOSE_FAIL", "wait 37", "seed 7");
+		Play.Run("enter " + GameObject.FindGameObjectWithTag("PASSENGER_PREFAB").name, "wait 0.2");
+		Assert.Equal("active", Play.Show(job + "_MANAGER.TIME_OBJ"));
+		Assert.Equal(1f, fill.color.a);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -162,7 +172,8 @@ public class JobsTests
 		Assert.Equal("active", Play.Show("COP_MANAGER.COP_UI_NEW_LEVEl"));
 		Assert.Equal("1", Play.Show("COP_DRIVER_LEVEL"));
 		Assert.Equal("0", Play.Show("COP_DRIVER_PROGRESS"));
-		Play.Run("wait 6");
+		// The daily, word and house panels raise the catch flag while open: the reward is not paid again.
+		Play.Run("set COP_MANAGER.PASSENGER_COMPLETE true", "wait 6");
 		Assert.Equal((3500 + reward).ToString(), Play.Show("GAME_MANAGER.PLAYER_MONEY"));
 		Assert.Empty(Engine.Errors);
 	}
