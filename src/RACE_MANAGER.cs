@@ -621,9 +621,8 @@ public class RACE_MANAGER : MonoBehaviour {
                         {
                             // After a one second delay the award is paid in steps of 50, one about
                             // every tenth of a second; for example, a 1000 coin award takes 20
-                            // steps, about 3 seconds. The wallet gets every full step of 50, so an
-                            // award that is not a multiple of 50 is overpaid; the clamp below only
-                            // corrects what is shown.
+                            // steps, about 3 seconds. The last step of an award that is not a
+                            // multiple of 50 is cut back to it, in what is shown and what is paid.
                             TIMER_MONEY += Time.deltaTime * 10;
                             if (TIMER_MONEY > 1)
                             {
@@ -637,6 +636,7 @@ public class RACE_MANAGER : MonoBehaviour {
 
                             if (ADD_MONEY > ALL_MONEY)
                             {
+                                GAME_MANAGER.PLAYER_MONEY -= ADD_MONEY - ALL_MONEY;
                                 ADD_MONEY = ALL_MONEY;
                             }
                             if (CURRENT_PLACE == 3)
