@@ -857,7 +857,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				GameObject COINS_MANAGER_CITY_TEMP = (GameObject)Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
 			}
 			// add engine parts
-			for (int PICK_IND7 = 0; PICK_IND7 < Random.Range (15, 30); PICK_IND7++) {
+			for (int PICK_IND7 = 0, PICK_NUM7 = Random.Range (15, 30); PICK_IND7 < PICK_NUM7; PICK_IND7++) {
 				// Pickups spawn at height 80 over x 50 to 899 and z 80 to 949. The same box is
 				// used for letters and for GEAR.
 				GameObject PICK_TEMP7 = (GameObject)Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);

@@ -90,6 +90,7 @@ public class JobsTests
 	public void ATimedRideFailsWhenItsClockFallsUnderAFifth(string job)
 	{
 		Play1(true);
+		Play.Run("seed 7"); // a timed ride
 		PickUp(job);
 		Assert.Equal("active", Play.Show(job + "_MANAGER.TIME_OBJ"));
 		Play.Run("wait 36");
