@@ -101,8 +101,9 @@ StartCoroutine(SPAWN_CHARACTER());
 /// </summary>
 IEnumerator SPAWN_CHARACTER () {	
 NEED_LVL_POPUP.SetActive(false);   
-// An unlock button still to show for the last driver would show for the next one.
+// An unlock or select button still to show for the last driver would show for the next one.
 if(UNLOCK_ROUTINE != null){StopCoroutine(UNLOCK_ROUTINE);}
+if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
 GetComponent<AudioSource>().Stop();
 // Every spawned driver model must carry the CHARACTER tag, or it is not cleared here and stays
 // next to the new one.
@@ -738,8 +739,6 @@ CHAR_15 = ES2.Load<int>("CHAR15");
 /// button itself appears after a 0.7 s delay.
 /// </summary>
 void CHECK_CHAR () {
-// A select button still to show for the last driver would show for this one, who is not owned.
-if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
 StartCoroutine(UNLOCK_ROUTINE = UNLOCK_BUTTON_());
 
 // This first pass handles money only. The level check after it can override the result.
