@@ -153,7 +153,7 @@ public class RACE_MANAGER : MonoBehaviour {
                     // The prefab is cloned from its own stored position and rotation, so each race
                     // asset must already sit in world space where the track belongs; the clone is
                     // what carries the "START" and "CHEKPOINT" tags looked up next.
-                    GameObject RACE_PREAFAB = Instantiate(RACE_PREFAB[RACE_TRIGGER._INDEX], RACE_PREFAB[RACE_TRIGGER._INDEX].transform.position, RACE_PREFAB[RACE_TRIGGER._INDEX].transform.rotation) as GameObject;
+                    GameObject RACE_PREAFAB = Instantiate(RACE_PREFAB[RACE_TRIGGER._INDEX], RACE_PREFAB[RACE_TRIGGER._INDEX].transform.position, RACE_PREFAB[RACE_TRIGGER._INDEX].transform.rotation);
                     RACE_PREAFAB.gameObject.SetActive(true);
 
                     // FindGameObjectWithTag returns the first match, so only one object tagged
@@ -231,7 +231,7 @@ public class RACE_MANAGER : MonoBehaviour {
                         // entries.
                         RND_CARS = Random.Range(0, RACE_AI_CARS.Length);
 
-                        GameObject AI_CAR1 = Instantiate(RACE_AI_CARS[0], new Vector3(RACE_TRIGGER._AI1_POSITION.x, 33, RACE_TRIGGER._AI1_POSITION.z), transform.rotation) as GameObject;
+                        GameObject AI_CAR1 = Instantiate(RACE_AI_CARS[0], new Vector3(RACE_TRIGGER._AI1_POSITION.x, 33, RACE_TRIGGER._AI1_POSITION.z), transform.rotation);
                         AI_CAR1.transform.rotation = Quaternion.Euler(0, RACE_TRIGGER._AI1_POSITION.y, 0);
                         // Rival speeds are spread so car 1 is slowest and car 3 fastest; for
                         // example, with a base of 100, car 1 gets 90 to 95, car 2 gets 96 to 99
@@ -260,7 +260,7 @@ public class RACE_MANAGER : MonoBehaviour {
                         AI_CAR1.GetComponent<RCC_CarControllerV3>().engineTorque = AI_CAR1.GetComponent<RCC_CarControllerV3>().engineTorque + CAR_LEVEL * 2;
 
 
-                        GameObject AI_CAR2 = Instantiate(RACE_AI_CARS[1], new Vector3(RACE_TRIGGER._AI2_POSITION.x, 33, RACE_TRIGGER._AI2_POSITION.z), transform.rotation) as GameObject;
+                        GameObject AI_CAR2 = Instantiate(RACE_AI_CARS[1], new Vector3(RACE_TRIGGER._AI2_POSITION.x, 33, RACE_TRIGGER._AI2_POSITION.z), transform.rotation);
                         AI_CAR2.transform.rotation = Quaternion.Euler(0, RACE_TRIGGER._AI2_POSITION.y, 0);
                         AI_CAR2.GetComponent<RCC_AICarController>().REAL_SPD -= Random.Range(1, 5);
                         if (GAME_MANAGER.PLAYER_LEVEL > 9)
@@ -278,7 +278,7 @@ public class RACE_MANAGER : MonoBehaviour {
 
                         AI_CAR2.GetComponent<RCC_CarControllerV3>().engineTorque = AI_CAR2.GetComponent<RCC_CarControllerV3>().engineTorque + CAR_LEVEL * 2;
 
-                        GameObject AI_CAR3 = Instantiate(RACE_AI_CARS[2], new Vector3(RACE_TRIGGER._AI3_POSITION.x, 33, RACE_TRIGGER._AI3_POSITION.z), transform.rotation) as GameObject;
+                        GameObject AI_CAR3 = Instantiate(RACE_AI_CARS[2], new Vector3(RACE_TRIGGER._AI3_POSITION.x, 33, RACE_TRIGGER._AI3_POSITION.z), transform.rotation);
                         AI_CAR3.transform.rotation = Quaternion.Euler(0, RACE_TRIGGER._AI3_POSITION.y, 0);
                         AI_CAR3.GetComponent<RCC_AICarController>().REAL_SPD += Random.Range(5, 10);
 
@@ -463,7 +463,7 @@ public class RACE_MANAGER : MonoBehaviour {
                     RACE_PREFAB[RACE_TRIGGER._INDEX].SetActive(false);
                    // A fresh coin manager is spawned here because the one in the scene was
                    // destroyed when the race was set up.
-                   GameObject COINS_MANAGER_ = Instantiate(COINS_MANAGER, COINS_MANAGER.transform.position, COINS_MANAGER.transform.rotation) as GameObject;
+                   GameObject COINS_MANAGER_ = Instantiate(COINS_MANAGER, COINS_MANAGER.transform.position, COINS_MANAGER.transform.rotation);
                     if (RACE_TRIGGER._AI_RACE == true)
                     {
                         // In an AI race, any of the top three places counts as a finish with a
@@ -886,7 +886,7 @@ public class RACE_MANAGER : MonoBehaviour {
                         // CURRENT_CHECKPOINT_ counts checkpoints over the whole race while
                         // ALL_CHECKPOINTS_ is the full total, so the ratio goes 0 to 1 across all
                         // laps; for example, 30 of 60 gives 0.5.
-                        PROGRESS_REAL = (float)CURRENT_CHECKPOINT_ / (float)ALL_CHECKPOINTS_;
+                        PROGRESS_REAL = (float)CURRENT_CHECKPOINT_ / ALL_CHECKPOINTS_;
                     
                             LAPRACE_CURRENT_LAP.text = "" + CURRENT_LAP;
                             LAPRACE_CURRENT_PLACE.text = "" + CURRENT_PLACE;
@@ -903,7 +903,7 @@ public class RACE_MANAGER : MonoBehaviour {
                         {
                             LAPRACE_CURRENT_PLACE.text = "" + CURRENT_PLACE;
 
-                            PROGRESS_REAL = (float)CURRENT_CHECKPOINT_ / (float)ALL_CHECKPOINTS_;
+                            PROGRESS_REAL = (float)CURRENT_CHECKPOINT_ / ALL_CHECKPOINTS_;
                         
                         }
                     CHEKPOINT_UPDATE = false;
