@@ -116,7 +116,7 @@ public static bool BONUS_AVAILABLE;
 	/// <summary>
 	/// Amount still to be counted into the balance by the bonus payout.
 	/// </summary>
-	private int OLD_MONEY_;
+	private int PENDING_MONEY_;
 	private bool ADD_MONEY_;
 
 	private int CURRENT_MONEY; //Деньги при входе
@@ -127,7 +127,7 @@ public static bool BONUS_AVAILABLE;
 
 	private float TIMER_;
 
-	private string string1, string2;
+	private string REWARD_DAY, TODAY;
 
 	private int CAR_LEVEL;
 
@@ -965,10 +965,10 @@ public static bool BONUS_AVAILABLE;
         // leaves the bonus claimable.
         if (ES2.Load<int>("BONUS_DAY") > 0 & CanRewardNow())
 		{
-            string1 = System.DateTime.FromBinary(Convert.ToInt64(ES2.Load<string>("NextRewardTimePPK"))).ToShortDateString();
-			string2 = System.DateTime.Now.ToShortDateString();
+            REWARD_DAY = System.DateTime.FromBinary(Convert.ToInt64(ES2.Load<string>("NextRewardTimePPK"))).ToShortDateString();
+			TODAY = System.DateTime.Now.ToShortDateString();
             
-			if (string1 != string2)
+			if (REWARD_DAY != TODAY)
 			{
 				ES2.Save(System.DateTime.Now.ToBinary().ToString(), "NextRewardTimePPK");
 				ES2.Save(0, "BONUS_DAY");
@@ -989,11 +989,11 @@ public static bool BONUS_AVAILABLE;
 
         // SELECT_CHARACTER must be a valid index into CHARACTERS. The position and yaw place the
         // character next to the menu car.
-        GameObject ELEMENT_3 = Instantiate(CHARACTERS[ES2.Load<int>("SELECT_CHARACTER")], transform.position, transform.rotation);
-        ELEMENT_3.transform.position = new Vector3(200.58f, 30.45f, 263.68f);
-        ELEMENT_3.transform.rotation = Quaternion.Euler(0, 230.5f, 0);
+        GameObject CHARACTER = Instantiate(CHARACTERS[ES2.Load<int>("SELECT_CHARACTER")], transform.position, transform.rotation);
+        CHARACTER.transform.position = new Vector3(200.58f, 30.45f, 263.68f);
+        CHARACTER.transform.rotation = Quaternion.Euler(0, 230.5f, 0);
         // Drag rotation is off, so the menu character cannot be turned by the player.
-        ELEMENT_3.GetComponent<Mouse_drag_rotate_scale_control>().enabled = false;
+        CHARACTER.GetComponent<Mouse_drag_rotate_scale_control>().enabled = false;
         // LOADING_LEVEL and PLAYER_LEVEL are static, so they keep their values across LoadLevel
         // calls.
         MENU_MANAGER.LOADING_LEVEL = 0;
@@ -1790,10 +1790,10 @@ public static bool BONUS_AVAILABLE;
         TIRE_SMOKE_3D.SetActive(true);
 		// Destroys every "SEED"-tagged object, so nothing spawned on the farm screen stays in the
 		// menu.
-		var ELEMENT_8 = GameObject.FindGameObjectsWithTag("SEED");
-		foreach (GameObject Enemy in ELEMENT_8)
+		var SEEDS = GameObject.FindGameObjectsWithTag("SEED");
+		foreach (GameObject SEED in SEEDS)
 		{
-			Destroy(Enemy);
+			Destroy(SEED);
 		}
 
 		AudioSource.PlayClipAtPoint(BACK_SND, MAINCAMERA.transform.position, 0.50f);
@@ -1830,8 +1830,7 @@ public static bool BONUS_AVAILABLE;
         {
             CURRENT_LV_TXT2.text = PLAYER_LEVEL + " lv";
         }
-		float CURRENT_LV_PROGRESS = ES2.Load<float>("PLAYER_LEVEL_PROGRESS");
-		CURRENT_XP_IMG2.fillAmount = CURRENT_LV_PROGRESS;
+		CURRENT_XP_IMG2.fillAmount = ES2.Load<float>("PLAYER_LEVEL_PROGRESS");
 		CURRENT_MONEY_TXT3.text = string.Empty + CURRENT_MONEY;
 
 		MAINCAMERA.GetComponent<ScreenFader>().reset();
@@ -1853,11 +1852,11 @@ public static bool BONUS_AVAILABLE;
 
 		// GameObject.Find returns only the first match, so each call removes at most one
 		// "UPGRADE_FX3(Clone)".
-		GameObject ELEMENT = GameObject.Find("UPGRADE_FX3(Clone)");
+		GameObject UPGRADE_FX = GameObject.Find("UPGRADE_FX3(Clone)");
 
-		if (ELEMENT != null)
+		if (UPGRADE_FX != null)
 		{
-			Destroy(ELEMENT);
+			Destroy(UPGRADE_FX);
 		}
 
 		AudioSource.PlayClipAtPoint(BACK_SND, MAINCAMERA.transform.position, 0.50f);
@@ -1882,16 +1881,16 @@ public static bool BONUS_AVAILABLE;
 
 		// The character is destroyed and spawned again from SELECT_CHARACTER, so the menu shows
 		// whichever character is stored now.
-		GameObject[] COP = GameObject.FindGameObjectsWithTag("CHARACTER");
-		foreach (GameObject Enemy in COP)
+		GameObject[] OLD_CHARACTERS = GameObject.FindGameObjectsWithTag("CHARACTER");
+		foreach (GameObject OLD_CHARACTER in OLD_CHARACTERS)
 		{
-			Destroy(Enemy);
+			Destroy(OLD_CHARACTER);
 		}
 
-        GameObject ELEMENT_3 = Instantiate(CHARACTERS[ES2.Load<int>("SELECT_CHARACTER")], transform.position, transform.rotation);
-        ELEMENT_3.transform.position = new Vector3(201.23f, 30.45f, 263.23f);
-        ELEMENT_3.transform.rotation = Quaternion.Euler(0, 230.5f, 0);
-        ELEMENT_3.GetComponent<Mouse_drag_rotate_scale_control>().enabled = false;
+        GameObject CHARACTER = Instantiate(CHARACTERS[ES2.Load<int>("SELECT_CHARACTER")], transform.position, transform.rotation);
+        CHARACTER.transform.position = new Vector3(201.23f, 30.45f, 263.23f);
+        CHARACTER.transform.rotation = Quaternion.Euler(0, 230.5f, 0);
+        CHARACTER.GetComponent<Mouse_drag_rotate_scale_control>().enabled = false;
 	}
 
 	public void OPEN_GARAGE()
@@ -1918,8 +1917,7 @@ public static bool BONUS_AVAILABLE;
         {
             CURRENT_LV_TXT.text = PLAYER_LEVEL + " lv";
         }
-		float CURRENT_LV_PROGRESS = ES2.Load<float>("PLAYER_LEVEL_PROGRESS");
-		CURRENT_XP_IMG.fillAmount = CURRENT_LV_PROGRESS;
+		CURRENT_XP_IMG.fillAmount = ES2.Load<float>("PLAYER_LEVEL_PROGRESS");
 		SELECTED_CAR = ES2.Load<int>("SELECT_CAR");
         CAR_1 = ES2.Load<int>("CAR1");
         CAR_2 = ES2.Load<int>("CAR2");
@@ -2043,22 +2041,22 @@ public static bool BONUS_AVAILABLE;
 		SELECT_BUTTON.SetActive(false);
 		if (SELECT_ROUTINE != null) StopCoroutine(SELECT_ROUTINE);
 		var CLEAR_CAR = GameObject.FindGameObjectsWithTag("Player");
-		foreach (GameObject Enemy in CLEAR_CAR)
+		foreach (GameObject CAR in CLEAR_CAR)
 		{
-			Destroy(Enemy);
+			Destroy(CAR);
 		}
 		yield return new WaitForSecondsRealtime(0.5f);
             if (GARAGEMENU_UI.activeInHierarchy == true)
             {
-                GameObject ELEMENT_7 = Instantiate(GARAGE_CARS[SPAWN_CAR_], new Vector3(203.32f, 33.00f, 261.44f), transform.rotation);
+                GameObject GARAGE_CAR = Instantiate(GARAGE_CARS[SPAWN_CAR_], new Vector3(203.32f, 33.00f, 261.44f), transform.rotation);
                 // Random yaw of 0..359 degrees, because the integer Range excludes its maximum.
-                ELEMENT_7.transform.rotation = Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0);
+                GARAGE_CAR.transform.rotation = Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0);
                 // The car is display-only: driving input and SPLASH_ are off, and drag rotation is
                 // on.
-                ELEMENT_7.GetComponent<RCC_CarControllerV3>().canControl = false;
-                ELEMENT_7.GetComponent<SPLASH_>().enabled = false;
-                ELEMENT_7.GetComponent<Mouse_drag_rotate_scale_control>().enabled = true;
-                CURRENT_CAR_OBJ = ELEMENT_7;
+                GARAGE_CAR.GetComponent<RCC_CarControllerV3>().canControl = false;
+                GARAGE_CAR.GetComponent<SPLASH_>().enabled = false;
+                GARAGE_CAR.GetComponent<Mouse_drag_rotate_scale_control>().enabled = true;
+                CURRENT_CAR_OBJ = GARAGE_CAR;
                 AudioSource.PlayClipAtPoint(CARCHANGE_SND, Camera.main.transform.position, 0.50f);
             }
         NEED_LEVEL_POPUP.SetActive(false);
@@ -2730,9 +2728,9 @@ public static bool BONUS_AVAILABLE;
 			StopCoroutine(BUY_BUTTON_());
 			
 			var CLEAR_CAR = GameObject.FindGameObjectsWithTag("Player");
-			foreach (GameObject Enemy in CLEAR_CAR)
+			foreach (GameObject CAR in CLEAR_CAR)
 			{
-				Destroy(Enemy);
+				Destroy(CAR);
 			}
 			SELECT_BUTTON.SetActive(false);
 			CURRENT_CAR.SetActive(false);
@@ -2780,9 +2778,9 @@ public static bool BONUS_AVAILABLE;
 		TIRE_SMOKE_3D.SetActive(true);
 		AudioSource.PlayClipAtPoint(CLICK_SND, MAINCAMERA.transform.position, 0.50f);
 
-		// The bonus screen cannot be left while a payout is still counting (OLD_MONEY_ at 1 or
+		// The bonus screen cannot be left while a payout is still counting (PENDING_MONEY_ at 1 or
 		// more).
-		if (OLD_MONEY_ < 1)
+		if (PENDING_MONEY_ < 1)
 		{
 			BONUSMENU_UI.SetActive(false);
 			MAINMENU_UI.SetActive(true);
@@ -2811,13 +2809,13 @@ public static bool BONUS_AVAILABLE;
 		AudioSource.PlayClipAtPoint(CLICK_SND, MAINCAMERA.transform.position, 0.50f);
         
 			// BONUS_DAY moves one step per claim and wraps from 19 back to 0.
-			int i = ES2.Load<int>("BONUS_DAY");
-			i++;
-			if (i == 20)
+			int DAY = ES2.Load<int>("BONUS_DAY");
+			DAY++;
+			if (DAY == 20)
 			{
-				i = 0;
+				DAY = 0;
 			}
-			ES2.Save(i, "BONUS_DAY");
+			ES2.Save(DAY, "BONUS_DAY");
 			// The next claim is due 24 hours from now.
 			ResetNextRewardTime();
 			BONUS_AVAILABLE = false;
@@ -2868,13 +2866,13 @@ public static bool BONUS_AVAILABLE;
 
 		if (ADD_MONEY_ == true)
 		{
-			// MONEY_ moves into OLD_MONEY_ once and is then cleared, so a second claim before
+			// MONEY_ moves into PENDING_MONEY_ once and is then cleared, so a second claim before
 			// MONEY_ is set again pays nothing.
-			OLD_MONEY_ = MONEY_;
+			PENDING_MONEY_ = MONEY_;
 			MONEY_ = 0;	
 			ADD_MONEY_ = false;
 		}
-		if (OLD_MONEY_ > 0)
+		if (PENDING_MONEY_ > 0)
 		{
 			TIMER_ += Time.deltaTime;
 
@@ -2883,7 +2881,7 @@ public static bool BONUS_AVAILABLE;
 			// Example: MONEY_ = 1000 takes 10 steps, about one second.
 			if (TIMER_ > 0.10f)
 			{
-				OLD_MONEY_ = OLD_MONEY_ - 100;	
+				PENDING_MONEY_ = PENDING_MONEY_ - 100;	
 				CURRENT_MONEY = CURRENT_MONEY + 100;
 				CURRENT_MONEY_TXT.text = string.Empty + CURRENT_MONEY;
 				AudioSource.PlayClipAtPoint(MONEY_SND, Camera.main.transform.position);
@@ -2891,7 +2889,7 @@ public static bool BONUS_AVAILABLE;
 			}
 			// The balance is saved once the pending amount drops below 2. For multiples of 100
 			// that is the step that reaches 0, after which the outer check stops the payout.
-			if (OLD_MONEY_ < 2)
+			if (PENDING_MONEY_ < 2)
 			{
 				ES2.Save(CURRENT_MONEY, "PLAYER_MONEY");
 
@@ -2901,46 +2899,46 @@ public static bool BONUS_AVAILABLE;
 	}
 
 	/// <summary>
-	/// Greys out every segment, then lights the first INT. INT must not exceed
+	/// Greys out every segment, then lights the first COUNT. COUNT must not exceed
 	/// CARINFO_POWER.Length, and 0 leaves all segments grey. SPEED_POLOSA and CONTROL_POLOSA follow
 	/// the same rules.
 	/// </summary>
-	private void POWER_POLOSA(int INT)
+	private void POWER_POLOSA(int COUNT)
 	{
 		for (int i = 0; i < CARINFO_POWER.Length; i++)
 		{
 			CARINFO_POWER[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_off;
 			CARINFO_POWER[i].GetComponent<UnityEngine.UI.Image>().color = new Color(0.5f, 0.5f, 0.5f, 0.8f);
 		}
-		for (int i = 0; i < INT; i++)
+		for (int i = 0; i < COUNT; i++)
 		{
 			CARINFO_POWER[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_power;
 			CARINFO_POWER[i].GetComponent<UnityEngine.UI.Image>().color = new Color(1, 1, 1, 1f);
 		}
 	}
 
-	private void SPEED_POLOSA(int INT)
+	private void SPEED_POLOSA(int COUNT)
 	{
 		for (int i = 0; i < CARINFO_SPEED.Length; i++)
 		{
 			CARINFO_SPEED[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_off;
 			CARINFO_SPEED[i].GetComponent<UnityEngine.UI.Image>().color = new Color(0.5f, 0.5f, 0.5f, 0.8f);
 		}
-		for (int i = 0; i < INT; i++)
+		for (int i = 0; i < COUNT; i++)
 		{
 			CARINFO_SPEED[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_speed;
 			CARINFO_SPEED[i].GetComponent<UnityEngine.UI.Image>().color = new Color(1, 1, 1, 1f);
 		}
 	}
 
-	private void CONTROL_POLOSA(int INT)
+	private void CONTROL_POLOSA(int COUNT)
 	{
 		for (int i = 0; i < CARINFO_CONTROL.Length; i++)
 		{
 			CARINFO_CONTROL[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_off;
 			CARINFO_CONTROL[i].GetComponent<UnityEngine.UI.Image>().color = new Color(0.5f, 0.5f, 0.5f, 0.8f);
 		}
-		for (int i = 0; i < INT; i++)
+		for (int i = 0; i < COUNT; i++)
 		{
 			CARINFO_CONTROL[i].GetComponent<UnityEngine.UI.Image>().sprite = planka_control;
 			CARINFO_CONTROL[i].GetComponent<UnityEngine.UI.Image>().color = new Color(1, 1, 1, 1f);
