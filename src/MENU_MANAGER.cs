@@ -1791,9 +1791,9 @@ public static bool BONUS_AVAILABLE;
 		// Destroys every "SEED"-tagged object, so nothing spawned on the farm screen stays in the
 		// menu.
 		var SEEDS = GameObject.FindGameObjectsWithTag("SEED");
-		foreach (GameObject SEED in SEEDS)
+		foreach (GameObject SEED_OBJ in SEEDS)
 		{
-			Destroy(SEED);
+			Destroy(SEED_OBJ);
 		}
 
 		AudioSource.PlayClipAtPoint(BACK_SND, MAINCAMERA.transform.position, 0.50f);
