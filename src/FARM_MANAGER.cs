@@ -85,8 +85,8 @@ public class FARM_MANAGER : MonoBehaviour {
     /// </summary>
     float BUY_TIMER;
 
-    string string1;
-    string string2;
+    string READY_DAY;
+    string TODAY;
 
     int F_1;
     int F_2;
@@ -471,7 +471,7 @@ public class FARM_MANAGER : MonoBehaviour {
                         // GetNextRewardTime both treat it as a free sector.
                         ES2.Save(string.Empty, KEYSTRING);
 
-                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation);
                         // Height 25 + 8 = 33. Crop visuals use 32.5 and the sale effect uses 35.
                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8, hit.collider.transform.position.z);
 
@@ -507,13 +507,13 @@ public class FARM_MANAGER : MonoBehaviour {
 
                                 AudioSource.PlayClipAtPoint(PLANT_SND, FARMCAMERA.transform.position, .8f);
 
-                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation);
                                 _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f , hit.collider.transform.position.z);
 
                                 // The fresh crop always starts at the LOW stage. CHECK_FIELD
                                 // replaces it with the correct stage the next time the plot is
                                 // rebuilt.
-                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation);
                                 _LVL.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f, hit.collider.transform.position.z);
 
                                 // A fully transparent color hides the green free-sector marker
@@ -586,7 +586,7 @@ public class FARM_MANAGER : MonoBehaviour {
                                         FIELD_1_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SpriteRenderer>().color = new Color(0f, 1f, 0f, 1f);
                                         FIELD_1_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().FREE = true;
 
-                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation);
                                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 + 2, hit.collider.transform.position.z);
 
                                         int SECTOR_INDEX = FIELD_1_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().INDEX;
@@ -628,7 +628,7 @@ public class FARM_MANAGER : MonoBehaviour {
                         string KEYSTRING = "F2" + "_" + "S" + SECTOR_INDEX + "_" + "TIME";
 
                         ES2.Save(string.Empty, KEYSTRING);
-                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation);
                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8, hit.collider.transform.position.z);
                         AudioSource.PlayClipAtPoint(CLEAN_SND, FARMCAMERA.transform.position, .8f);
                         Destroy(hit.collider.transform.parent.gameObject);
@@ -652,10 +652,10 @@ public class FARM_MANAGER : MonoBehaviour {
                                 MINUS_UI.GetComponent<Animator>().SetBool("PLAY", true);
 
                                 AudioSource.PlayClipAtPoint(PLANT_SND, FARMCAMERA.transform.position, .8f);
-                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation);
                                 _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f, hit.collider.transform.position.z);
 
-                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation);
                                 _LVL.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f, hit.collider.transform.position.z);
 
                                 hit.collider.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
@@ -710,7 +710,7 @@ public class FARM_MANAGER : MonoBehaviour {
                                         FIELD_2_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SpriteRenderer>().color = new Color(0f, 1f, 0f, 1f);
                                         FIELD_2_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().FREE = true;
 
-                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation);
                                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 + 2, hit.collider.transform.position.z);
 
                                         int SECTOR_INDEX = FIELD_2_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().INDEX;
@@ -747,7 +747,7 @@ public class FARM_MANAGER : MonoBehaviour {
 
                         ES2.Save(string.Empty, KEYSTRING);
 
-                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                        GameObject _FX = Instantiate(PLANT_OFF_FX, hit.collider.transform.position, transform.rotation);
                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8, hit.collider.transform.position.z);
 
                         AudioSource.PlayClipAtPoint(CLEAN_SND, FARMCAMERA.transform.position, .8f);
@@ -773,10 +773,10 @@ public class FARM_MANAGER : MonoBehaviour {
 
                                 AudioSource.PlayClipAtPoint(PLANT_SND, FARMCAMERA.transform.position, .8f);
 
-                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _FX = Instantiate(PLANT_FX, hit.collider.transform.position, transform.rotation);
                                 _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f, hit.collider.transform.position.z);
 
-                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation) as GameObject;
+                                GameObject _LVL = Instantiate(SEED_LOW, hit.collider.transform.position, transform.rotation);
                                 _LVL.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 - .5f, hit.collider.transform.position.z);
 
                                 hit.collider.GetComponent<SpriteRenderer>().color = new Color(0f, 0f, 0f, 0f);
@@ -830,7 +830,7 @@ public class FARM_MANAGER : MonoBehaviour {
                                         FIELD_3_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SpriteRenderer>().color = new Color(0f, 1f, 0f, 1f);
                                         FIELD_3_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().FREE = true;
 
-                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation) as GameObject;
+                                        GameObject _FX = Instantiate(PLANT_SELL_FX, hit.collider.transform.position, transform.rotation);
                                         _FX.transform.position = new Vector3(hit.collider.transform.position.x, 25 + 8 + 2, hit.collider.transform.position.z);
 
                                         int SECTOR_INDEX = FIELD_3_SECTORS[Gear.GetComponent<SF_OFF>().INDEX].GetComponent<SECTOR>().INDEX;
@@ -919,9 +919,9 @@ public class FARM_MANAGER : MonoBehaviour {
     public void CHECK_FIELD(int field) {
         // Removes every SEED-tagged object in the scene, not just this plot's, so repeated calls
         // or plot switches never stack duplicate crops.
-        GameObject[] GEARS = GameObject.FindGameObjectsWithTag("SEED");
-        foreach (GameObject GEAR in GEARS) {
-            Destroy(GEAR);
+        GameObject[] SEEDS = GameObject.FindGameObjectsWithTag("SEED");
+        foreach (GameObject SEED in SEEDS) {
+            Destroy(SEED);
         }
 
         if (field == 1) {
@@ -946,20 +946,20 @@ public class FARM_MANAGER : MonoBehaviour {
                         // example, a crop ready at 23:00 is ripe until midnight and withered
                         // after. Both dates use the same culture format, so comparing the strings
                         // compares the days.
-                        string1 = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
-                        string2 = DateTime.Now.ToShortDateString();
-                        if (string1 != string2) {
+                        READY_DAY = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
+                        TODAY = DateTime.Now.ToShortDateString();
+                        if (READY_DAY != TODAY) {
                             // With the sector's collider off, clicks reach the withered object's
                             // "SF_OFF_" child instead, and Update clears the sector.
                             FIELD_1_SECTORS[i].GetComponent<BoxCollider>().enabled = false;
-                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_1_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_1_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_1_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_1_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             // INDEX links the visual back to this sector. Update uses it both to
                             // clear a withered plant and to match a ripe crop at harvest.
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
                         } else {
-                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_1_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_1_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_1_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_1_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
@@ -972,17 +972,17 @@ public class FARM_MANAGER : MonoBehaviour {
                         // 10 min left shows HIGH. With under one hour left (Hours == 0), no stage
                         // object is spawned.
                         if (leftTime.Hours < 24 && leftTime.Hours > 15) {
-                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_1_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_1_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_1_SECTORS[i].transform.position.x, 25+8 - .5f, FIELD_1_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 16 && leftTime.Hours > 7) {
-                            GameObject _LVL = Instantiate(SEED_MED, FIELD_1_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MED, FIELD_1_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_1_SECTORS[i].transform.position.x, 25+8 - .5f, FIELD_1_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 8 && leftTime.Hours > 0) {
-                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_1_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_1_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_1_SECTORS[i].transform.position.x, 25+8 - .5f, FIELD_1_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
@@ -1006,16 +1006,16 @@ public class FARM_MANAGER : MonoBehaviour {
                     TimeSpan timeRemaining = (GetNextRewardTime(CURRENT_FIELD, i)).Subtract(DateTime.Now);
 
                     if (timeRemaining <= TimeSpan.Zero) {
-                        string1 = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
-                        string2 = DateTime.Now.ToShortDateString();
-                        if (string1 != string2) {
+                        READY_DAY = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
+                        TODAY = DateTime.Now.ToShortDateString();
+                        if (READY_DAY != TODAY) {
                             FIELD_2_SECTORS[i].GetComponent<BoxCollider>().enabled = false;
-                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_2_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_2_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_2_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_2_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
                         } else {
-                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_2_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_2_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_2_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_2_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
@@ -1024,17 +1024,17 @@ public class FARM_MANAGER : MonoBehaviour {
                         GetNextRewardTime(CURRENT_FIELD, FIELD_2_SECTORS[i].GetComponent<SECTOR>().INDEX);
                         TimeSpan leftTime = (GetNextRewardTime(CURRENT_FIELD, FIELD_2_SECTORS[i].GetComponent<SECTOR>().INDEX)).Subtract(DateTime.Now);
                         if (leftTime.Hours < 24 && leftTime.Hours > 15) {
-                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_2_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_2_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_2_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_2_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 16 && leftTime.Hours > 7) {
-                            GameObject _LVL = Instantiate(SEED_MED, FIELD_2_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MED, FIELD_2_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_2_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_2_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 8 && leftTime.Hours > 0) {
-                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_2_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_2_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_2_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_2_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
@@ -1058,16 +1058,16 @@ public class FARM_MANAGER : MonoBehaviour {
                     TimeSpan timeRemaining = (GetNextRewardTime(CURRENT_FIELD, i)).Subtract(DateTime.Now);
 
                     if (timeRemaining <= TimeSpan.Zero) {
-                        string1 = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
-                        string2 = DateTime.Now.ToShortDateString();
-                        if (string1 != string2) {
+                        READY_DAY = DateTime.FromBinary(Convert.ToInt64(KEY)).ToShortDateString();
+                        TODAY = DateTime.Now.ToShortDateString();
+                        if (READY_DAY != TODAY) {
                             FIELD_3_SECTORS[i].GetComponent<BoxCollider>().enabled = false;
-                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_3_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_OFF, FIELD_3_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_3_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_3_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
                         } else {
-                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_3_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MAX, FIELD_3_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_3_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_3_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                             _LVL.GetComponent<SF_OFF>().INDEX = i;
@@ -1076,17 +1076,17 @@ public class FARM_MANAGER : MonoBehaviour {
                         GetNextRewardTime(CURRENT_FIELD, FIELD_3_SECTORS[i].GetComponent<SECTOR>().INDEX);
                         TimeSpan leftTime = (GetNextRewardTime(CURRENT_FIELD, FIELD_3_SECTORS[i].GetComponent<SECTOR>().INDEX)).Subtract(DateTime.Now);
                         if (leftTime.Hours < 24 && leftTime.Hours > 15) {
-                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_3_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_LOW, FIELD_3_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_3_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_3_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 16 && leftTime.Hours > 7) {
-                            GameObject _LVL = Instantiate(SEED_MED, FIELD_3_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_MED, FIELD_3_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_3_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_3_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
                         if (leftTime.Hours < 8 && leftTime.Hours > 0) {
-                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_3_SECTORS[i].transform.position, transform.rotation) as GameObject;
+                            GameObject _LVL = Instantiate(SEED_HIGH, FIELD_3_SECTORS[i].transform.position, transform.rotation);
                             _LVL.transform.position = new Vector3(FIELD_3_SECTORS[i].transform.position.x, 25 + 8 - .5f, FIELD_3_SECTORS[i].transform.position.z);
                             _LVL.transform.rotation = Quaternion.Euler(0f, -90f, 0f);
                         }
