@@ -213,10 +213,10 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
         // The skip allowance is keyed to the local short date string, so a change of date or date
         // format on the device gives three fresh skips.
-        string dd1 = ES2.Load<string>("SKIP_DAY");
-        string dd2 = System.DateTime.Now.ToShortDateString();
+        string SAVED_DAY = ES2.Load<string>("SKIP_DAY");
+        string TODAY = System.DateTime.Now.ToShortDateString();
 
-        if (dd1 != dd2)
+        if (SAVED_DAY != TODAY)
         {
             ES2.Save(System.DateTime.Now.ToShortDateString(), "SKIP_DAY");
             ES2.Save(3, "SKIP_TODAY");
@@ -224,11 +224,11 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
         // Any car already tagged Player, such as one carried over from another scene, is removed
         // so that only the car CREATE_CAR spawns counts as the player.
-        GameObject FOE = GameObject.FindGameObjectWithTag("Player");
+        GameObject OLD_PLAYER = GameObject.FindGameObjectWithTag("Player");
 
-        if (FOE != null)
+        if (OLD_PLAYER != null)
         {
-            Destroy(FOE);
+            Destroy(OLD_PLAYER);
         }
 
         PROGRESS_ = 0;
@@ -377,7 +377,7 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
     void Update()
     {
-        bool AA = true;
+        bool isOn = true;
 
         if (!FINISH && !FALIED && !PAUSE_UI.activeInHierarchy)
         {
@@ -548,8 +548,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
                     if (INDEX_ != 23)
                     {
-                        int FF = INDEX_ + 1;
-                        ES2.Save<int>(1, "SCHOOL_CHECKPOINT_" + FF);
+                        int NEXT_INDEX = INDEX_ + 1;
+                        ES2.Save<int>(1, "SCHOOL_CHECKPOINT_" + NEXT_INDEX);
                     }
                     return;
                 }
@@ -557,7 +557,7 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             // Parking has no checkpoint count; it is won when something outside this class sets
             // FINISH to true while time remains.
-            if (SELECTED_TYPE == "PARKING" && FINISH == AA && REAL_TIME > 0 && COMPLETE_UI.activeInHierarchy == false)
+            if (SELECTED_TYPE == "PARKING" && FINISH == isOn && REAL_TIME > 0 && COMPLETE_UI.activeInHierarchy == false)
             {
                 start_count = 99;
                 PROGRESS_UI.SetActive(false);
@@ -568,8 +568,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
                 if (INDEX_ != 23)
                 {
-                    int FF = INDEX_ + 1;
-                    ES2.Save<int>(1, "SCHOOL_TRAFFIC_" + FF);
+                    int NEXT_INDEX = INDEX_ + 1;
+                    ES2.Save<int>(1, "SCHOOL_TRAFFIC_" + NEXT_INDEX);
                 }
                 return;
             }
@@ -605,8 +605,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
                     if (INDEX_ != 23)
                     {
-                        int FF = INDEX_ + 1;
-                        ES2.Save<int>(1, "SCHOOL_ORIENT_" + FF);
+                        int NEXT_INDEX = INDEX_ + 1;
+                        ES2.Save<int>(1, "SCHOOL_ORIENT_" + NEXT_INDEX);
                     }
                     return;
                 }
@@ -626,8 +626,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
                     ES2.Save<int>(1, "SCHOOL_REACT" + INDEX_);
                     if (INDEX_ != 23)
                     {
-                        int FF = INDEX_ + 1;
-                        ES2.Save<int>(1, "SCHOOL_REACT_" + FF);
+                        int NEXT_INDEX = INDEX_ + 1;
+                        ES2.Save<int>(1, "SCHOOL_REACT_" + NEXT_INDEX);
                     }
                     return;
                 }
@@ -658,8 +658,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             if (INDEX_ != 23)
             {
-                int FF = INDEX_ + 1;
-                ES2.Save<int>(1, "SCHOOL_REACT_" + FF);
+                int NEXT_INDEX = INDEX_ + 1;
+                ES2.Save<int>(1, "SCHOOL_REACT_" + NEXT_INDEX);
             }
         }
         if (SELECTED_TYPE == "ORIENTIR")
@@ -668,8 +668,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             if (INDEX_ != 23)
             {
-                int FF = INDEX_ + 1;
-                ES2.Save<int>(1, "SCHOOL_ORIENT_" + FF);
+                int NEXT_INDEX = INDEX_ + 1;
+                ES2.Save<int>(1, "SCHOOL_ORIENT_" + NEXT_INDEX);
             }
         }
         if (SELECTED_TYPE == "PARKING")
@@ -678,8 +678,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             if (INDEX_ != 23)
             {
-                int FF = INDEX_ + 1;
-                ES2.Save<int>(1, "SCHOOL_TRAFFIC_" + FF);
+                int NEXT_INDEX = INDEX_ + 1;
+                ES2.Save<int>(1, "SCHOOL_TRAFFIC_" + NEXT_INDEX);
             }
         }
         if (SELECTED_TYPE == "CHECKPOINT")
@@ -688,8 +688,8 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             if (INDEX_ != 23)
             {
-                int FF = INDEX_ + 1;
-                ES2.Save<int>(1, "SCHOOL_CHECKPOINT_" + FF);
+                int NEXT_INDEX = INDEX_ + 1;
+                ES2.Save<int>(1, "SCHOOL_CHECKPOINT_" + NEXT_INDEX);
             }
         }
         SKIP_UI.SetActive(false);
