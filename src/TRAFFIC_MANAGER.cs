@@ -275,7 +275,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
     GameObject PLAYER;
     void Update()
     {
-        bool hf = true;
+        bool isOn = true;
         if (TRAFFIC_MODE)
         {
 
@@ -348,7 +348,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
             // The fail screen opens only once; its activeInHierarchy flag stops the setup from
             // running again next frame.
-            if (FALIED == hf && !RACE_FALIED_UI.activeInHierarchy)
+            if (FALIED == isOn && !RACE_FALIED_UI.activeInHierarchy)
             {
                 PLAYER.SetActive(false);
                 Terrain.activeTerrain.gameObject.GetComponent<AudioSource>().clip = null;
@@ -365,7 +365,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 }
             }
 
-            if (COMPLETE == hf && !RACE_COMPLETE_UI.activeInHierarchy)
+            if (COMPLETE == isOn && !RACE_COMPLETE_UI.activeInHierarchy)
             {
 
                 // Speed goes back to normal so the payout counting and the money sound do not play
@@ -385,7 +385,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
             // After a 1 second pause, 50 is added about every 0.1 s of game time until ALL_MONEY
             // is reached; a prize of 1000 takes 20 steps, about 2 s.
-            if (ADD_MONEY < ALL_MONEY && RACE_COMPLETE_UI.activeInHierarchy == hf)
+            if (ADD_MONEY < ALL_MONEY && RACE_COMPLETE_UI.activeInHierarchy == isOn)
             {
                 TIMER_MONEY_ACS += Time.deltaTime;
                 if (TIMER_MONEY_ACS > 1f)
@@ -510,7 +510,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
 
             // A road piece is made only when a trigger has set CREATE_ROAD and no piece was made
             // in the last 3 seconds.
-            if (CREATE_ROAD == hf && NEW_ROAD == false)
+            if (CREATE_ROAD == isOn && NEW_ROAD == false)
             {
                 // Every fourth piece is the gas station road, prefab 0; the others come at random
                 // from prefabs 1 to 3, since Random.Range leaves out its upper int bound.
@@ -522,7 +522,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     {
                         CAR_AMOUNT -= 5;
                     }
-                    GameObject ROAD_1 = (GameObject)Instantiate(ROAD_PREFAB[0], new Vector3(-1914f, 12f, ROAD_POINT_Z + 564.2f), transform.rotation);
+                    GameObject ROAD_1 = Instantiate(ROAD_PREFAB[0], new Vector3(-1914f, 12f, ROAD_POINT_Z + 564.2f), transform.rotation);
                     ROAD_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     FUEL_LOCATION = 0;
                     StartCoroutine(SHOW_GAS_());
@@ -530,7 +530,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 }
                 else
                 {
-                    GameObject ROAD_1 = (GameObject)Instantiate(ROAD_PREFAB[UnityEngine.Random.Range(1, 4)], new Vector3(-1914f, 12f, ROAD_POINT_Z + 564.2f), transform.rotation);
+                    GameObject ROAD_1 = Instantiate(ROAD_PREFAB[UnityEngine.Random.Range(1, 4)], new Vector3(-1914f, 12f, ROAD_POINT_Z + 564.2f), transform.rotation);
                     ROAD_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                 }
 
@@ -553,7 +553,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     {
                         RND_GUARD = 0;
                         RND_GUARD2 = UnityEngine.Random.Range(0, 2);
-                        GameObject GUARD_1 = (GameObject)Instantiate(GUARD_PREFAB, new Vector3(-1882.2f, 25.26f, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject GUARD_1 = Instantiate(GUARD_PREFAB, new Vector3(-1882.2f, 25.26f, Camera.main.transform.position.z + 200), transform.rotation);
                         GUARD_1.transform.rotation = Quaternion.Euler(0, 90, 0);
                         GUARD_1.GetComponent<GUARD>().DYNAMIC = true;
                     }
@@ -569,12 +569,12 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     if (RND_TIME_SIDE == 1)
                     {
 
-                        GameObject TIME_1 = (GameObject)Instantiate(TIME_PREFAB, new Vector3(-1887f, 32.9f, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject TIME_1 = Instantiate(TIME_PREFAB, new Vector3(-1887f, 32.9f, Camera.main.transform.position.z + 200), transform.rotation);
                         TIME_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                     else
                     {
-                        GameObject TIME_1 = (GameObject)Instantiate(TIME_PREFAB, new Vector3(-1881.4f, 32.9f, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject TIME_1 = Instantiate(TIME_PREFAB, new Vector3(-1881.4f, 32.9f, Camera.main.transform.position.z + 200), transform.rotation);
                         TIME_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                 }
@@ -582,7 +582,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 if (RND_AIR > 3000)
                 {
                     RND_AIR = 0;
-                    GameObject AIR_1 = (GameObject)Instantiate(AIRPLANE_PREFAB[UnityEngine.Random.Range(0, AIRPLANE_PREFAB.Length)], new Vector3(UnityEngine.Random.Range(-1850f, -1920f), 50.5f, Camera.main.transform.position.z + UnityEngine.Random.Range(300f, 450f)), transform.rotation);
+                    GameObject AIR_1 = Instantiate(AIRPLANE_PREFAB[UnityEngine.Random.Range(0, AIRPLANE_PREFAB.Length)], new Vector3(UnityEngine.Random.Range(-1850f, -1920f), 50.5f, Camera.main.transform.position.z + UnityEngine.Random.Range(300f, 450f)), transform.rotation);
                     AIR_1.transform.rotation = Quaternion.Euler(0, 180, 0);
                 }
                 RND_COIN += Time.deltaTime * 10 + UnityEngine.Random.Range(-5, 10);
@@ -593,12 +593,12 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     if (RND_COIN_SIDE == 1)
                     {
 
-                        GameObject COIN_1 = (GameObject)Instantiate(COIN_PREFAB, new Vector3(-1885.8f, 14.8f, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject COIN_1 = Instantiate(COIN_PREFAB, new Vector3(-1885.8f, 14.8f, Camera.main.transform.position.z + 200), transform.rotation);
                         COIN_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                     else
                     {
-                        GameObject COIN_1 = (GameObject)Instantiate(COIN_PREFAB, new Vector3(-1880f, 14.8f, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject COIN_1 = Instantiate(COIN_PREFAB, new Vector3(-1880f, 14.8f, Camera.main.transform.position.z + 200), transform.rotation);
                         COIN_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                 }
@@ -610,13 +610,13 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     if (RND_NITRO_SIDE == 1)
                     {
 
-                        GameObject COIN_1 = (GameObject)Instantiate(NITRO_PREFAB, new Vector3(-1886.94f, 32.46f, Camera.main.transform.position.z + 200), transform.rotation);
-                        COIN_1.transform.rotation = Quaternion.Euler(0, 0, 0);
+                        GameObject NITRO_1 = Instantiate(NITRO_PREFAB, new Vector3(-1886.94f, 32.46f, Camera.main.transform.position.z + 200), transform.rotation);
+                        NITRO_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                     else
                     {
-                        GameObject COIN_1 = (GameObject)Instantiate(NITRO_PREFAB, new Vector3(-1881.56f, 32.46f, Camera.main.transform.position.z + 200), transform.rotation);
-                        COIN_1.transform.rotation = Quaternion.Euler(0, 0, 0);
+                        GameObject NITRO_1 = Instantiate(NITRO_PREFAB, new Vector3(-1881.56f, 32.46f, Camera.main.transform.position.z + 200), transform.rotation);
+                        NITRO_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                 }
                 // Cars going the same way spawn when this counter passes 1000; RND_SIDE loops 1,
@@ -642,12 +642,12 @@ public class TRAFFIC_MANAGER : MonoBehaviour
 
                     if (RND_SIDE == 2)
                     {
-                        GameObject CAR_1 = (GameObject)Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1887.15f, 34, TRAFFIC_POINT_Z), transform.rotation);
+                        GameObject CAR_1 = Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1887.15f, 34, TRAFFIC_POINT_Z), transform.rotation);
                         CAR_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                     else
                     {
-                        GameObject CAR_1 = (GameObject)Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1881.31f, 34, TRAFFIC_POINT_Z), transform.rotation);
+                        GameObject CAR_1 = Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1881.31f, 34, TRAFFIC_POINT_Z), transform.rotation);
                         CAR_1.transform.rotation = Quaternion.Euler(0, 0, 0);
                     }
                 }
@@ -658,13 +658,13 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                     RND_SIDE = UnityEngine.Random.Range(1, 3);
                     if (RND_SIDE == 1)
                     {
-                        GameObject CAR_1 = (GameObject)Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1908.65f, 33, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject CAR_1 = Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1908.65f, 33, Camera.main.transform.position.z + 200), transform.rotation);
                         CAR_1.transform.rotation = Quaternion.Euler(0, 180, 0);
                         CAR_1.GetComponent<TRAFFIC_MOVE>().KUDA = true;
                     }
                     else
                     {
-                        GameObject CAR_1 = (GameObject)Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1914.42f, 33, Camera.main.transform.position.z + 200), transform.rotation);
+                        GameObject CAR_1 = Instantiate(TRAFFIC_CAR[UnityEngine.Random.Range(0, TRAFFIC_CAR.Length)], new Vector3(-1914.42f, 33, Camera.main.transform.position.z + 200), transform.rotation);
                         CAR_1.transform.rotation = Quaternion.Euler(0, 180, 0);
                         CAR_1.GetComponent<TRAFFIC_MOVE>().KUDA = true;
                     }
@@ -774,21 +774,21 @@ public class TRAFFIC_MANAGER : MonoBehaviour
 
 
             GameObject[] roads = GameObject.FindGameObjectsWithTag("TRAFFIC");
-            foreach (GameObject road2 in roads)
+            foreach (GameObject road in roads)
             {
-                Destroy(road2);
+                Destroy(road);
             }
 
-            GameObject[] roadss = GameObject.FindGameObjectsWithTag("COIN2");
-            foreach (GameObject roadd in roadss)
+            GameObject[] coins = GameObject.FindGameObjectsWithTag("COIN2");
+            foreach (GameObject coin in coins)
             {
-                Destroy(roadd);
+                Destroy(coin);
             }
 
-            GameObject[] roadssss = GameObject.FindGameObjectsWithTag("NUTRO");
-            foreach (GameObject roaddd in roadssss)
+            GameObject[] nitros = GameObject.FindGameObjectsWithTag("NUTRO");
+            foreach (GameObject nitro in nitros)
             {
-                Destroy(roaddd);
+                Destroy(nitro);
             }
             // These GAME_MANAGER calls run after the traffic objects are destroyed in the loops
             // above.
@@ -845,13 +845,13 @@ public class TRAFFIC_MANAGER : MonoBehaviour
     public void CLOSE_FALIED()
     {
         
-        // hf is always true, so it is the same as comparing with true.
-        bool hf = true;
+        // isOn is always true, so it is the same as comparing with true.
+        bool isOn = true;
         GAME_MANAGER.TRAFFIC_CURRENT = 0;
 
         GAME_MANAGER.AV_MISSIONS = 0;
 
-        if (RACE_FALIED_UI.activeInHierarchy == false && RACE_COMPLETE_UI.activeInHierarchy == hf)
+        if (RACE_FALIED_UI.activeInHierarchy == false && RACE_COMPLETE_UI.activeInHierarchy == isOn)
         {
 
             // Sets the ad timer to 50 only on the win screen.
