@@ -1022,7 +1022,6 @@ public class RACE_MANAGER : MonoBehaviour {
 
     public void START_RACE_()
     {
-        bool isOn = true;
         Camera.main.GetComponent<CameraFilterPack_Blur_Blurry>().enabled = false;
         Creater_level = false;
         AudioSource.PlayClipAtPoint(CLICK, Camera.main.transform.position);
@@ -1049,7 +1048,7 @@ public class RACE_MANAGER : MonoBehaviour {
             }
         }
 
-        if ((RACE_TRIGGER._AI_RACE == false) & (RACE_TRIGGER._SPEED_RACE == isOn) && (ES2.Load<int>("TUTORIAL_19") == 0))
+        if ((RACE_TRIGGER._AI_RACE == false) & (RACE_TRIGGER._SPEED_RACE == true) && (ES2.Load<int>("TUTORIAL_19") == 0))
         {
             Camera.main.GetComponent<ScreenFader>().enabled = false;
             TUTORIAL_8.SetActive(true);
@@ -1057,7 +1056,7 @@ public class RACE_MANAGER : MonoBehaviour {
             Time.timeScale = 0;
         }
 
-        if ((RACE_TRIGGER._AI_RACE == false) && (RACE_TRIGGER._TIME_RACE == isOn) && (ES2.Load<int>("TUTORIAL_20") == 0))
+        if ((RACE_TRIGGER._AI_RACE == false) && (RACE_TRIGGER._TIME_RACE == true) && (ES2.Load<int>("TUTORIAL_20") == 0))
         {
             Camera.main.GetComponent<ScreenFader>().enabled = false;
             TUTORIAL_9.SetActive(true);

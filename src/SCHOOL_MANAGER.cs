@@ -377,8 +377,6 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
     void Update()
     {
-        bool isOn = true;
-
         if (!FINISH && !FALIED && !PAUSE_UI.activeInHierarchy)
         {
             if (Input.GetKeyUp(KeyCode.Escape))
@@ -557,7 +555,7 @@ public class SCHOOL_MANAGER : MonoBehaviour
 
             // Parking has no checkpoint count; it is won when something outside this class sets
             // FINISH to true while time remains.
-            if (SELECTED_TYPE == "PARKING" && FINISH == isOn && REAL_TIME > 0 && COMPLETE_UI.activeInHierarchy == false)
+            if (SELECTED_TYPE == "PARKING" && FINISH == true && REAL_TIME > 0 && COMPLETE_UI.activeInHierarchy == false)
             {
                 start_count = 99;
                 PROGRESS_UI.SetActive(false);

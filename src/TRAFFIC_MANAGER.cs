@@ -275,7 +275,6 @@ public class TRAFFIC_MANAGER : MonoBehaviour
     GameObject PLAYER;
     void Update()
     {
-        bool isOn = true;
         if (TRAFFIC_MODE)
         {
 
@@ -348,7 +347,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
             // The fail screen opens only once; its activeInHierarchy flag stops the setup from
             // running again next frame.
-            if (FALIED == isOn && !RACE_FALIED_UI.activeInHierarchy)
+            if (FALIED == true && !RACE_FALIED_UI.activeInHierarchy)
             {
                 PLAYER.SetActive(false);
                 Terrain.activeTerrain.gameObject.GetComponent<AudioSource>().clip = null;
@@ -365,7 +364,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
                 }
             }
 
-            if (COMPLETE == isOn && !RACE_COMPLETE_UI.activeInHierarchy)
+            if (COMPLETE == true && !RACE_COMPLETE_UI.activeInHierarchy)
             {
 
                 // Speed goes back to normal so the payout counting and the money sound do not play
@@ -385,7 +384,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
             }
             // After a 1 second pause, 50 is added about every 0.1 s of game time until ALL_MONEY
             // is reached; a prize of 1000 takes 20 steps, about 2 s.
-            if (ADD_MONEY < ALL_MONEY && RACE_COMPLETE_UI.activeInHierarchy == isOn)
+            if (ADD_MONEY < ALL_MONEY && RACE_COMPLETE_UI.activeInHierarchy == true)
             {
                 TIMER_MONEY_ACS += Time.deltaTime;
                 if (TIMER_MONEY_ACS > 1f)
@@ -510,7 +509,7 @@ public class TRAFFIC_MANAGER : MonoBehaviour
 
             // A road piece is made only when a trigger has set CREATE_ROAD and no piece was made
             // in the last 3 seconds.
-            if (CREATE_ROAD == isOn && NEW_ROAD == false)
+            if (CREATE_ROAD == true && NEW_ROAD == false)
             {
                 // Every fourth piece is the gas station road, prefab 0; the others come at random
                 // from prefabs 1 to 3, since Random.Range leaves out its upper int bound.
@@ -845,13 +844,11 @@ public class TRAFFIC_MANAGER : MonoBehaviour
     public void CLOSE_FALIED()
     {
         
-        // isOn is always true, so it is the same as comparing with true.
-        bool isOn = true;
         GAME_MANAGER.TRAFFIC_CURRENT = 0;
 
         GAME_MANAGER.AV_MISSIONS = 0;
 
-        if (RACE_FALIED_UI.activeInHierarchy == false && RACE_COMPLETE_UI.activeInHierarchy == isOn)
+        if (RACE_FALIED_UI.activeInHierarchy == false && RACE_COMPLETE_UI.activeInHierarchy == true)
         {
 
             // Sets the ad timer to 50 only on the win screen.
