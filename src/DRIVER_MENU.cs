@@ -58,7 +58,7 @@ public int CURRENT_XP_LEVEL;
 public Sprite NOT_AVAILIBLE;
 public Sprite AVAILIBLE;
 
-GameObject OBJ_;
+GameObject DRIVER_OBJ;
 // The unlock and select button coroutines started for the driver shown, so that the next driver
 // can stop them.
 IEnumerator UNLOCK_ROUTINE, SELECT_ROUTINE;
@@ -107,14 +107,14 @@ if(SELECT_ROUTINE != null){StopCoroutine(SELECT_ROUTINE);}
 GetComponent<AudioSource>().Stop();
 // Every spawned driver model must carry the CHARACTER tag, or it is not cleared here and stays
 // next to the new one.
-GameObject[] itemx  =  GameObject.FindGameObjectsWithTag("CHARACTER");
-foreach(var c in itemx){ Destroy(c);}
+GameObject[] oldDrivers  =  GameObject.FindGameObjectsWithTag("CHARACTER");
+foreach(var c in oldDrivers){ Destroy(c);}
 GameObject effect = Instantiate(EFFECT_SPAWN, new Vector3(203.32f, 33f, 261.44f), transform.rotation);
 // Real time is used so the wait still runs when Time.timeScale is zero on this menu.
 yield return new WaitForSecondsRealtime (0.5f);
-GameObject currcar = Instantiate(CHARACTERS[CHARACTER_INDEX], transform.position, transform.rotation);
-currcar.transform.position = new Vector3(203.22f, 30.76f, 259.67f);
-currcar.transform.rotation = Quaternion.Euler(0,178.2f,0);
+GameObject driver = Instantiate(CHARACTERS[CHARACTER_INDEX], transform.position, transform.rotation);
+driver.transform.position = new Vector3(203.22f, 30.76f, 259.67f);
+driver.transform.rotation = Quaternion.Euler(0,178.2f,0);
 // OLD_INDEX records the driver actually on screen. Buying and selecting use it rather than
 // CHARACTER_INDEX, which the arrows can change during the half-second wait.
 OLD_INDEX = CHARACTER_INDEX;
@@ -125,9 +125,9 @@ if(MENU_MANAGER.LANGUAGE == 1){
 GetComponent<AudioSource>().clip = WELCOME_SND_RUS[CHARACTER_INDEX];
 GetComponent<AudioSource>().Play();
 }
-// OBJ_ stays null until the first spawn gets past its wait. Until then, the arrow and buy handlers
+// DRIVER_OBJ stays null until the first spawn gets past its wait. Until then, the arrow and buy handlers
 // ignore input.
-OBJ_ = currcar;
+DRIVER_OBJ = driver;
 
 CHARACTER_INFO.SetActive(true);  
    
@@ -660,7 +660,7 @@ BUYCHAR_UI.SetActive(false);
 /// </summary>
 public void BUY_CHAR () {
 AudioSource.PlayClipAtPoint(CLICK_SND, DRIVERCAMERA.transform.position, 0.5f);
-if(OBJ_ != null){
+if(DRIVER_OBJ != null){
 BUYCHAR_UI.SetActive(true);
 }}
 
@@ -707,8 +707,7 @@ CURRENT_MONEY = CURRENT_MONEY - COST_;
 // new balance.
 ES2.Save<int>(OLD_INDEX,"SELECT_CHARACTER");
 // The save key is 1-based. For example, OLD_INDEX 4 writes "CHAR5".
-int F_ = OLD_INDEX + 1;
-ES2.Save<int>(1,"CHAR"+F_);
+ES2.Save<int>(1,"CHAR"+(OLD_INDEX + 1));
 ES2.Save<int>(CURRENT_MONEY,"PLAYER_MONEY");
 
 // The fields are reloaded from the save, so what is on screen matches what was stored.
@@ -808,7 +807,7 @@ SELECT_BUTTON.SetActive(true);
 /// entries.
 /// </summary>
 public void NEXT_PERS () {
-if(OBJ_ != null){
+if(DRIVER_OBJ != null){
 AudioSource.PlayClipAtPoint(NEXT_SND, DRIVERCAMERA.transform.position, 0.5f);
 CHARACTER_INDEX = CHARACTER_INDEX + 1;
 if(CHARACTER_INDEX > 14){
@@ -823,7 +822,7 @@ StartCoroutine(SPAWN_CHARACTER());
 /// Moves to the previous driver, wrapping from 0 around to 14.
 /// </summary>
 public void PREV_PERS () {
-if(OBJ_ != null){
+if(DRIVER_OBJ != null){
 AudioSource.PlayClipAtPoint(NEXT_SND, DRIVERCAMERA.transform.position, 0.5f);
 CHARACTER_INDEX = CHARACTER_INDEX - 1;
 if(CHARACTER_INDEX < 0){
