@@ -4,7 +4,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-public partial class COP_MANAGER : MonoBehaviour 
+public class COP_MANAGER : MonoBehaviour 
 {
     public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
     public AudioClip NEGATIVE; // ОШИБКА
@@ -235,9 +235,9 @@ public partial class COP_MANAGER : MonoBehaviour
                     if (PASSENGER_CREATE)
                     {
                         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
-                        foreach (GameObject nat in target)
+                        foreach (GameObject suspect in target)
                         {
-                            Destroy(nat);
+                            Destroy(suspect);
                         }
                         PASSENGER_CREATE = false;
                     }
@@ -433,9 +433,9 @@ public partial class COP_MANAGER : MonoBehaviour
                 if(GAME_MANAGER.COP_DRIVER_LEVEL > 0)
                 {
                     PASSENGER_COMFORT_ = 1f;
-                    int NUM = GAME_MANAGER.COP_DRIVER_LEVEL + 3;
-                    float RES = PASSENGER_COMFORT_ / NUM;
-                    GAME_MANAGER.COP_DRIVER_PROGRESS += RES;
+                    int JOBS_PER_LEVEL = GAME_MANAGER.COP_DRIVER_LEVEL + 3;
+                    float PROGRESS_GAIN = PASSENGER_COMFORT_ / JOBS_PER_LEVEL;
+                    GAME_MANAGER.COP_DRIVER_PROGRESS += PROGRESS_GAIN;
                 } else
                 {
                     GAME_MANAGER.COP_DRIVER_PROGRESS += 0.5f;
@@ -537,14 +537,14 @@ public partial class COP_MANAGER : MonoBehaviour
         NEAR_SND.SetActive(false);
         NEAR = false;
         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
-        foreach (GameObject nat in target)
+        foreach (GameObject suspect in target)
         {
-            Destroy(nat);
+            Destroy(suspect);
         }
         GameObject[] target2 = GameObject.FindGameObjectsWithTag("PASSENGER_TARGET");
-        foreach (GameObject nat in target2)
+        foreach (GameObject dropOff in target2)
         {
-            Destroy(nat);
+            Destroy(dropOff);
         }
         PASSENGER_PICKUP = false;
         PASSENGER_FAIL = false;
@@ -591,14 +591,14 @@ public partial class COP_MANAGER : MonoBehaviour
             COP_LIGHT.SetActive(false);
         }
         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
-        foreach (GameObject nat in target)
+        foreach (GameObject suspect in target)
         {
-            Destroy(nat);
+            Destroy(suspect);
         }
         GameObject[] target2 = GameObject.FindGameObjectsWithTag("PASSENGER_TARGET");
-        foreach (GameObject nat in target2)
+        foreach (GameObject dropOff in target2)
         {
-            Destroy(nat);
+            Destroy(dropOff);
         }
         this.gameObject.GetComponent<GAME_MANAGER>().SHOW_3D_ICONS();
         AudioSource.PlayClipAtPoint(UI_CLICK, Camera.main.transform.position);
@@ -621,9 +621,9 @@ public partial class COP_MANAGER : MonoBehaviour
         PASSENGER_COMPLETE = false;
 
         GameObject[] target3 = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
-        foreach (GameObject nat in target3)
+        foreach (GameObject suspect in target3)
         {
-            Destroy(nat);
+            Destroy(suspect);
         }
         PASSENGER_TIMER = UnityEngine.Random.Range(10, 20);
     }
@@ -685,9 +685,9 @@ public partial class COP_MANAGER : MonoBehaviour
             }
         }
         GameObject[] target = GameObject.FindGameObjectsWithTag("PASSENGER_PREFAB");
-        foreach (GameObject nat in target)
+        foreach (GameObject suspect in target)
         {
-            Destroy(nat);
+            Destroy(suspect);
         }
     }
 }

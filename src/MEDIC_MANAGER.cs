@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class MEDIC_MANAGER : MonoBehaviour
+public class MEDIC_MANAGER : MonoBehaviour
 {
     public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
     public Vector3[] TARGET_POSITION, TARGET_POSITION2;
@@ -62,7 +62,7 @@ public partial class MEDIC_MANAGER : MonoBehaviour
     public static bool PASSENGER_AIR;
     public static bool PASSENGER_FAIL;
 
-    int G; float H;
+    int JOBS_PER_LEVEL; float PROGRESS_GAIN;
     bool air_snd;
     float PASSENGER_COMFORT_;
     int SND_RND;
@@ -256,13 +256,13 @@ public partial class MEDIC_MANAGER : MonoBehaviour
                     POSITION_RND = Random.Range(0, PASSENGER_POSITION.Length);
                     // Spawn height is fixed at 30 on x and z from the table; the table's y is used
                     // as the facing angle, not a height.
-                    GameObject GO = (GameObject)Instantiate(PASSENGER_PREFAB[PASSENGER_RND], new Vector3(PASSENGER_POSITION[POSITION_RND].x, 30, PASSENGER_POSITION[POSITION_RND].z), transform.rotation);
+                    GameObject GO = Instantiate(PASSENGER_PREFAB[PASSENGER_RND], new Vector3(PASSENGER_POSITION[POSITION_RND].x, 30, PASSENGER_POSITION[POSITION_RND].z), transform.rotation);
                     GO.transform.eulerAngles = new Vector3(0, PASSENGER_POSITION[POSITION_RND].y, 0);
                 }
                 else
                 {
                     POSITION_RND = Random.Range(0, PASSENGER_POSITION2.Length);
-                    GameObject GO = (GameObject)Instantiate(PASSENGER_PREFAB[PASSENGER_RND], new Vector3(PASSENGER_POSITION2[POSITION_RND].x, 30, PASSENGER_POSITION2[POSITION_RND].z), transform.rotation);
+                    GameObject GO = Instantiate(PASSENGER_PREFAB[PASSENGER_RND], new Vector3(PASSENGER_POSITION2[POSITION_RND].x, 30, PASSENGER_POSITION2[POSITION_RND].z), transform.rotation);
                     GO.transform.eulerAngles = new Vector3(0, PASSENGER_POSITION2[POSITION_RND].y, 0);
                 }
              
@@ -348,12 +348,12 @@ public partial class MEDIC_MANAGER : MonoBehaviour
             if (MENU_MANAGER.LOADING_LEVEL == 0)
             {
                 POSITION_RND = Random.Range(0, TARGET_POSITION.Length);
-                GameObject GO = (GameObject)Instantiate(TARGET_PREFAB, TARGET_POSITION[POSITION_RND], transform.rotation);
+                GameObject GO = Instantiate(TARGET_PREFAB, TARGET_POSITION[POSITION_RND], transform.rotation);
             }
             else
             {
                 POSITION_RND = Random.Range(0, TARGET_POSITION2.Length);
-                GameObject GO = (GameObject)Instantiate(TARGET_PREFAB, TARGET_POSITION2[POSITION_RND], transform.rotation);
+                GameObject GO = Instantiate(TARGET_PREFAB, TARGET_POSITION2[POSITION_RND], transform.rotation);
             }
              
        
@@ -442,17 +442,17 @@ public partial class MEDIC_MANAGER : MonoBehaviour
 
             if (GAME_MANAGER.MEDIC_DRIVER_LEVEL < 10)
             {
-                G = 0;
-                H = 0;
+                JOBS_PER_LEVEL = 0;
+                PROGRESS_GAIN = 0;
                 if (GAME_MANAGER.MEDIC_DRIVER_LEVEL >0)
                 {
-                    G = GAME_MANAGER.MEDIC_DRIVER_LEVEL + 3;
-                    // Progress per delivery shrinks as level rises: at level 2, G is 5 and full
+                    JOBS_PER_LEVEL = GAME_MANAGER.MEDIC_DRIVER_LEVEL + 3;
+                    // Progress per delivery shrinks as level rises: at level 2, JOBS_PER_LEVEL is 5 and full
                     // comfort adds 0.2, so five clean deliveries fill the bar; at level 0 it is
                     // comfort / 2, two clean deliveries.
-                    H = (PASSENGER_COMFORT_) / G;
+                    PROGRESS_GAIN = (PASSENGER_COMFORT_) / JOBS_PER_LEVEL;
                     
-                    GAME_MANAGER.MEDIC_DRIVER_PROGRESS += H;
+                    GAME_MANAGER.MEDIC_DRIVER_PROGRESS += PROGRESS_GAIN;
                 }
                 else
                 {

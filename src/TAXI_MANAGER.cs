@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-public partial class TAXI_MANAGER : MonoBehaviour
+public class TAXI_MANAGER : MonoBehaviour
 {
 
 	public Vector3[] PASSENGER_POSITION, PASSENGER_POSITION2;
@@ -10,8 +10,8 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 	public AudioClip NEGATIVE;
 
-	int G;
-	float H;
+	int JOBS_PER_LEVEL;
+	float PROGRESS_GAIN;
 
 	public GameObject FALIED_TIME_UI;
 	public GameObject TIME_OBJ;
@@ -128,7 +128,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			} else {
 				START_UI_LEVEL_TXT.text = "УРОВЕНЬ " + GAME_MANAGER.TAXI_DRIVER_LEVEL;
 			}
-			START_UI_LEVEL_FILL.fillAmount = (float)GAME_MANAGER.TAXI_DRIVER_LEVEL / 10f;
+			START_UI_LEVEL_FILL.fillAmount = GAME_MANAGER.TAXI_DRIVER_LEVEL / 10f;
 			// Integer arithmetic first: level 4 gives 4 * 10000 / 1000 = 40, shown as "40 %".
 			START_UI_LEVEL_TXT2.text = Mathf.Round(GAME_MANAGER.TAXI_DRIVER_LEVEL * 10000 / 1000) + " %";
 		} else {
@@ -213,7 +213,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 	public void SWITCH_()
 	{
-		bool i = true;
+		bool on = true;
 		// Duty can be toggled only with a taxi license, outside races and missions and not while
 		// a fare is being paid; otherwise a refusal sound plays.
 		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false & PASSENGER_COMPLETE == false) {
@@ -236,7 +236,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			
 			// Saved level and progress are reloaded on every duty start, so unsaved progress in
 			// memory is replaced.
-			if (GAME_MANAGER.TAXI_DRIVER == i & PASSENGER_PICKUP == false) {
+			if (GAME_MANAGER.TAXI_DRIVER == on & PASSENGER_PICKUP == false) {
 				if (ES2.Exists ("TAXI_DRIVER_LEVEL")) {
 					GAME_MANAGER.TAXI_DRIVER_LEVEL = ES2.Load<int> ("TAXI_DRIVER_LEVEL");
 				}
@@ -263,14 +263,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 	void Update ()
 	{
-		bool o = true;
+		bool on = true;
 		if (GAME_MANAGER.TAXI_DRIVER == false) {
 			return;
 		}
 
 		// The countdown advances at half speed, so a timer of 5..9 takes about 8..16 seconds to
 		// drop under 1 and spawn a passenger; it stops while fuel is empty.
-		if (PASSENGER_TIMER > 0 & PASSENGER_CREATE == false & GAME_MANAGER.TAXI_DRIVER == o & GAME_MANAGER.PLAYER_FUEL > 0) {
+		if (PASSENGER_TIMER > 0 & PASSENGER_CREATE == false & GAME_MANAGER.TAXI_DRIVER == on & GAME_MANAGER.PLAYER_FUEL > 0) {
 			PASSENGER_TIMER -= Time.deltaTime / 2;
 			if (PASSENGER_TIMER < 1) {
 				TAXI_UI_START.SetActive (false);
@@ -282,11 +282,11 @@ public partial class TAXI_MANAGER : MonoBehaviour
 					POSITION_RND = Random.Range (0, PASSENGER_POSITION.Length);
 					// The passenger spawns at height 30 above the stored x and z; the stored y is
 					// used as the yaw instead of a height.
-					GameObject SMartCity_Passenger = Instantiate (PASSENGER_PREFAB [PASSENGER_RND], new Vector3 (PASSENGER_POSITION[POSITION_RND].x, 30, PASSENGER_POSITION[POSITION_RND].z), transform.rotation) as GameObject;
+					GameObject SMartCity_Passenger = Instantiate (PASSENGER_PREFAB [PASSENGER_RND], new Vector3 (PASSENGER_POSITION[POSITION_RND].x, 30, PASSENGER_POSITION[POSITION_RND].z), transform.rotation);
 					SMartCity_Passenger.transform.eulerAngles = new Vector3 (0, PASSENGER_POSITION [POSITION_RND].y, 0);
 				} else {
 					POSITION_RND = Random.Range (0, PASSENGER_POSITION2.Length);
-					GameObject DownTown_Passenger = Instantiate (PASSENGER_PREFAB [PASSENGER_RND], new Vector3 (PASSENGER_POSITION2 [POSITION_RND].x, 30, PASSENGER_POSITION2 [POSITION_RND].z), transform.rotation) as GameObject;
+					GameObject DownTown_Passenger = Instantiate (PASSENGER_PREFAB [PASSENGER_RND], new Vector3 (PASSENGER_POSITION2 [POSITION_RND].x, 30, PASSENGER_POSITION2 [POSITION_RND].z), transform.rotation);
 					DownTown_Passenger.transform.eulerAngles = new Vector3 (0, PASSENGER_POSITION2 [POSITION_RND].y, 0);
 				}
 				gameObject.GetComponent<GAME_MANAGER> ().HIDE_3D_ICONS ();
@@ -328,7 +328,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 		// BLACK_ makes this pickup setup run once per ride; it is cleared again on completion,
 		// failure or fuel loss.
-		if (PASSENGER_PICKUP == o & BLACK_ == false) {
+		if (PASSENGER_PICKUP == on & BLACK_ == false) {
 			// One ride in three is timed, since Random.Range(0, 3) yields 0, 1 or 2.
 			TIME_RND = Random.Range (0, 3);
 			if (TIME_RND == 1) {
@@ -353,10 +353,10 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
 				POSITION_RND = Random.Range (0, TARGET_POSITION.Length);
-				GameObject SMartCity_Passenger_Target = Instantiate (TARGET_PREFAB, TARGET_POSITION [POSITION_RND], transform.rotation) as GameObject;
+				GameObject SMartCity_Passenger_Target = Instantiate (TARGET_PREFAB, TARGET_POSITION [POSITION_RND], transform.rotation);
 			} else {
 				POSITION_RND = Random.Range (0, TARGET_POSITION2.Length);
-				GameObject Downtown_Passenger_Target = Instantiate (TARGET_PREFAB, TARGET_POSITION2 [POSITION_RND], transform.rotation) as GameObject;
+				GameObject Downtown_Passenger_Target = Instantiate (TARGET_PREFAB, TARGET_POSITION2 [POSITION_RND], transform.rotation);
 			}
 		}
 
@@ -376,7 +376,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			air_snd = true;
 		}
 
-		if (PASSENGER_HIT == o & PASSENGER_FAIL == false) {
+		if (PASSENGER_HIT == on & PASSENGER_FAIL == false) {
 			if (PASSENGER_GENDER == false) {
 				SND_RND = Random.Range (0, WOMAN_HIT_SND.Length);
 				AudioSource.PlayClipAtPoint (WOMAN_HIT_SND [SND_RND], Camera.main.transform.position);
@@ -395,7 +395,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			PASSENGER_HIT = false;
 		}
 
-		if (PASSENGER_COMPLETE == o & PASSENGER_PICKUP == o) {
+		if (PASSENGER_COMPLETE == on & PASSENGER_PICKUP == on) {
 			TIME_OBJ.SetActive (false);
 			COMPLETE_BUTTON.interactable = false;
 			STOP_.SetActive (false);
@@ -416,14 +416,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 			BLACK_FX.SetActive (true);
 			StartCoroutine (COMPLETE_VOICE ());
 			if (GAME_MANAGER.TAXI_DRIVER_LEVEL < 10) {
-				G = 0;
-				H = 0;
+				JOBS_PER_LEVEL = 0;
+				PROGRESS_GAIN = 0;
 				if (GAME_MANAGER.TAXI_DRIVER_LEVEL > 0) {
-					// Each level needs more rides to fill: at level 2, G is 5, so a ride at
+					// Each level needs more rides to fill: at level 2, JOBS_PER_LEVEL is 5, so a ride at
 					// comfort 0.8 adds 0.16 progress and about seven such rides fill the bar.
-					G = GAME_MANAGER.TAXI_DRIVER_LEVEL + 3;
-					H = PASSENGER_COMFORT_ / G;
-					GAME_MANAGER.TAXI_DRIVER_PROGRESS += H;
+					JOBS_PER_LEVEL = GAME_MANAGER.TAXI_DRIVER_LEVEL + 3;
+					PROGRESS_GAIN = PASSENGER_COMFORT_ / JOBS_PER_LEVEL;
+					GAME_MANAGER.TAXI_DRIVER_PROGRESS += PROGRESS_GAIN;
 				} else {
 					// At level 0 progress grows by half the comfort, so two perfect rides reach
 					// the level-up threshold.
@@ -456,7 +456,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 		if (ADD_MONEY == ALL_MONEY) {
 			COMPLETE_BUTTON.interactable = true;
 		}
-		if (ADD_MONEY < ALL_MONEY & PASSENGER_COMPLETE == o) {
+		if (ADD_MONEY < ALL_MONEY & PASSENGER_COMPLETE == on) {
 			// The count speeds up over time because TIMER_MONEY_ACS keeps growing while coins are
 			// added one at a time.
 			TIMER_MONEY += Time.deltaTime * 5 + TIMER_MONEY_ACS;
@@ -474,14 +474,14 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 		// Runs only once the complete panel is hidden, so the level-up panel never overlaps the
 		// fare count-up.
-		if (NEW_LEVEL_ == o & TAXI_UI_COMPLETE.activeInHierarchy == false) {
+		if (NEW_LEVEL_ == on & TAXI_UI_COMPLETE.activeInHierarchy == false) {
 			TAXI_UI_NEW_LEVEl.SetActive (true);
 			GAME_MANAGER.TAXI_DRIVER_LEVEL += 1;
 			if (GAME_MANAGER.TAXI_DRIVER_LEVEL > 9) {
 				LEVELUP_LEVEL_IMG.fillAmount = 1f;
 				LEVELUP_LEVEL_TXT.text = "100 %";
 			} else {
-				LEVELUP_LEVEL_IMG.fillAmount = (float)GAME_MANAGER.TAXI_DRIVER_LEVEL / 10f;
+				LEVELUP_LEVEL_IMG.fillAmount = GAME_MANAGER.TAXI_DRIVER_LEVEL / 10f;
 				// Level 7 shows "70 %"; from level 10 on the bar is shown full instead.
 				LEVELUP_LEVEL_TXT.text = Mathf.Round (GAME_MANAGER.TAXI_DRIVER_LEVEL * 10000 / 1000) + " %";
 			}
@@ -492,7 +492,7 @@ public partial class TAXI_MANAGER : MonoBehaviour
 
 
 
-		if (PASSENGER_COMFORT_ < 0.01f & PASSENGER_PICKUP == o) {
+		if (PASSENGER_COMFORT_ < 0.01f & PASSENGER_PICKUP == on) {
 			TIME_OBJ.SetActive (false);
 			TAXI_UI_CONTROL.SetActive (false);
 			STOP_.SetActive (false);
