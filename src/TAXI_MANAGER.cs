@@ -213,7 +213,6 @@ public class TAXI_MANAGER : MonoBehaviour
 
 	public void SWITCH_()
 	{
-		bool on = true;
 		// Duty can be toggled only with a taxi license, outside races and missions and not while
 		// a fare is being paid; otherwise a refusal sound plays.
 		if (GAME_MANAGER.IN_RACE == false & LICENSE == 1 & GAME_MANAGER.IN_MISSION == false & PASSENGER_COMPLETE == false) {
@@ -236,7 +235,7 @@ public class TAXI_MANAGER : MonoBehaviour
 			
 			// Saved level and progress are reloaded on every duty start, so unsaved progress in
 			// memory is replaced.
-			if (GAME_MANAGER.TAXI_DRIVER == on & PASSENGER_PICKUP == false) {
+			if (GAME_MANAGER.TAXI_DRIVER == true & PASSENGER_PICKUP == false) {
 				if (ES2.Exists ("TAXI_DRIVER_LEVEL")) {
 					GAME_MANAGER.TAXI_DRIVER_LEVEL = ES2.Load<int> ("TAXI_DRIVER_LEVEL");
 				}
@@ -263,14 +262,13 @@ public class TAXI_MANAGER : MonoBehaviour
 
 	void Update ()
 	{
-		bool on = true;
 		if (GAME_MANAGER.TAXI_DRIVER == false) {
 			return;
 		}
 
 		// The countdown advances at half speed, so a timer of 5..9 takes about 8..16 seconds to
 		// drop under 1 and spawn a passenger; it stops while fuel is empty.
-		if (PASSENGER_TIMER > 0 & PASSENGER_CREATE == false & GAME_MANAGER.TAXI_DRIVER == on & GAME_MANAGER.PLAYER_FUEL > 0) {
+		if (PASSENGER_TIMER > 0 & PASSENGER_CREATE == false & GAME_MANAGER.TAXI_DRIVER == true & GAME_MANAGER.PLAYER_FUEL > 0) {
 			PASSENGER_TIMER -= Time.deltaTime / 2;
 			if (PASSENGER_TIMER < 1) {
 				TAXI_UI_START.SetActive (false);
@@ -328,7 +326,7 @@ public class TAXI_MANAGER : MonoBehaviour
 
 		// BLACK_ makes this pickup setup run once per ride; it is cleared again on completion,
 		// failure or fuel loss.
-		if (PASSENGER_PICKUP == on & BLACK_ == false) {
+		if (PASSENGER_PICKUP == true & BLACK_ == false) {
 			// One ride in three is timed, since Random.Range(0, 3) yields 0, 1 or 2.
 			TIME_RND = Random.Range (0, 3);
 			if (TIME_RND == 1) {
@@ -376,7 +374,7 @@ public class TAXI_MANAGER : MonoBehaviour
 			air_snd = true;
 		}
 
-		if (PASSENGER_HIT == on & PASSENGER_FAIL == false) {
+		if (PASSENGER_HIT == true & PASSENGER_FAIL == false) {
 			if (PASSENGER_GENDER == false) {
 				SND_RND = Random.Range (0, WOMAN_HIT_SND.Length);
 				AudioSource.PlayClipAtPoint (WOMAN_HIT_SND [SND_RND], Camera.main.transform.position);
@@ -395,7 +393,7 @@ public class TAXI_MANAGER : MonoBehaviour
 			PASSENGER_HIT = false;
 		}
 
-		if (PASSENGER_COMPLETE == on & PASSENGER_PICKUP == on) {
+		if (PASSENGER_COMPLETE == true & PASSENGER_PICKUP == true) {
 			TIME_OBJ.SetActive (false);
 			COMPLETE_BUTTON.interactable = false;
 			STOP_.SetActive (false);
@@ -456,7 +454,7 @@ public class TAXI_MANAGER : MonoBehaviour
 		if (ADD_MONEY == ALL_MONEY) {
 			COMPLETE_BUTTON.interactable = true;
 		}
-		if (ADD_MONEY < ALL_MONEY & PASSENGER_COMPLETE == on) {
+		if (ADD_MONEY < ALL_MONEY & PASSENGER_COMPLETE == true) {
 			// The count speeds up over time because TIMER_MONEY_ACS keeps growing while coins are
 			// added one at a time.
 			TIMER_MONEY += Time.deltaTime * 5 + TIMER_MONEY_ACS;
@@ -474,7 +472,7 @@ public class TAXI_MANAGER : MonoBehaviour
 
 		// Runs only once the complete panel is hidden, so the level-up panel never overlaps the
 		// fare count-up.
-		if (NEW_LEVEL_ == on & TAXI_UI_COMPLETE.activeInHierarchy == false) {
+		if (NEW_LEVEL_ == true & TAXI_UI_COMPLETE.activeInHierarchy == false) {
 			TAXI_UI_NEW_LEVEl.SetActive (true);
 			GAME_MANAGER.TAXI_DRIVER_LEVEL += 1;
 			if (GAME_MANAGER.TAXI_DRIVER_LEVEL > 9) {
@@ -492,7 +490,7 @@ public class TAXI_MANAGER : MonoBehaviour
 
 
 
-		if (PASSENGER_COMFORT_ < 0.01f & PASSENGER_PICKUP == on) {
+		if (PASSENGER_COMFORT_ < 0.01f & PASSENGER_PICKUP == true) {
 			TIME_OBJ.SetActive (false);
 			TAXI_UI_CONTROL.SetActive (false);
 			STOP_.SetActive (false);
