@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class GAME_MANAGER : MonoBehaviour
+public class GAME_MANAGER : MonoBehaviour
 {
 
 	//START POINTS (x and z the spawn point, y the heading)
@@ -546,7 +546,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			// ON MENU
 
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
-				GameObject TERRAIN_FARM_TEMP = (GameObject)Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
+				GameObject TERRAIN_FARM_TEMP = Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
 				// When a race is started from the menu, the static scene is not loaded. The records
 				// are loaded either way, so a smaller combo never overwrites a saved one.
 				if (START_RACE_FROM_MENU == false) {
@@ -562,7 +562,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			}
 
 			if (MENU_MANAGER.LOADING_LEVEL == 1) {
-				GameObject TERRAIN_CITY_TEMP = (GameObject)Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
+				GameObject TERRAIN_CITY_TEMP = Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("CITY_STATIC", LoadSceneMode.Additive);
 				}
@@ -852,23 +852,23 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (DEVELOPEMENT_MODE == false && START_RACE_FROM_MENU == false && RESTORE_RACE == false) {
 			// create COINS_MANAGER
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
-				GameObject COINS_MANAGER_FARM_TEMP = (GameObject)Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
+				GameObject COINS_MANAGER_FARM_TEMP = Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
 			} else {
-				GameObject COINS_MANAGER_CITY_TEMP = (GameObject)Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
+				GameObject COINS_MANAGER_CITY_TEMP = Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
 			}
 			// add engine parts
 			for (int PICK_IND7 = 0, PICK_NUM7 = Random.Range (15, 30); PICK_IND7 < PICK_NUM7; PICK_IND7++) {
 				// Pickups spawn at height 80 over x 50 to 899 and z 80 to 949. The same box is
 				// used for letters and for GEAR.
-				GameObject PICK_TEMP7 = (GameObject)Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP7 = Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 			// Random.Range(2, 3) always returns 2, so exactly two of each XP pickup are made.
 			for (int PICK_IND8 = 0; PICK_IND8 < Random.Range (2, 3); PICK_IND8++) {
-				GameObject PICK_TEMP8 = (GameObject)Instantiate (XP_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP8 = Instantiate (XP_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 
 			for (int PICK_IND9 = 0; PICK_IND9 < Random.Range (2, 3); PICK_IND9++) {
-				GameObject PICK_TEMP9 = (GameObject)Instantiate (XP_OBJ2, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP9 = Instantiate (XP_OBJ2, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 
 			//LEVELSYSTEM
@@ -1561,7 +1561,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " МОНЕТ";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1573,7 +1573,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " ДЕТАЛЕЙ";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1585,7 +1585,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " СЕМЯН";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1617,7 +1617,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				DM_2_TXT.text = "ВЫИГРАТЬ " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + " гонки";
 
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1629,7 +1629,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "Выполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ такси";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1641,7 +1641,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "ВЫполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ медика";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1653,7 +1653,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "ВЫполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ копа";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1670,7 +1670,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время в воздухе " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -1690,7 +1690,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время дрифта " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -1707,7 +1707,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время разрушений " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -2258,7 +2258,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 		// One letter is spawned for each letter not yet found and not already on the map. Letters
 		// are found in order, so the first FIND_LETTER letters count as found.
 		for (int sss = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, zzz = 0; zzz < sss; zzz++) {
-			GameObject LETTER_TEMP = (GameObject)Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+			GameObject LETTER_TEMP = Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 
 		// LETTER_ must hold at least as many entries as the longest word, which has 9 letters.
@@ -2338,16 +2338,16 @@ public partial class GAME_MANAGER : MonoBehaviour
 	public void GEAR()
 	{
 		for (int PICK_IND7 = 0; PICK_IND7 < 12; PICK_IND7++) {
-			GameObject PICK_TEMP7 = (GameObject)Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+			GameObject PICK_TEMP7 = Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 	}
 
 	public void COINS()
 	{
 		if (MENU_MANAGER.LOADING_LEVEL == 0) {
-			GameObject COINS_MANAGER_FARM_TEMP = (GameObject)Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
+			GameObject COINS_MANAGER_FARM_TEMP = Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
 		} else {
-			GameObject COINS_MANAGER_CITY_TEMP = (GameObject)Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
+			GameObject COINS_MANAGER_CITY_TEMP = Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
 		}
 	}
 
@@ -2381,11 +2381,11 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (MENU_MANAGER.LOADING_LEVEL == 1) {
 			// SELECTED_CAR indexes PLAYER_PREFAB directly, so the array needs an entry for every
 			// selectable car.
-			GameObject PLAYER_PREFAB_TEMP = (GameObject)Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (340, 33, 661), transform.rotation);
+			GameObject PLAYER_PREFAB_TEMP = Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (340, 33, 661), transform.rotation);
 			PLAYER_PREFAB_TEMP.transform.rotation = Quaternion.Euler (0, 0, 0);
 			PLAYER_ = PLAYER_PREFAB_TEMP;
 		} else {
-			GameObject PLAYER_PREFAB_TEMP = (GameObject)Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (313, 33, 540), transform.rotation);
+			GameObject PLAYER_PREFAB_TEMP = Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (313, 33, 540), transform.rotation);
 			PLAYER_PREFAB_TEMP.transform.rotation = Quaternion.Euler (0, -30, 0);
 			PLAYER_ = PLAYER_PREFAB_TEMP;
 		}
@@ -3526,7 +3526,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				AudioSource.PlayClipAtPoint (SPLAT_2, Camera.main.transform.position);
 			}
 
-			GameObject FRUIT_SCR_FX_TEMP = (GameObject)Instantiate (FRUIT_SCR_FX, transform.position, transform.rotation);
+			GameObject FRUIT_SCR_FX_TEMP = Instantiate (FRUIT_SCR_FX, transform.position, transform.rotation);
 			FRUIT_SCR_FX_TEMP.transform.SetParent (Camera.main.transform, false);
 			if (SCREEN_FRUIT_FX == 1) {
 				FRUIT_SCR_FX_TEMP.GetComponent<Fruit_screen_Fx> ().SETCOLOR (new Color (1, 0.88f, 0));
