@@ -422,16 +422,16 @@ public class GAME_MANAGER : MonoBehaviour
 
 	float xp_timer;
 	int SELECTED_CAR;
-	float G;
+	float XP_DIVISOR;
 
 	string WORD;
 	string WORD_;
 	public string[] LETTER_;
 
 
-	bool fv;
-	float fb;
-	float fc;
+	bool fuel_voice_played;
+	float air_tick_timer;
+	float drift_tick_timer;
 	int POWER_LEVEL;
 	int SPEED_LEVEL;
 	int CONTROL_LEVEL;
@@ -444,9 +444,9 @@ public class GAME_MANAGER : MonoBehaviour
 	float G_;
 	float B_;
 	float A_;
-	float A1_;
-	float A2_;
-	int DD;
+	float REFLECT_ALPHA;
+	float REFLECT_LEVEL;
+	int DRIFT_FILL_TIME;
 	float RAIN_COLOR;
 	IEnumerator WORD_OF_DAY_COUR;
 
@@ -1818,18 +1818,18 @@ public class GAME_MANAGER : MonoBehaviour
 
 
 					if (ROAD.GetColor ("_ReflectColor").a < 0.3f & R_ < 0.8f) {
-						A1_ += Time.deltaTime / 150;
-						if (A2_ < 0.2f) {
-							A2_ += Time.deltaTime / 60;
+						REFLECT_ALPHA += Time.deltaTime / 150;
+						if (REFLECT_LEVEL < 0.2f) {
+							REFLECT_LEVEL += Time.deltaTime / 60;
 						}
 						// Wet handling turns on partway into the shower: once the reflection
 						// passes 0.1, angular drag drops from 0.1 to 0.
-						if (A2_ > 0.1f & IN_RAIN == false) {
+						if (REFLECT_LEVEL > 0.1f & IN_RAIN == false) {
 							IN_RAIN = true;
 							PLAYER_.GetComponent<Rigidbody> ().angularDrag = 0;
 						}
 						if (Time.frameCount % 5 == 0) {
-							ROAD.SetColor ("_ReflectColor", new Color (A2_, A2_, A2_, A1_));
+							ROAD.SetColor ("_ReflectColor", new Color (REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_ALPHA));
 						}
 					}
 
@@ -1855,12 +1855,12 @@ public class GAME_MANAGER : MonoBehaviour
 
 						if (Time.frameCount % 5 == 0) {
 							ROAD.SetColor ("_Color", new Color (R_, G_, B_, 1f));
-							ROAD.SetColor ("_ReflectColor", new Color (A2_, A2_, A2_, A1_));
+							ROAD.SetColor ("_ReflectColor", new Color (REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_ALPHA));
 						}
 
 
-						A2_ -= Time.deltaTime / 100;
-						A1_ -= Time.deltaTime / 150;
+						REFLECT_LEVEL -= Time.deltaTime / 100;
+						REFLECT_ALPHA -= Time.deltaTime / 150;
 
 						// The shower ends when the road colour is back to nearly white. The next
 						// one waits 450 to 599 s. The return skips the rest of PLAYER_EVENTS for
@@ -1886,12 +1886,12 @@ public class GAME_MANAGER : MonoBehaviour
 				AIR_COMPLETE_UI.SetActive (false);
 				PLAYER_AIR_TIMER = 0;
 
-				fc += Time.deltaTime;
+				drift_tick_timer += Time.deltaTime;
 
 				// The multiplier rises by one every 0.1 s of drifting.
-				if (fc > 0.1f) {
+				if (drift_tick_timer > 0.1f) {
 					PLAYER_DRIFT_X++;
-					fc = 0;
+					drift_tick_timer = 0;
 				}
 			
 				if (DRIFT_UI.activeInHierarchy == mm) {
@@ -1918,8 +1918,8 @@ public class GAME_MANAGER : MonoBehaviour
 				
 					// The fill rate is 1/(9 + X) per second. With X = 1 the bar fills in 10 s, and
 					// each completed bar makes the next one slower.
-					DD = 9 + PLAYER_DRIFT_LEVEL_X;
-					PLAYER_DRIFT_LEVEL += Time.deltaTime / DD;
+					DRIFT_FILL_TIME = 9 + PLAYER_DRIFT_LEVEL_X;
+					PLAYER_DRIFT_LEVEL += Time.deltaTime / DRIFT_FILL_TIME;
 					DRIFT_IMG_LV.fillAmount = PLAYER_DRIFT_LEVEL;
 					PLAYER_DRIFT_TIMER = 3;
 
@@ -1986,12 +1986,12 @@ public class GAME_MANAGER : MonoBehaviour
 				DRIFT_COMPLETE_UI.SetActive (false);
 				PLAYER_DRIFT_TIMER = 0;
 
-				fb += Time.deltaTime;
+				air_tick_timer += Time.deltaTime;
 
 				// The air multiplier rises every 0.2 s.
-				if (fb > 0.2f) {
+				if (air_tick_timer > 0.2f) {
 					PLAYER_AIR_X++;
-					fb = 0;
+					air_tick_timer = 0;
 				}
 
 				if (AIR_UI.activeInHierarchy == mm) {
@@ -3392,10 +3392,10 @@ public class GAME_MANAGER : MonoBehaviour
 
 		if (FUEL_DESTROY) {
 			
-			if (MENU_MANAGER.LANGUAGE == 1 && fv == false) {
+			if (MENU_MANAGER.LANGUAGE == 1 && fuel_voice_played == false) {
 				VOICE_OBJ.GetComponent<AudioSource> ().clip = VOICE_FUEL [Random.Range (0, VOICE_FUEL.Length)];
 				VOICE_OBJ.GetComponent<AudioSource> ().Play ();
-				fv = true;
+				fuel_voice_played = true;
 			}
 
 			// Refuelling adds 0.1 per second until the tank is nearly full, about 10 s from empty.
@@ -3414,7 +3414,7 @@ public class GAME_MANAGER : MonoBehaviour
 			}
 
 			if (PLAYER_FUEL > 0.99f) {
-				fv = false;
+				fuel_voice_played = false;
 				FUEL_DESTROY = false;
 			}
 		}
@@ -3577,43 +3577,43 @@ public class GAME_MANAGER : MonoBehaviour
 				// From level 5 up, the gain is divided by level / 2.7 after a race and by level /
 				// 2 otherwise. For example, at level 10 without a race, 0.55 / 5 = 0.11. Levels 1
 				// to 4 use the fixed divisors below.
-				G = PLAYER_LEVEL / 2.7f;
+				XP_DIVISOR = PLAYER_LEVEL / 2.7f;
 			
 				if (PLAYER_LEVEL == 1) {
-					G = 1.3f;
+					XP_DIVISOR = 1.3f;
 				}
 
 				if (PLAYER_LEVEL == 2) {
-					G = 1.4f;
+					XP_DIVISOR = 1.4f;
 				}
 
 				if (PLAYER_LEVEL == 3) {
-					G = 1.5f;
+					XP_DIVISOR = 1.5f;
 				}
 
 				if (PLAYER_LEVEL == 4) {
-					G = 1.6f;
+					XP_DIVISOR = 1.6f;
 				}
 					
 				
 			} else {
-				G = PLAYER_LEVEL / 2f;
+				XP_DIVISOR = PLAYER_LEVEL / 2f;
 			
 
 				if (PLAYER_LEVEL == 1) {
-					G = 1.5f;
+					XP_DIVISOR = 1.5f;
 				}
 
 				if (PLAYER_LEVEL == 2) {
-					G = 1.7f;
+					XP_DIVISOR = 1.7f;
 				}
 
 				if (PLAYER_LEVEL == 3) {
-					G = 2.1f;
+					XP_DIVISOR = 2.1f;
 				}
 
 				if (PLAYER_LEVEL == 4) {
-					G = 2.3f;
+					XP_DIVISOR = 2.3f;
 				}
 
 			}
@@ -3622,15 +3622,15 @@ public class GAME_MANAGER : MonoBehaviour
 			// 0.55.
 			if (MORE_XP > 0) {
 				if (MORE_XP == 1) {
-					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.65f / G;
+					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.65f / XP_DIVISOR;
 				}
 
 				if (MORE_XP == 2) {
-					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.75f / G;
+					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.75f / XP_DIVISOR;
 				}
 
 			} else {
-				NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.55f / G;
+				NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.55f / XP_DIVISOR;
 			}
 
 		}
