@@ -949,8 +949,6 @@ public class GAME_MANAGER : MonoBehaviour
 	//*************** UPDATE
 	void Update()
 	{
-		bool gg = true;
-
 		// The ad cooldown drains at half of real time per frame and snaps to exactly 0 below 0.1,
 		// because other code tests for == 0.
 		if (MENU_MANAGER.APPODEAL_ADS_TIMER > 0) {
@@ -962,7 +960,7 @@ public class GAME_MANAGER : MonoBehaviour
 
 		// The mission prompt reopens every frame while the player stands on the point, until the
 		// player closes or accepts it.
-		if (IN_MISSION_POINT == gg & MISSION_UI.activeInHierarchy == false & IN_MISSION == false) {
+		if (IN_MISSION_POINT == true & MISSION_UI.activeInHierarchy == false & IN_MISSION == false) {
 			MISSION_UI.SetActive (true);
 		}
 
@@ -1447,81 +1445,81 @@ public class GAME_MANAGER : MonoBehaviour
 				COMPLETE_1_MISSION.SetActive (false);
 				COMPLETE_2_MISSION.SetActive (false);
 				COMPLETE_3_MISSION.SetActive (false);
-				// Random.Range with integer bounds excludes the upper bound, so nn is 0 to 3 and
+				// Random.Range with integer bounds excludes the upper bound, so mission1_type is 0 to 3 and
 				// the coin target is 50 to 199.
-				int nn = Random.Range (0, 4);
-				if (nn == 0) {
+				int mission1_type = Random.Range (0, 4);
+				if (mission1_type == 0) {
 					ES2.Save<string> ("COLLECT_COINS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (50, 200), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 1) {
+				if (mission1_type == 1) {
 					ES2.Save<string> ("COLLECT_DETAILS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 2) {
+				if (mission1_type == 2) {
 					ES2.Save<string> ("COLLECT_SEEDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 3) {
+				if (mission1_type == 3) {
 					ES2.Save<string> ("COLLECT_WORDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (1, "DAILY_MISSION_1_NEED");
 				}
 					
-				int kk = Random.Range (0, 4);
+				int mission2_type = Random.Range (0, 4);
 
 				// Medic goals need car 2 or higher and cop goals need car 4 or higher. Redraws
 				// stay within the allowed kinds.
-				if (SELECTED_CAR < 2 & kk == 2) {
-					kk = Random.Range (0, 2);
+				if (SELECTED_CAR < 2 & mission2_type == 2) {
+					mission2_type = Random.Range (0, 2);
 				}
 
-				if (SELECTED_CAR < 4 & kk == 3) {
-					kk = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
+				if (SELECTED_CAR < 4 & mission2_type == 3) {
+					mission2_type = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
 				}
 
 				// A job goal without its saved license falls back to winning races.
-				if (kk == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 0) {
+				if (mission2_type == 0) {
 					ES2.Save<string> ("WIN_RACES", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (2, 5), "DAILY_MISSION_2_NEED");
 
 				}
-				if (kk == 1) {
+				if (mission2_type == 1) {
 					ES2.Save<string> ("WIN_TAXI_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (4, 8), "DAILY_MISSION_2_NEED");
 				}
-				if (kk == 2) {
+				if (mission2_type == 2) {
 					ES2.Save<string> ("WIN_MEDIC_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 8), "DAILY_MISSION_2_NEED");
 				}
 
-				if (kk == 3) {
+				if (mission2_type == 3) {
 					ES2.Save<string> ("WIN_COP_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 6), "DAILY_MISSION_2_NEED");
 				}
 
-				int pp = Random.Range (0, 3);
-				if (pp == 0) {
+				int mission3_type = Random.Range (0, 3);
+				if (mission3_type == 0) {
 					ES2.Save<string> ("COMPLETE_X_AIR", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
-				if (pp == 1) {
+				if (mission3_type == 1) {
 					ES2.Save<string> ("COMPLETE_X_DRIFT", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
 
-				if (pp == 2) {
+				if (mission3_type == 2) {
 					ES2.Save<string> ("COMPLETE_X_DESTROY", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
@@ -2164,85 +2162,85 @@ public class GAME_MANAGER : MonoBehaviour
 
 	public void LETTER()
 	{
-		int gg = ES2.Load<int> ("WORD_DAY");
+		int word_day = ES2.Load<int> ("WORD_DAY");
 		// Nothing is rebuilt on a day whose word is already done. The day is the day of the month
 		// only.
-		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & gg == System.DateTime.Now.Day) {
+		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & word_day == System.DateTime.Now.Day) {
 			return;
 		}
 
-		if (gg != System.DateTime.Now.Day) {
+		if (word_day != System.DateTime.Now.Day) {
 			// Random.Range(0, 18) yields 0 to 17.
-			int rr = Random.Range (0, 18);
-			if (rr == 0) {
+			int word_num = Random.Range (0, 18);
+			if (word_num == 0) {
 				WORD = "LUCKY";
 			}
 
-			if (rr == 9) {
+			if (word_num == 9) {
 				WORD = "SMILE";
 			}
 
-			if (rr == 1) {
+			if (word_num == 1) {
 				WORD = "HAPPY";
 			}
 
-			if (rr == 10) {
+			if (word_num == 10) {
 				WORD = "SELNETO89";
 			}
 
-			if (rr == 2) {
+			if (word_num == 2) {
 				WORD = "SUNNY";
 			}
 
-			if (rr == 11) {
+			if (word_num == 11) {
 				WORD = "FREEDOM";
 			}
 
-			if (rr == 3) {
+			if (word_num == 3) {
 				WORD = "SURPRISE";
 			}
 
-			if (rr == 12) {
+			if (word_num == 12) {
 				WORD = "GALAXY";
 			}
 
-			if (rr == 4) {
+			if (word_num == 4) {
 				WORD = "MAGIC";
 			}
 
-			if (rr == 13) {
+			if (word_num == 13) {
 				WORD = "GLAMOUR";
 			}
 
-			if (rr == 5) {
+			if (word_num == 5) {
 				WORD = "RAINBOW";
 			}
 
-			if (rr == 14) {
+			if (word_num == 14) {
 				WORD = "SUNFLOWER";
 			}
 
-			if (rr == 6) {
+			if (word_num == 6) {
 				WORD = "SPEED";
 			}
 
-			if (rr == 15) {
+			if (word_num == 15) {
 				WORD = "SUNSHINE";
 			}
 
-			if (rr == 7) {
+			if (word_num == 7) {
 				WORD = "AMAZING";
 			}
 
-			if (rr == 16) {
+			if (word_num == 16) {
 				WORD = "BANANA";
 			}
 
-			if (rr == 8) {
+			if (word_num == 8) {
 				WORD = "SMILE";
 			}
 
-			if (rr == 17) {
+			if (word_num == 17) {
 				WORD = "BUBBLE";
 			}
 				
@@ -2257,7 +2255,7 @@ public class GAME_MANAGER : MonoBehaviour
 
 		// One letter is spawned for each letter not yet found and not already on the map. Letters
 		// are found in order, so the first FIND_LETTER letters count as found.
-		for (int sss = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, zzz = 0; zzz < sss; zzz++) {
+		for (int LETTER_NUM = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, LETTER_IND = 0; LETTER_IND < LETTER_NUM; LETTER_IND++) {
 			GameObject LETTER_TEMP = Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 
@@ -2486,14 +2484,14 @@ public class GAME_MANAGER : MonoBehaviour
 
 
 		// Save keys number cars from 1, so car index 0 reads "CAR1_…".
-		int HP_TEMP = SELECTED_CAR + 1;
-		int CAR_PARTS_1 = ES2.Load<int> ("CAR" + HP_TEMP + "_ENGINE");
-		int CAR_PARTS_2 = ES2.Load<int> ("CAR" + HP_TEMP + "_KPP");
-		int CAR_PARTS_3 = ES2.Load<int> ("CAR" + HP_TEMP + "_TIRES");
-		int CAR_PARTS_4 = ES2.Load<int> ("CAR" + HP_TEMP + "_BRAKES");
-		int CAR_PARTS_5 = ES2.Load<int> ("CAR" + HP_TEMP + "_NITRO");
-		int CAR_PARTS_6 = ES2.Load<int> ("CAR" + HP_TEMP + "_SUSP");
-		int CAR_PARTS_7 = ES2.Load<int> ("CAR" + HP_TEMP + "_WEIGHT");
+		int CAR_NUM = SELECTED_CAR + 1;
+		int ENGINE_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_ENGINE");
+		int KPP_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_KPP");
+		int TIRES_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_TIRES");
+		int BRAKES_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_BRAKES");
+		int NITRO_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_NITRO");
+		int SUSP_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_SUSP");
+		int WEIGHT_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_WEIGHT");
 
 
 		// Torque is 2000 at power level 4 and rises by 500 per level, to 4500 at level 9.
@@ -2594,37 +2592,37 @@ public class GAME_MANAGER : MonoBehaviour
 
 		// Weight upgrades add torque only when the engine has at least one upgrade. For example,
 		// engine 2 and weight 1 add 1200 + 400 = 1600 torque and 8 speed.
-		if (CAR_PARTS_1 > 0) {
-			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += CAR_PARTS_1 * 600;
-			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += CAR_PARTS_7 * 400;
-			PLAYER_MAXIMUM_SPEED += CAR_PARTS_1 * 4;
+		if (ENGINE_UPGRADE > 0) {
+			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += ENGINE_UPGRADE * 600;
+			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += WEIGHT_UPGRADE * 400;
+			PLAYER_MAXIMUM_SPEED += ENGINE_UPGRADE * 4;
 		}
 
-		if (CAR_PARTS_2 > 0) {
-			PLAYER_MAXIMUM_SPEED += CAR_PARTS_2 * 6f;
+		if (KPP_UPGRADE > 0) {
+			PLAYER_MAXIMUM_SPEED += KPP_UPGRADE * 6f;
 		}
 
 		// Nitro top speed is the final top speed plus 14, plus 4 per nitro upgrade. For example,
 		// 85 + 14 + 2 × 4 = 107.
 		PLAYER_MAXIMUM_NITRO = PLAYER_MAXIMUM_SPEED + 14;
 
-		if (CAR_PARTS_5 > 0) {
-			PLAYER_MAXIMUM_NITRO += CAR_PARTS_5 * 4;
+		if (NITRO_UPGRADE > 0) {
+			PLAYER_MAXIMUM_NITRO += NITRO_UPGRADE * 4;
 
 
-			if (CAR_PARTS_5 == 1) {
+			if (NITRO_UPGRADE == 1) {
 				PLAYER_NITRO_CONSUM = 1.7f;
 			}
 
-			if (CAR_PARTS_5 == 2) {
+			if (NITRO_UPGRADE == 2) {
 				PLAYER_NITRO_CONSUM = 1.5f;
 			}
 
-			if (CAR_PARTS_5 == 3) {
+			if (NITRO_UPGRADE == 3) {
 				PLAYER_NITRO_CONSUM = 1.3f;
 			}
 
-			if (CAR_PARTS_5 == 4) {
+			if (NITRO_UPGRADE == 4) {
 				PLAYER_NITRO_CONSUM = 1f;
 			}
 
@@ -2635,41 +2633,41 @@ public class GAME_MANAGER : MonoBehaviour
 			PLAYER_NITRO_CONSUM = 2;
 		}
 
-		if (CAR_PARTS_3 > 0) {
-			PLAYER_.GetComponent<RCC_CarControllerV3>().brakeTorque += CAR_PARTS_3 * 20000;
-			if (CAR_PARTS_3 == 1) {
+		if (TIRES_UPGRADE > 0) {
+			PLAYER_.GetComponent<RCC_CarControllerV3>().brakeTorque += TIRES_UPGRADE * 20000;
+			if (TIRES_UPGRADE == 1) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.15f;
 			}
 
-			if (CAR_PARTS_3 == 2) {
+			if (TIRES_UPGRADE == 2) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.1f;
 			}
 
-			if (CAR_PARTS_3 == 3) {
+			if (TIRES_UPGRADE == 3) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.10f;
 			}
 
-			if (CAR_PARTS_3 == 4) {
+			if (TIRES_UPGRADE == 4) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.10f;
 			}
 		}
 
 
-		if (CAR_PARTS_6 > 0) {
+		if (SUSP_UPGRADE > 0) {
 
-			if (CAR_PARTS_6 == 1) {
+			if (SUSP_UPGRADE == 1) {
 				PLAYER_CONTROL_SUSPENSION += 5000;
 			}
 
-			if (CAR_PARTS_6 == 2) {
+			if (SUSP_UPGRADE == 2) {
 				PLAYER_CONTROL_SUSPENSION += 10000;
 			}
 
-			if (CAR_PARTS_6 == 3) {
+			if (SUSP_UPGRADE == 3) {
 				PLAYER_CONTROL_SUSPENSION += 15000;
 			}
 
-			if (CAR_PARTS_6 == 4) {
+			if (SUSP_UPGRADE == 4) {
 				PLAYER_CONTROL_SUSPENSION += 20000;
 			}
 		}
@@ -2679,8 +2677,8 @@ public class GAME_MANAGER : MonoBehaviour
 		// The race rating is the sum of the three base levels and the upgrade counts. The nitro
 		// upgrade count is added twice.
 		RACE_MANAGER.CAR_LEVEL += POWER_LEVEL + SPEED_LEVEL + CONTROL_LEVEL;
-		RACE_MANAGER.CAR_LEVEL += CAR_PARTS_6 + CAR_PARTS_3 + CAR_PARTS_5 + CAR_PARTS_2;
-		RACE_MANAGER.CAR_LEVEL += CAR_PARTS_5 + CAR_PARTS_7;
+		RACE_MANAGER.CAR_LEVEL += SUSP_UPGRADE + TIRES_UPGRADE + NITRO_UPGRADE + KPP_UPGRADE;
+		RACE_MANAGER.CAR_LEVEL += NITRO_UPGRADE + WEIGHT_UPGRADE;
 		TRAFFIC_MANAGER.COMPLETE = false;
 		TRAFFIC_MANAGER.FALIED = false;
 
@@ -2887,8 +2885,8 @@ public class GAME_MANAGER : MonoBehaviour
 		// The resolution is applied only when leaving options. The scale is the slider value minus
 		// 10 percent: for example, a value of 1.0 gives 90, so 1920 × 90 / 100 = 1728.
 		if (DISP_CHANGE) {
-			float vbs = (DISPLAY_RESOLUTION*100)-10;
-			Screen.SetResolution (SCR_X * (int)vbs / 100, SCR_Y * (int)vbs / 100, true);
+			float res_percent = (DISPLAY_RESOLUTION*100)-10;
+			Screen.SetResolution (SCR_X * (int)res_percent / 100, SCR_Y * (int)res_percent / 100, true);
 			DISP_CHANGE = false;
 		}
 		MAIN_.SetActive (true);
@@ -3020,10 +3018,8 @@ public class GAME_MANAGER : MonoBehaviour
 
 	void CHECK_XP()
 	{
-		bool nn = true;
-
 		// Level 71 is the cap: XP is no longer animated beyond it.
-		if (SHOW_XP == nn & PLAYER_LEVEL < 71) {
+		if (SHOW_XP == true & PLAYER_LEVEL < 71) {
 			StartCoroutine (SHOW_XP_COUR ());
 			SHOW_XP = false;
 		}
