@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class GAME_MANAGER : MonoBehaviour
+public class GAME_MANAGER : MonoBehaviour
 {
 
 	//START POINTS (x and z the spawn point, y the heading)
@@ -422,16 +422,16 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 	float xp_timer;
 	int SELECTED_CAR;
-	float G;
+	float XP_DIVISOR;
 
 	string WORD;
 	string WORD_;
 	public string[] LETTER_;
 
 
-	bool fv;
-	float fb;
-	float fc;
+	bool fuel_voice_played;
+	float air_tick_timer;
+	float drift_tick_timer;
 	int POWER_LEVEL;
 	int SPEED_LEVEL;
 	int CONTROL_LEVEL;
@@ -444,9 +444,9 @@ public partial class GAME_MANAGER : MonoBehaviour
 	float G_;
 	float B_;
 	float A_;
-	float A1_;
-	float A2_;
-	int DD;
+	float REFLECT_ALPHA;
+	float REFLECT_LEVEL;
+	int DRIFT_FILL_TIME;
 	float RAIN_COLOR;
 	IEnumerator WORD_OF_DAY_COUR;
 
@@ -546,7 +546,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			// ON MENU
 
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
-				GameObject TERRAIN_FARM_TEMP = (GameObject)Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
+				GameObject TERRAIN_FARM_TEMP = Instantiate (TERRAIN_FARM, TERRAIN_FARM.transform.position, TERRAIN_FARM.transform.rotation);
 				// When a race is started from the menu, the static scene is not loaded. The records
 				// are loaded either way, so a smaller combo never overwrites a saved one.
 				if (START_RACE_FROM_MENU == false) {
@@ -562,7 +562,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			}
 
 			if (MENU_MANAGER.LOADING_LEVEL == 1) {
-				GameObject TERRAIN_CITY_TEMP = (GameObject)Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
+				GameObject TERRAIN_CITY_TEMP = Instantiate (TERRAIN_CITY, TERRAIN_CITY.transform.position, TERRAIN_CITY.transform.rotation);
 				if (START_RACE_FROM_MENU == false) {
 					SceneManager.LoadSceneAsync ("CITY_STATIC", LoadSceneMode.Additive);
 				}
@@ -852,23 +852,23 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (DEVELOPEMENT_MODE == false && START_RACE_FROM_MENU == false && RESTORE_RACE == false) {
 			// create COINS_MANAGER
 			if (MENU_MANAGER.LOADING_LEVEL == 0) {
-				GameObject COINS_MANAGER_FARM_TEMP = (GameObject)Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
+				GameObject COINS_MANAGER_FARM_TEMP = Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
 			} else {
-				GameObject COINS_MANAGER_CITY_TEMP = (GameObject)Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
+				GameObject COINS_MANAGER_CITY_TEMP = Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
 			}
 			// add engine parts
 			for (int PICK_IND7 = 0, PICK_NUM7 = Random.Range (15, 30); PICK_IND7 < PICK_NUM7; PICK_IND7++) {
 				// Pickups spawn at height 80 over x 50 to 899 and z 80 to 949. The same box is
 				// used for letters and for GEAR.
-				GameObject PICK_TEMP7 = (GameObject)Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP7 = Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 			// Random.Range(2, 3) always returns 2, so exactly two of each XP pickup are made.
 			for (int PICK_IND8 = 0; PICK_IND8 < Random.Range (2, 3); PICK_IND8++) {
-				GameObject PICK_TEMP8 = (GameObject)Instantiate (XP_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP8 = Instantiate (XP_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 
 			for (int PICK_IND9 = 0; PICK_IND9 < Random.Range (2, 3); PICK_IND9++) {
-				GameObject PICK_TEMP9 = (GameObject)Instantiate (XP_OBJ2, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+				GameObject PICK_TEMP9 = Instantiate (XP_OBJ2, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 			}
 
 			//LEVELSYSTEM
@@ -949,8 +949,6 @@ public partial class GAME_MANAGER : MonoBehaviour
 	//*************** UPDATE
 	void Update()
 	{
-		bool gg = true;
-
 		// The ad cooldown drains at half of real time per frame and snaps to exactly 0 below 0.1,
 		// because other code tests for == 0.
 		if (MENU_MANAGER.APPODEAL_ADS_TIMER > 0) {
@@ -962,7 +960,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 		// The mission prompt reopens every frame while the player stands on the point, until the
 		// player closes or accepts it.
-		if (IN_MISSION_POINT == gg & MISSION_UI.activeInHierarchy == false & IN_MISSION == false) {
+		if (IN_MISSION_POINT == true & MISSION_UI.activeInHierarchy == false & IN_MISSION == false) {
 			MISSION_UI.SetActive (true);
 		}
 
@@ -1447,81 +1445,81 @@ public partial class GAME_MANAGER : MonoBehaviour
 				COMPLETE_1_MISSION.SetActive (false);
 				COMPLETE_2_MISSION.SetActive (false);
 				COMPLETE_3_MISSION.SetActive (false);
-				// Random.Range with integer bounds excludes the upper bound, so nn is 0 to 3 and
+				// Random.Range with integer bounds excludes the upper bound, so mission1_type is 0 to 3 and
 				// the coin target is 50 to 199.
-				int nn = Random.Range (0, 4);
-				if (nn == 0) {
+				int mission1_type = Random.Range (0, 4);
+				if (mission1_type == 0) {
 					ES2.Save<string> ("COLLECT_COINS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (50, 200), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 1) {
+				if (mission1_type == 1) {
 					ES2.Save<string> ("COLLECT_DETAILS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 2) {
+				if (mission1_type == 2) {
 					ES2.Save<string> ("COLLECT_SEEDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (nn == 3) {
+				if (mission1_type == 3) {
 					ES2.Save<string> ("COLLECT_WORDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (1, "DAILY_MISSION_1_NEED");
 				}
 					
-				int kk = Random.Range (0, 4);
+				int mission2_type = Random.Range (0, 4);
 
 				// Medic goals need car 2 or higher and cop goals need car 4 or higher. Redraws
 				// stay within the allowed kinds.
-				if (SELECTED_CAR < 2 & kk == 2) {
-					kk = Random.Range (0, 2);
+				if (SELECTED_CAR < 2 & mission2_type == 2) {
+					mission2_type = Random.Range (0, 2);
 				}
 
-				if (SELECTED_CAR < 4 & kk == 3) {
-					kk = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
+				if (SELECTED_CAR < 4 & mission2_type == 3) {
+					mission2_type = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
 				}
 
 				// A job goal without its saved license falls back to winning races.
-				if (kk == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
-					kk = 0;
+				if (mission2_type == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
+					mission2_type = 0;
 				}
 
-				if (kk == 0) {
+				if (mission2_type == 0) {
 					ES2.Save<string> ("WIN_RACES", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (2, 5), "DAILY_MISSION_2_NEED");
 
 				}
-				if (kk == 1) {
+				if (mission2_type == 1) {
 					ES2.Save<string> ("WIN_TAXI_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (4, 8), "DAILY_MISSION_2_NEED");
 				}
-				if (kk == 2) {
+				if (mission2_type == 2) {
 					ES2.Save<string> ("WIN_MEDIC_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 8), "DAILY_MISSION_2_NEED");
 				}
 
-				if (kk == 3) {
+				if (mission2_type == 3) {
 					ES2.Save<string> ("WIN_COP_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 6), "DAILY_MISSION_2_NEED");
 				}
 
-				int pp = Random.Range (0, 3);
-				if (pp == 0) {
+				int mission3_type = Random.Range (0, 3);
+				if (mission3_type == 0) {
 					ES2.Save<string> ("COMPLETE_X_AIR", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
-				if (pp == 1) {
+				if (mission3_type == 1) {
 					ES2.Save<string> ("COMPLETE_X_DRIFT", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
 
-				if (pp == 2) {
+				if (mission3_type == 2) {
 					ES2.Save<string> ("COMPLETE_X_DESTROY", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
@@ -1561,7 +1559,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " МОНЕТ";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1573,7 +1571,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " ДЕТАЛЕЙ";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1585,7 +1583,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_1_TXT.text = "СОБРАТЬ " + ES2.Load<int> ("DAILY_MISSION_1_NEED") + " СЕМЯН";
 			}
-			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / (float)ES2.Load<int> ("DAILY_MISSION_1_NEED");
+			DM_1_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_1") / ES2.Load<int> ("DAILY_MISSION_1_NEED");
 			if (DM_1_IMG_FILL.fillAmount >= 1) {
 				DM_1_CMP.SetActive (true);
 				COMPLETE_1_MISSION.SetActive (true);
@@ -1617,7 +1615,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				DM_2_TXT.text = "ВЫИГРАТЬ " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + " гонки";
 
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1629,7 +1627,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "Выполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ такси";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1641,7 +1639,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "ВЫполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ медика";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1653,7 +1651,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			} else {
 				DM_2_TXT.text = "ВЫполнить " + ES2.Load<int> ("DAILY_MISSION_2_NEED") + "работ копа";
 			}
-			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / (float)ES2.Load<int> ("DAILY_MISSION_2_NEED");
+			DM_2_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_2") / ES2.Load<int> ("DAILY_MISSION_2_NEED");
 			if (DM_2_IMG_FILL.fillAmount >= 1) {
 				DM_2_CMP.SetActive (true);
 				COMPLETE_2_MISSION.SetActive (true);
@@ -1670,7 +1668,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время в воздухе " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -1690,7 +1688,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время дрифта " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -1707,7 +1705,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 					DM_3_TXT.text = "Время разрушений " + ES2.Load<int> ("DAILY_MISSION_3_NEED") + " раза";
 				}
 			}
-			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / (float)ES2.Load<int> ("DAILY_MISSION_3_NEED");
+			DM_3_IMG_FILL.fillAmount = (float)ES2.Load<int> ("DAILY_MISSION_3") / ES2.Load<int> ("DAILY_MISSION_3_NEED");
 			if (DM_3_IMG_FILL.fillAmount >= 1) {
 				DM_3_CMP.SetActive (true);
 				COMPLETE_3_MISSION.SetActive (true);
@@ -1818,18 +1816,18 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 
 					if (ROAD.GetColor ("_ReflectColor").a < 0.3f & R_ < 0.8f) {
-						A1_ += Time.deltaTime / 150;
-						if (A2_ < 0.2f) {
-							A2_ += Time.deltaTime / 60;
+						REFLECT_ALPHA += Time.deltaTime / 150;
+						if (REFLECT_LEVEL < 0.2f) {
+							REFLECT_LEVEL += Time.deltaTime / 60;
 						}
 						// Wet handling turns on partway into the shower: once the reflection
 						// passes 0.1, angular drag drops from 0.1 to 0.
-						if (A2_ > 0.1f & IN_RAIN == false) {
+						if (REFLECT_LEVEL > 0.1f & IN_RAIN == false) {
 							IN_RAIN = true;
 							PLAYER_.GetComponent<Rigidbody> ().angularDrag = 0;
 						}
 						if (Time.frameCount % 5 == 0) {
-							ROAD.SetColor ("_ReflectColor", new Color (A2_, A2_, A2_, A1_));
+							ROAD.SetColor ("_ReflectColor", new Color (REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_ALPHA));
 						}
 					}
 
@@ -1855,12 +1853,12 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 						if (Time.frameCount % 5 == 0) {
 							ROAD.SetColor ("_Color", new Color (R_, G_, B_, 1f));
-							ROAD.SetColor ("_ReflectColor", new Color (A2_, A2_, A2_, A1_));
+							ROAD.SetColor ("_ReflectColor", new Color (REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_LEVEL, REFLECT_ALPHA));
 						}
 
 
-						A2_ -= Time.deltaTime / 100;
-						A1_ -= Time.deltaTime / 150;
+						REFLECT_LEVEL -= Time.deltaTime / 100;
+						REFLECT_ALPHA -= Time.deltaTime / 150;
 
 						// The shower ends when the road colour is back to nearly white. The next
 						// one waits 450 to 599 s. The return skips the rest of PLAYER_EVENTS for
@@ -1886,12 +1884,12 @@ public partial class GAME_MANAGER : MonoBehaviour
 				AIR_COMPLETE_UI.SetActive (false);
 				PLAYER_AIR_TIMER = 0;
 
-				fc += Time.deltaTime;
+				drift_tick_timer += Time.deltaTime;
 
 				// The multiplier rises by one every 0.1 s of drifting.
-				if (fc > 0.1f) {
+				if (drift_tick_timer > 0.1f) {
 					PLAYER_DRIFT_X++;
-					fc = 0;
+					drift_tick_timer = 0;
 				}
 			
 				if (DRIFT_UI.activeInHierarchy == mm) {
@@ -1918,8 +1916,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 				
 					// The fill rate is 1/(9 + X) per second. With X = 1 the bar fills in 10 s, and
 					// each completed bar makes the next one slower.
-					DD = 9 + PLAYER_DRIFT_LEVEL_X;
-					PLAYER_DRIFT_LEVEL += Time.deltaTime / DD;
+					DRIFT_FILL_TIME = 9 + PLAYER_DRIFT_LEVEL_X;
+					PLAYER_DRIFT_LEVEL += Time.deltaTime / DRIFT_FILL_TIME;
 					DRIFT_IMG_LV.fillAmount = PLAYER_DRIFT_LEVEL;
 					PLAYER_DRIFT_TIMER = 3;
 
@@ -1986,12 +1984,12 @@ public partial class GAME_MANAGER : MonoBehaviour
 				DRIFT_COMPLETE_UI.SetActive (false);
 				PLAYER_DRIFT_TIMER = 0;
 
-				fb += Time.deltaTime;
+				air_tick_timer += Time.deltaTime;
 
 				// The air multiplier rises every 0.2 s.
-				if (fb > 0.2f) {
+				if (air_tick_timer > 0.2f) {
 					PLAYER_AIR_X++;
-					fb = 0;
+					air_tick_timer = 0;
 				}
 
 				if (AIR_UI.activeInHierarchy == mm) {
@@ -2164,85 +2162,85 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 	public void LETTER()
 	{
-		int gg = ES2.Load<int> ("WORD_DAY");
+		int word_day = ES2.Load<int> ("WORD_DAY");
 		// Nothing is rebuilt on a day whose word is already done. The day is the day of the month
 		// only.
-		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & gg == System.DateTime.Now.Day) {
+		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & word_day == System.DateTime.Now.Day) {
 			return;
 		}
 
-		if (gg != System.DateTime.Now.Day) {
+		if (word_day != System.DateTime.Now.Day) {
 			// Random.Range(0, 18) yields 0 to 17.
-			int rr = Random.Range (0, 18);
-			if (rr == 0) {
+			int word_num = Random.Range (0, 18);
+			if (word_num == 0) {
 				WORD = "LUCKY";
 			}
 
-			if (rr == 9) {
+			if (word_num == 9) {
 				WORD = "SMILE";
 			}
 
-			if (rr == 1) {
+			if (word_num == 1) {
 				WORD = "HAPPY";
 			}
 
-			if (rr == 10) {
+			if (word_num == 10) {
 				WORD = "SELNETO89";
 			}
 
-			if (rr == 2) {
+			if (word_num == 2) {
 				WORD = "SUNNY";
 			}
 
-			if (rr == 11) {
+			if (word_num == 11) {
 				WORD = "FREEDOM";
 			}
 
-			if (rr == 3) {
+			if (word_num == 3) {
 				WORD = "SURPRISE";
 			}
 
-			if (rr == 12) {
+			if (word_num == 12) {
 				WORD = "GALAXY";
 			}
 
-			if (rr == 4) {
+			if (word_num == 4) {
 				WORD = "MAGIC";
 			}
 
-			if (rr == 13) {
+			if (word_num == 13) {
 				WORD = "GLAMOUR";
 			}
 
-			if (rr == 5) {
+			if (word_num == 5) {
 				WORD = "RAINBOW";
 			}
 
-			if (rr == 14) {
+			if (word_num == 14) {
 				WORD = "SUNFLOWER";
 			}
 
-			if (rr == 6) {
+			if (word_num == 6) {
 				WORD = "SPEED";
 			}
 
-			if (rr == 15) {
+			if (word_num == 15) {
 				WORD = "SUNSHINE";
 			}
 
-			if (rr == 7) {
+			if (word_num == 7) {
 				WORD = "AMAZING";
 			}
 
-			if (rr == 16) {
+			if (word_num == 16) {
 				WORD = "BANANA";
 			}
 
-			if (rr == 8) {
+			if (word_num == 8) {
 				WORD = "SMILE";
 			}
 
-			if (rr == 17) {
+			if (word_num == 17) {
 				WORD = "BUBBLE";
 			}
 				
@@ -2257,8 +2255,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 		// One letter is spawned for each letter not yet found and not already on the map. Letters
 		// are found in order, so the first FIND_LETTER letters count as found.
-		for (int sss = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, zzz = 0; zzz < sss; zzz++) {
-			GameObject LETTER_TEMP = (GameObject)Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+		for (int LETTER_NUM = WORD.Length - FIND_LETTER - GameObject.FindGameObjectsWithTag ("LETTER").Length, LETTER_IND = 0; LETTER_IND < LETTER_NUM; LETTER_IND++) {
+			GameObject LETTER_TEMP = Instantiate (LETTER_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 
 		// LETTER_ must hold at least as many entries as the longest word, which has 9 letters.
@@ -2338,16 +2336,16 @@ public partial class GAME_MANAGER : MonoBehaviour
 	public void GEAR()
 	{
 		for (int PICK_IND7 = 0; PICK_IND7 < 12; PICK_IND7++) {
-			GameObject PICK_TEMP7 = (GameObject)Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
+			GameObject PICK_TEMP7 = Instantiate (GEAR_OBJ, new Vector3 (Random.Range (50, 900), 80, Random.Range (80, 950)), transform.rotation);
 		}
 	}
 
 	public void COINS()
 	{
 		if (MENU_MANAGER.LOADING_LEVEL == 0) {
-			GameObject COINS_MANAGER_FARM_TEMP = (GameObject)Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
+			GameObject COINS_MANAGER_FARM_TEMP = Instantiate (COINS_MANAGER_FARM, COINS_MANAGER_FARM.transform.position, COINS_MANAGER_FARM.transform.rotation);
 		} else {
-			GameObject COINS_MANAGER_CITY_TEMP = (GameObject)Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
+			GameObject COINS_MANAGER_CITY_TEMP = Instantiate (COINS_MANAGER_CITY, COINS_MANAGER_CITY.transform.position, COINS_MANAGER_CITY.transform.rotation);
 		}
 	}
 
@@ -2381,11 +2379,11 @@ public partial class GAME_MANAGER : MonoBehaviour
 		if (MENU_MANAGER.LOADING_LEVEL == 1) {
 			// SELECTED_CAR indexes PLAYER_PREFAB directly, so the array needs an entry for every
 			// selectable car.
-			GameObject PLAYER_PREFAB_TEMP = (GameObject)Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (340, 33, 661), transform.rotation);
+			GameObject PLAYER_PREFAB_TEMP = Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (340, 33, 661), transform.rotation);
 			PLAYER_PREFAB_TEMP.transform.rotation = Quaternion.Euler (0, 0, 0);
 			PLAYER_ = PLAYER_PREFAB_TEMP;
 		} else {
-			GameObject PLAYER_PREFAB_TEMP = (GameObject)Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (313, 33, 540), transform.rotation);
+			GameObject PLAYER_PREFAB_TEMP = Instantiate (PLAYER_PREFAB [SELECTED_CAR], new Vector3 (313, 33, 540), transform.rotation);
 			PLAYER_PREFAB_TEMP.transform.rotation = Quaternion.Euler (0, -30, 0);
 			PLAYER_ = PLAYER_PREFAB_TEMP;
 		}
@@ -2486,14 +2484,14 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 
 		// Save keys number cars from 1, so car index 0 reads "CAR1_…".
-		int HP_TEMP = SELECTED_CAR + 1;
-		int CAR_PARTS_1 = ES2.Load<int> ("CAR" + HP_TEMP + "_ENGINE");
-		int CAR_PARTS_2 = ES2.Load<int> ("CAR" + HP_TEMP + "_KPP");
-		int CAR_PARTS_3 = ES2.Load<int> ("CAR" + HP_TEMP + "_TIRES");
-		int CAR_PARTS_4 = ES2.Load<int> ("CAR" + HP_TEMP + "_BRAKES");
-		int CAR_PARTS_5 = ES2.Load<int> ("CAR" + HP_TEMP + "_NITRO");
-		int CAR_PARTS_6 = ES2.Load<int> ("CAR" + HP_TEMP + "_SUSP");
-		int CAR_PARTS_7 = ES2.Load<int> ("CAR" + HP_TEMP + "_WEIGHT");
+		int CAR_NUM = SELECTED_CAR + 1;
+		int ENGINE_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_ENGINE");
+		int KPP_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_KPP");
+		int TIRES_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_TIRES");
+		int BRAKES_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_BRAKES");
+		int NITRO_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_NITRO");
+		int SUSP_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_SUSP");
+		int WEIGHT_UPGRADE = ES2.Load<int> ("CAR" + CAR_NUM + "_WEIGHT");
 
 
 		// Torque is 2000 at power level 4 and rises by 500 per level, to 4500 at level 9.
@@ -2594,37 +2592,37 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 		// Weight upgrades add torque only when the engine has at least one upgrade. For example,
 		// engine 2 and weight 1 add 1200 + 400 = 1600 torque and 8 speed.
-		if (CAR_PARTS_1 > 0) {
-			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += CAR_PARTS_1 * 600;
-			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += CAR_PARTS_7 * 400;
-			PLAYER_MAXIMUM_SPEED += CAR_PARTS_1 * 4;
+		if (ENGINE_UPGRADE > 0) {
+			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += ENGINE_UPGRADE * 600;
+			PLAYER_.GetComponent<RCC_CarControllerV3> ().engineTorque += WEIGHT_UPGRADE * 400;
+			PLAYER_MAXIMUM_SPEED += ENGINE_UPGRADE * 4;
 		}
 
-		if (CAR_PARTS_2 > 0) {
-			PLAYER_MAXIMUM_SPEED += CAR_PARTS_2 * 6f;
+		if (KPP_UPGRADE > 0) {
+			PLAYER_MAXIMUM_SPEED += KPP_UPGRADE * 6f;
 		}
 
 		// Nitro top speed is the final top speed plus 14, plus 4 per nitro upgrade. For example,
 		// 85 + 14 + 2 × 4 = 107.
 		PLAYER_MAXIMUM_NITRO = PLAYER_MAXIMUM_SPEED + 14;
 
-		if (CAR_PARTS_5 > 0) {
-			PLAYER_MAXIMUM_NITRO += CAR_PARTS_5 * 4;
+		if (NITRO_UPGRADE > 0) {
+			PLAYER_MAXIMUM_NITRO += NITRO_UPGRADE * 4;
 
 
-			if (CAR_PARTS_5 == 1) {
+			if (NITRO_UPGRADE == 1) {
 				PLAYER_NITRO_CONSUM = 1.7f;
 			}
 
-			if (CAR_PARTS_5 == 2) {
+			if (NITRO_UPGRADE == 2) {
 				PLAYER_NITRO_CONSUM = 1.5f;
 			}
 
-			if (CAR_PARTS_5 == 3) {
+			if (NITRO_UPGRADE == 3) {
 				PLAYER_NITRO_CONSUM = 1.3f;
 			}
 
-			if (CAR_PARTS_5 == 4) {
+			if (NITRO_UPGRADE == 4) {
 				PLAYER_NITRO_CONSUM = 1f;
 			}
 
@@ -2635,41 +2633,41 @@ public partial class GAME_MANAGER : MonoBehaviour
 			PLAYER_NITRO_CONSUM = 2;
 		}
 
-		if (CAR_PARTS_3 > 0) {
-			PLAYER_.GetComponent<RCC_CarControllerV3>().brakeTorque += CAR_PARTS_3 * 20000;
-			if (CAR_PARTS_3 == 1) {
+		if (TIRES_UPGRADE > 0) {
+			PLAYER_.GetComponent<RCC_CarControllerV3>().brakeTorque += TIRES_UPGRADE * 20000;
+			if (TIRES_UPGRADE == 1) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.15f;
 			}
 
-			if (CAR_PARTS_3 == 2) {
+			if (TIRES_UPGRADE == 2) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.1f;
 			}
 
-			if (CAR_PARTS_3 == 3) {
+			if (TIRES_UPGRADE == 3) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.10f;
 			}
 
-			if (CAR_PARTS_3 == 4) {
+			if (TIRES_UPGRADE == 4) {
 				PLAYER_.GetComponent<RCC_CarControllerV3>().tractionHelperStrength += 0.10f;
 			}
 		}
 
 
-		if (CAR_PARTS_6 > 0) {
+		if (SUSP_UPGRADE > 0) {
 
-			if (CAR_PARTS_6 == 1) {
+			if (SUSP_UPGRADE == 1) {
 				PLAYER_CONTROL_SUSPENSION += 5000;
 			}
 
-			if (CAR_PARTS_6 == 2) {
+			if (SUSP_UPGRADE == 2) {
 				PLAYER_CONTROL_SUSPENSION += 10000;
 			}
 
-			if (CAR_PARTS_6 == 3) {
+			if (SUSP_UPGRADE == 3) {
 				PLAYER_CONTROL_SUSPENSION += 15000;
 			}
 
-			if (CAR_PARTS_6 == 4) {
+			if (SUSP_UPGRADE == 4) {
 				PLAYER_CONTROL_SUSPENSION += 20000;
 			}
 		}
@@ -2679,8 +2677,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 		// The race rating is the sum of the three base levels and the upgrade counts. The nitro
 		// upgrade count is added twice.
 		RACE_MANAGER.CAR_LEVEL += POWER_LEVEL + SPEED_LEVEL + CONTROL_LEVEL;
-		RACE_MANAGER.CAR_LEVEL += CAR_PARTS_6 + CAR_PARTS_3 + CAR_PARTS_5 + CAR_PARTS_2;
-		RACE_MANAGER.CAR_LEVEL += CAR_PARTS_5 + CAR_PARTS_7;
+		RACE_MANAGER.CAR_LEVEL += SUSP_UPGRADE + TIRES_UPGRADE + NITRO_UPGRADE + KPP_UPGRADE;
+		RACE_MANAGER.CAR_LEVEL += NITRO_UPGRADE + WEIGHT_UPGRADE;
 		TRAFFIC_MANAGER.COMPLETE = false;
 		TRAFFIC_MANAGER.FALIED = false;
 
@@ -2887,8 +2885,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 		// The resolution is applied only when leaving options. The scale is the slider value minus
 		// 10 percent: for example, a value of 1.0 gives 90, so 1920 × 90 / 100 = 1728.
 		if (DISP_CHANGE) {
-			float vbs = (DISPLAY_RESOLUTION*100)-10;
-			Screen.SetResolution (SCR_X * (int)vbs / 100, SCR_Y * (int)vbs / 100, true);
+			float res_percent = (DISPLAY_RESOLUTION*100)-10;
+			Screen.SetResolution (SCR_X * (int)res_percent / 100, SCR_Y * (int)res_percent / 100, true);
 			DISP_CHANGE = false;
 		}
 		MAIN_.SetActive (true);
@@ -3020,10 +3018,8 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 	void CHECK_XP()
 	{
-		bool nn = true;
-
 		// Level 71 is the cap: XP is no longer animated beyond it.
-		if (SHOW_XP == nn & PLAYER_LEVEL < 71) {
+		if (SHOW_XP == true & PLAYER_LEVEL < 71) {
 			StartCoroutine (SHOW_XP_COUR ());
 			SHOW_XP = false;
 		}
@@ -3392,10 +3388,10 @@ public partial class GAME_MANAGER : MonoBehaviour
 
 		if (FUEL_DESTROY) {
 			
-			if (MENU_MANAGER.LANGUAGE == 1 && fv == false) {
+			if (MENU_MANAGER.LANGUAGE == 1 && fuel_voice_played == false) {
 				VOICE_OBJ.GetComponent<AudioSource> ().clip = VOICE_FUEL [Random.Range (0, VOICE_FUEL.Length)];
 				VOICE_OBJ.GetComponent<AudioSource> ().Play ();
-				fv = true;
+				fuel_voice_played = true;
 			}
 
 			// Refuelling adds 0.1 per second until the tank is nearly full, about 10 s from empty.
@@ -3414,7 +3410,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 			}
 
 			if (PLAYER_FUEL > 0.99f) {
-				fv = false;
+				fuel_voice_played = false;
 				FUEL_DESTROY = false;
 			}
 		}
@@ -3526,7 +3522,7 @@ public partial class GAME_MANAGER : MonoBehaviour
 				AudioSource.PlayClipAtPoint (SPLAT_2, Camera.main.transform.position);
 			}
 
-			GameObject FRUIT_SCR_FX_TEMP = (GameObject)Instantiate (FRUIT_SCR_FX, transform.position, transform.rotation);
+			GameObject FRUIT_SCR_FX_TEMP = Instantiate (FRUIT_SCR_FX, transform.position, transform.rotation);
 			FRUIT_SCR_FX_TEMP.transform.SetParent (Camera.main.transform, false);
 			if (SCREEN_FRUIT_FX == 1) {
 				FRUIT_SCR_FX_TEMP.GetComponent<Fruit_screen_Fx> ().SETCOLOR (new Color (1, 0.88f, 0));
@@ -3577,43 +3573,43 @@ public partial class GAME_MANAGER : MonoBehaviour
 				// From level 5 up, the gain is divided by level / 2.7 after a race and by level /
 				// 2 otherwise. For example, at level 10 without a race, 0.55 / 5 = 0.11. Levels 1
 				// to 4 use the fixed divisors below.
-				G = PLAYER_LEVEL / 2.7f;
+				XP_DIVISOR = PLAYER_LEVEL / 2.7f;
 			
 				if (PLAYER_LEVEL == 1) {
-					G = 1.3f;
+					XP_DIVISOR = 1.3f;
 				}
 
 				if (PLAYER_LEVEL == 2) {
-					G = 1.4f;
+					XP_DIVISOR = 1.4f;
 				}
 
 				if (PLAYER_LEVEL == 3) {
-					G = 1.5f;
+					XP_DIVISOR = 1.5f;
 				}
 
 				if (PLAYER_LEVEL == 4) {
-					G = 1.6f;
+					XP_DIVISOR = 1.6f;
 				}
 					
 				
 			} else {
-				G = PLAYER_LEVEL / 2f;
+				XP_DIVISOR = PLAYER_LEVEL / 2f;
 			
 
 				if (PLAYER_LEVEL == 1) {
-					G = 1.5f;
+					XP_DIVISOR = 1.5f;
 				}
 
 				if (PLAYER_LEVEL == 2) {
-					G = 1.7f;
+					XP_DIVISOR = 1.7f;
 				}
 
 				if (PLAYER_LEVEL == 3) {
-					G = 2.1f;
+					XP_DIVISOR = 2.1f;
 				}
 
 				if (PLAYER_LEVEL == 4) {
-					G = 2.3f;
+					XP_DIVISOR = 2.3f;
 				}
 
 			}
@@ -3622,15 +3618,15 @@ public partial class GAME_MANAGER : MonoBehaviour
 			// 0.55.
 			if (MORE_XP > 0) {
 				if (MORE_XP == 1) {
-					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.65f / G;
+					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.65f / XP_DIVISOR;
 				}
 
 				if (MORE_XP == 2) {
-					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.75f / G;
+					NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.75f / XP_DIVISOR;
 				}
 
 			} else {
-				NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.55f / G;
+				NEW_XP = PLAYER_LEVEL_PROGRESS = PLAYER_LEVEL_PROGRESS + 0.55f / XP_DIVISOR;
 			}
 
 		}
