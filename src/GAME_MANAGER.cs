@@ -1748,8 +1748,6 @@ public class GAME_MANAGER : MonoBehaviour
 	/// </summary>
 	public void PLAYER_EVENTS()
 	{
-			bool mm = true;
-
 			if (RAIN == 1) {
 
 				if (RAIN_PAUSE > 0) {
@@ -1892,7 +1890,7 @@ public class GAME_MANAGER : MonoBehaviour
 					drift_tick_timer = 0;
 				}
 			
-				if (DRIFT_UI.activeInHierarchy == mm) {
+				if (DRIFT_UI.activeInHierarchy == true) {
 					if (PLAYER_DRIFT_TIMER < 0.3f) {
 						PLAYER_DRIFT_X--;
 						IN_DRIFT = false;
@@ -1992,7 +1990,7 @@ public class GAME_MANAGER : MonoBehaviour
 					air_tick_timer = 0;
 				}
 
-				if (AIR_UI.activeInHierarchy == mm) {
+				if (AIR_UI.activeInHierarchy == true) {
 					if (PLAYER_AIR_TIMER < 0.3f) {
 						PLAYER_AIR_X--;
 					}
@@ -2070,10 +2068,10 @@ public class GAME_MANAGER : MonoBehaviour
 			// PLAYER_DESTROY
 
 
-			if (PLAYER_DESTROY_ == mm & IN_RACE == false) {
+			if (PLAYER_DESTROY_ == true & IN_RACE == false) {
 				PLAYER_DESTROY_X++;
 
-				if (DESTROY_UI.activeInHierarchy == mm) {
+				if (DESTROY_UI.activeInHierarchy == true) {
 					if (PLAYER_DESTROY_TIMER < 0.3f) {
 						PLAYER_DESTROY_X--;
 						PLAYER_DESTROY_ = false;
