@@ -53,15 +53,15 @@ public class TUNING_MENU : MonoBehaviour {
 	float PLAYER_XP;
 	//name
 	public static string ITEM_NAME;
-	int INT;
-	string str;
-	int INT2;
-	string str2;
-	int INT3;
-	string str3;
+	int CAMBER_CAR_NUMBER;
+	string CAMBER_KEY;
+	int LIGHT_CAR_NUMBER;
+	string LIGHT_KEY;
+	int PLATE_CAR_NUMBER;
+	string NAME_KEY;
 	int CAMBER_VALUE;
 	//colors
-	int COLOR;
+	int LIGHT_ON;
 	float R_COLOR;
 	float G_COLOR;                                 
 	float B_COLOR;
@@ -289,12 +289,12 @@ public class TUNING_MENU : MonoBehaviour {
 		AudioSource.PlayClipAtPoint (UI_CLICK, GARAGE_CAMERA.transform.position, 0.5f);
 		HIDE_ALL ();
 		CAMBER_MENU.SetActive (true);
-		INT = 0;
-		INT = MENU_MANAGER.SPAWN_CAR_ + 1;
+		CAMBER_CAR_NUMBER = 0;
+		CAMBER_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
 		// Save keys are 1-based. For example, SPAWN_CAR_ 0 gives "CAR1_CAMBER". The colour and
 		// plate keys follow the same rule.
-		str = "CAR" + INT + "_CAMBER";
-		CAMBER_VALUE = ES2.Load<int>(str);
+		CAMBER_KEY = "CAR" + CAMBER_CAR_NUMBER + "_CAMBER";
+		CAMBER_VALUE = ES2.Load<int>(CAMBER_KEY);
 		//Camber
 		CAMBER_TXT.text = string.Empty + CAMBER_VALUE + " %";
 		CAMBER_SLIDER.value = CAMBER_VALUE;
@@ -354,7 +354,7 @@ public class TUNING_MENU : MonoBehaviour {
 		// again, so a second click cannot charge twice.
 		if (APPLY_CAMBER.interactable) {
 			// The effect appears at a fixed point in world space rather than at the car.
-			GameObject CUR_FX = (GameObject)Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
+			GameObject CUR_FX = Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
 			AudioSource.PlayClipAtPoint (CHANGE_SND, GARAGE_CAMERA.transform.position, 0.8f);
 			if (MENU_MANAGER.LANGUAGE == 1) {
 				RND_V = Random.Range(0, 5);
@@ -366,7 +366,7 @@ public class TUNING_MENU : MonoBehaviour {
 			CURRENT_MONEY_TXT.text = string.Empty + PLAYER_MONEY;
 			ES2.Save(PLAYER_MONEY, "PLAYER_MONEY");
 			//Save it
-			ES2.Save (CAMBER_VALUE, str);
+			ES2.Save (CAMBER_VALUE, CAMBER_KEY);
 			//Apply
 			APPLY_CAMBER.interactable = false;
 			APPLY_CAMBER.GetComponent<Image> ().sprite = BUTTON_OFF;
@@ -384,18 +384,18 @@ public class TUNING_MENU : MonoBehaviour {
 		COLORS_MENU.SetActive (true);
 		APPLY_COLOR.interactable = false;
 		APPLY_COLOR.GetComponent<Image> ().sprite = BUTTON_OFF;
-		INT2 = 0;
-		INT2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-		str2 = "CAR" + INT2 + "_LIGHT";
-		COLOR = ES2.Load<int>(str2);
+		LIGHT_CAR_NUMBER = 0;
+		LIGHT_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
+		LIGHT_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT";
+		LIGHT_ON = ES2.Load<int>(LIGHT_KEY);
 		// The car's light is shown on entry; the apply button stays off until a colour is picked.
 		MENU_MANAGER.CURRENT_CAR_OBJ.GetComponent<CUSTOMIZER_> ().SHOW_LIGHT ();
-		string KKK = "CAR" + INT2 + "_LIGHT_R";
-		string KKK2 = "CAR" + INT2 + "_LIGHT_G";
-		string KKK3 = "CAR" + INT2 + "_LIGHT_B";
-		float CKK = ES2.Load<float>(KKK);
-		float CKK2 = ES2.Load<float>(KKK2);
-		float CKK3 = ES2.Load<float>(KKK3);
+		string R_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_R";
+		string G_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_G";
+		string B_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_B";
+		float SAVED_R = ES2.Load<float>(R_KEY);
+		float SAVED_G = ES2.Load<float>(G_KEY);
+		float SAVED_B = ES2.Load<float>(B_KEY);
 	}
 	//SET ON
 	public void SET_WHITE(){
@@ -465,7 +465,7 @@ public class TUNING_MENU : MonoBehaviour {
 	//SAVE
 	public void SAVE_COLOR_(){
 		if (APPLY_COLOR.interactable) {
-			GameObject CUR_FX = (GameObject)Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
+			GameObject CUR_FX = Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
 			AudioSource.PlayClipAtPoint (CHANGE_SND, GARAGE_CAMERA.transform.position, 0.8f);
 			if (MENU_MANAGER.LANGUAGE == 1) {
 				RND_V = Random.Range(0, 5);
@@ -481,56 +481,56 @@ public class TUNING_MENU : MonoBehaviour {
 			}
 			// The light flag is stored as 1 ("on") here. For CUR_COLOR 8 it is overwritten with 0
 			// further down, so the order of these saves matters.
-			COLOR = 1;
+			LIGHT_ON = 1;
 			ES2.Save (PLAYER_MONEY, "PLAYER_MONEY");
 			//Save it
-			ES2.Save (COLOR, str2);
+			ES2.Save (LIGHT_ON, LIGHT_KEY);
 			//colors
-			string KKK = "CAR" + INT2 + "_LIGHT_R";
-			string KKK2 = "CAR" + INT2 + "_LIGHT_G";
-			string KKK3 = "CAR" + INT2 + "_LIGHT_B";
+			string R_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_R";
+			string G_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_G";
+			string B_KEY = "CAR" + LIGHT_CAR_NUMBER + "_LIGHT_B";
 			// Each choice stores its RGB as 0..1 floats under _LIGHT_R/_G/_B. For example, orange
 			// is 1, 0.5, 0 and pink is 1, 0, 1.
 			if (CUR_COLOR == 1) {
-				ES2.Save (1f, KKK);
-				ES2.Save (1f, KKK2);
-				ES2.Save (1f, KKK3);
+				ES2.Save (1f, R_KEY);
+				ES2.Save (1f, G_KEY);
+				ES2.Save (1f, B_KEY);
 			}
 			if (CUR_COLOR == 2) {
-				ES2.Save (0f, KKK);
-				ES2.Save (1f, KKK2);
-				ES2.Save (0f, KKK3);
+				ES2.Save (0f, R_KEY);
+				ES2.Save (1f, G_KEY);
+				ES2.Save (0f, B_KEY);
 			}
 			if (CUR_COLOR == 3) {
-				ES2.Save (1f, KKK);
-				ES2.Save (1f, KKK2);
-				ES2.Save (0f, KKK3);
+				ES2.Save (1f, R_KEY);
+				ES2.Save (1f, G_KEY);
+				ES2.Save (0f, B_KEY);
 			}
 			if (CUR_COLOR == 4) {
-				ES2.Save (1f, KKK);
-				ES2.Save (0f, KKK2);
-				ES2.Save (0f, KKK3);
+				ES2.Save (1f, R_KEY);
+				ES2.Save (0f, G_KEY);
+				ES2.Save (0f, B_KEY);
 			}
 			if (CUR_COLOR == 5) {
-				ES2.Save (1f, KKK);
-				ES2.Save (0.5f, KKK2);
-				ES2.Save (0f, KKK3);
+				ES2.Save (1f, R_KEY);
+				ES2.Save (0.5f, G_KEY);
+				ES2.Save (0f, B_KEY);
 			}
 			if (CUR_COLOR == 6) {
-				ES2.Save (0f, KKK);
-				ES2.Save (0f, KKK2);
-				ES2.Save (1f, KKK3);
+				ES2.Save (0f, R_KEY);
+				ES2.Save (0f, G_KEY);
+				ES2.Save (1f, B_KEY);
 			}
 			if (CUR_COLOR == 7) {
-				ES2.Save (1f, KKK);
-				ES2.Save (0f, KKK2);
-				ES2.Save (1f, KKK3);
+				ES2.Save (1f, R_KEY);
+				ES2.Save (0f, G_KEY);
+				ES2.Save (1f, B_KEY);
 			}
 			if (CUR_COLOR == 8) {
-				ES2.Save (0, str2);
-				ES2.Save (0f, KKK);
-				ES2.Save (0f, KKK2);
-				ES2.Save (0f, KKK3);
+				ES2.Save (0, LIGHT_KEY);
+				ES2.Save (0f, R_KEY);
+				ES2.Save (0f, G_KEY);
+				ES2.Save (0f, B_KEY);
 			}
 			//Apply
 			APPLY_COLOR.interactable = false;
@@ -542,10 +542,10 @@ public class TUNING_MENU : MonoBehaviour {
 		AudioSource.PlayClipAtPoint (UI_CLICK, GARAGE_CAMERA.transform.position, 0.5f);
 		HIDE_ALL ();
 		PLATE_MENU.SetActive (true);
-		INT3 = 0;
-		INT3 = MENU_MANAGER.SPAWN_CAR_ + 1;
-		str3 = "CAR" + INT3 + "_NAME";
-		CAR_NAME = ES2.Load<string>(str3);
+		PLATE_CAR_NUMBER = 0;
+		PLATE_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
+		NAME_KEY = "CAR" + PLATE_CAR_NUMBER + "_NAME";
+		CAR_NAME = ES2.Load<string>(NAME_KEY);
 		INPUT.text = CAR_NAME + string.Empty;
 		APPLY_NAME.interactable = false;
 		APPLY_NAME.GetComponent<Image> ().sprite = BUTTON_OFF;
@@ -565,7 +565,7 @@ public class TUNING_MENU : MonoBehaviour {
 	//save it
 	public void SAVE_PLATE(){
 		if (APPLY_NAME.interactable) {
-			GameObject CUR_FX = (GameObject)Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
+			GameObject CUR_FX = Instantiate (BUY_FX, new Vector3(203.15f, 29.46f, 261.43f), transform.rotation);
 			AudioSource.PlayClipAtPoint (CHANGE_SND, GARAGE_CAMERA.transform.position, 0.8f);
 			if (MENU_MANAGER.LANGUAGE == 1) {
 				RND_V = Random.Range(0, 5);
@@ -577,7 +577,7 @@ public class TUNING_MENU : MonoBehaviour {
 			CURRENT_MONEY_TXT.text = string.Empty + PLAYER_MONEY;
 			ES2.Save (PLAYER_MONEY, "PLAYER_MONEY");
 			//Save it
-			ES2.Save (INPUT.text, str3);
+			ES2.Save (INPUT.text, NAME_KEY);
 			//Apply
 			APPLY_NAME.interactable = false;
 			APPLY_NAME.GetComponent<Image> ().sprite = BUTTON_OFF;
