@@ -12,13 +12,13 @@ public class CUSTOMIZER_ : MonoBehaviour
 public int CAR_INDEX;
 
 //CAR MOD STRINGS
-string STR;
-string STR2;
-string STR3;
-string STR4;
-string STR5;
-string STR6;
-string STR7;
+string FRONT_KEY;
+string BACK_KEY;
+string MIDDLE_KEY;
+string WHEELS_KEY;
+string CAMBER_KEY;
+string LIGHT_KEY;
+string NAME_KEY;
 //End.
 
 //==
@@ -74,9 +74,9 @@ public GameObject LIGHT;
 
 //==
 //PRIVATE INT.
-int IN_1;
-int IN_2;
-int IN_3;
+int R_CAR_NUMBER;
+int G_CAR_NUMBER;
+int B_CAR_NUMBER;
 //END.
 //==
 
@@ -142,17 +142,17 @@ public void SHOW_LIGHT()
 	{
 		SHADOW.SetActive(false);
 		LIGHT.SetActive(true);
-		IN_1 = 0;
-		IN_2 = 0;
-		IN_3 = 0;
+		R_CAR_NUMBER = 0;
+		G_CAR_NUMBER = 0;
+		B_CAR_NUMBER = 0;
 		// The light keys use MENU_MANAGER.SPAWN_CAR_ + 1, not CAR_INDEX. For example, SPAWN_CAR_ 2
 		// reads "CAR3_LIGHT_R", "CAR3_LIGHT_G" and "CAR3_LIGHT_B".
-		IN_1 = MENU_MANAGER.SPAWN_CAR_ + 1;
-		IN_2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-		IN_3 = MENU_MANAGER.SPAWN_CAR_ + 1;
-		string CAR_R = "CAR" + IN_1 + "_LIGHT_R";
-		string CAR_G = "CAR" + IN_2 + "_LIGHT_G";
-		string CAR_B = "CAR" + IN_3 + "_LIGHT_B";
+		R_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
+		G_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
+		B_CAR_NUMBER = MENU_MANAGER.SPAWN_CAR_ + 1;
+		string CAR_R = "CAR" + R_CAR_NUMBER + "_LIGHT_R";
+		string CAR_G = "CAR" + G_CAR_NUMBER + "_LIGHT_G";
+		string CAR_B = "CAR" + B_CAR_NUMBER + "_LIGHT_B";
 		// Each stored channel is a float used directly as a Color component, with alpha fixed at
 		// 1.
 		var LOAD_R = ES2.Load<float>(CAR_R);
@@ -175,30 +175,30 @@ public void SHOW_SHADOW()
 public void APPLY()
 {
 	//Saving codes.
-	STR = null;
-	STR2 = null;
-	STR3 = null;
-	STR4 = null;
+	FRONT_KEY = null;
+	BACK_KEY = null;
+	MIDDLE_KEY = null;
+	WHEELS_KEY = null;
 	//Front.
-	STR = "CAR" + CAR_INDEX + "_FRONT";
-	STR2 = "CAR" + CAR_INDEX + "_BACK";
-	STR3 = "CAR" + CAR_INDEX + "_MIDDLE";
-	STR4 = "CAR" + CAR_INDEX + "_WHEELS";
-	ES2.Save(SET_FRONT, STR);
-	ES2.Save(SET_BACK, STR2);
-	ES2.Save(SET_MIDDLE, STR3);
-	ES2.Save(SET_WHEELS, STR4);
+	FRONT_KEY = "CAR" + CAR_INDEX + "_FRONT";
+	BACK_KEY = "CAR" + CAR_INDEX + "_BACK";
+	MIDDLE_KEY = "CAR" + CAR_INDEX + "_MIDDLE";
+	WHEELS_KEY = "CAR" + CAR_INDEX + "_WHEELS";
+	ES2.Save(SET_FRONT, FRONT_KEY);
+	ES2.Save(SET_BACK, BACK_KEY);
+	ES2.Save(SET_MIDDLE, MIDDLE_KEY);
+	ES2.Save(SET_WHEELS, WHEELS_KEY);
 }
 
 public void LOAD_NAME()
 {
 	//Loading CAR NAME if it has been changed in custo.
-	STR7 = "CAR" + CAR_INDEX + "_NAME";
+	NAME_KEY = "CAR" + CAR_INDEX + "_NAME";
 	// Each label is set only if it is assigned, so either one may be left empty.
 	if (CARNAME != null)
-		CARNAME.text = ES2.Load<string>(STR7);
+		CARNAME.text = ES2.Load<string>(NAME_KEY);
 	if (CARNAME2 != null)
-		CARNAME2.text = ES2.Load<string>(STR7);
+		CARNAME2.text = ES2.Load<string>(NAME_KEY);
 }
 
 // Use this for initialization
@@ -218,8 +218,8 @@ void Start ()
 	else
 	{
 		//Lights.
-		STR6 = "CAR" + CAR_INDEX + "_LIGHT";
-		LOAD_LIGHT = ES2.Load<int>(STR6);
+		LIGHT_KEY = "CAR" + CAR_INDEX + "_LIGHT";
+		LOAD_LIGHT = ES2.Load<int>(LIGHT_KEY);
 		// Only a stored 1 shows the light; any other value shows the shadow.
 		if(LOAD_LIGHT == 1)
 		{
@@ -231,14 +231,14 @@ void Start ()
 		}
 		//END.
 		//Camber.
-		STR5 = "CAR" + CAR_INDEX + "_CAMBER";
-		LOAD_CAMBER = ES2.Load<int>(STR5);
+		CAMBER_KEY = "CAR" + CAR_INDEX + "_CAMBER";
+		LOAD_CAMBER = ES2.Load<int>(CAMBER_KEY);
 		//END.
-		STR7 = "CAR" + CAR_INDEX + "_NAME";
+		NAME_KEY = "CAR" + CAR_INDEX + "_NAME";
 		if(CARNAME != null)
-		CARNAME.text = ES2.Load<string>(STR7);
+		CARNAME.text = ES2.Load<string>(NAME_KEY);
 		if(CARNAME2 != null)
-		CARNAME2.text = ES2.Load<string>(STR7);	
+		CARNAME2.text = ES2.Load<string>(NAME_KEY);	
 		// The one saved integer camber is applied to all four wheel colliders.
 		gameObject.GetComponent<RCC_CarControllerV3>().FrontLeftWheelCollider.camber = LOAD_CAMBER;
         gameObject.GetComponent<RCC_CarControllerV3>().FrontRightWheelCollider.camber = LOAD_CAMBER;
@@ -249,14 +249,14 @@ void Start ()
 	
 	if(CAR_INDEX < 9)
 	{
-	STR = "CAR" + CAR_INDEX + "_FRONT";
-	LOAD_FRONT = ES2.Load<int>(STR);
-	STR2 = "CAR" + CAR_INDEX + "_BACK";
-	LOAD_BACK = ES2.Load<int>(STR2);
-	STR3 = "CAR" + CAR_INDEX + "_MIDDLE";
-	LOAD_MIDDLE = ES2.Load<int>(STR3);
-	STR4 = "CAR" + CAR_INDEX + "_WHEELS";
-	LOAD_WHEELS = ES2.Load<int>(STR4);
+	FRONT_KEY = "CAR" + CAR_INDEX + "_FRONT";
+	LOAD_FRONT = ES2.Load<int>(FRONT_KEY);
+	BACK_KEY = "CAR" + CAR_INDEX + "_BACK";
+	LOAD_BACK = ES2.Load<int>(BACK_KEY);
+	MIDDLE_KEY = "CAR" + CAR_INDEX + "_MIDDLE";
+	LOAD_MIDDLE = ES2.Load<int>(MIDDLE_KEY);
+	WHEELS_KEY = "CAR" + CAR_INDEX + "_WHEELS";
+	LOAD_WHEELS = ES2.Load<int>(WHEELS_KEY);
 	
 	
 //Front.
