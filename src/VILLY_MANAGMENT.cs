@@ -62,10 +62,10 @@ public static float bird_rotate;
 float score_;
 
 float airplane_timer;
-float airplane_timer2;
+float car_timer;
 
-float airplane_timer3;
-float airplane_timer4;
+float bomb_timer;
+float ring_timer;
 int SCORE;
 float COINS_TIMER;
 int MONEY;
@@ -187,10 +187,10 @@ TUTORIAL.SetActive(true);
 ES2.Save<int>(1,"VILLY_TUTORIAL");
 
 // On the tutorial run, every object tagged COIN2 is removed.
-GameObject[] go=GameObject.FindGameObjectsWithTag("COIN2");
-foreach(GameObject go2 in go)
+GameObject[] coins=GameObject.FindGameObjectsWithTag("COIN2");
+foreach(GameObject coin in coins)
 {
-Destroy(go2);
+Destroy(coin);
 }
 }
 
@@ -301,46 +301,46 @@ COINS_TIMER=COINS_TIMER+Time.deltaTime;
 if(COINS_TIMER>5)
 {
 // Spawns are placed relative to the bird's current x, so they appear ahead as the world scrolls.
-GameObject go=Instantiate(COINS_PREFAB,new Vector3(BIRD.transform.position.x-20,UnityEngine.Random.Range(22f,35f),373.5f),transform.rotation) as GameObject;
+GameObject go=Instantiate(COINS_PREFAB,new Vector3(BIRD.transform.position.x-20,UnityEngine.Random.Range(22f,35f),373.5f),transform.rotation);
 COINS_TIMER=0;
 }
 
 airplane_timer=airplane_timer+Time.deltaTime;
-airplane_timer2=airplane_timer2+Time.deltaTime;
-airplane_timer3=airplane_timer3+Time.deltaTime;
-airplane_timer4=airplane_timer4+Time.deltaTime;
+car_timer=car_timer+Time.deltaTime;
+bomb_timer=bomb_timer+Time.deltaTime;
+ring_timer=ring_timer+Time.deltaTime;
 if(airplane_timer>6)
 {
-GameObject go=Instantiate(AIRPLANE_PREFAB[UnityEngine.Random.Range(0,AIRPLANE_PREFAB.Length)],new Vector3(BIRD.transform.position.x-20,UnityEngine.Random.Range(26f,38f),275.2f),transform.rotation) as GameObject;
+GameObject go=Instantiate(AIRPLANE_PREFAB[UnityEngine.Random.Range(0,AIRPLANE_PREFAB.Length)],new Vector3(BIRD.transform.position.x-20,UnityEngine.Random.Range(26f,38f),275.2f),transform.rotation);
 airplane_timer=0;
 }
 
-if(airplane_timer3>15)
+if(bomb_timer>15)
 {
-// The (int) cast gives whole heights. The upper bound of the int Range is exclusive, so the
-// heights are 38 to 44.
-GameObject go=Instantiate(BOMB_PREFAB,new Vector3(BIRD.transform.position.x-80,(int)UnityEngine.Random.Range(38,45),276),transform.rotation) as GameObject;
-airplane_timer3=0;
+// The int Range gives whole heights. Its upper bound is exclusive, so the heights are 38 to
+// 44.
+GameObject go=Instantiate(BOMB_PREFAB,new Vector3(BIRD.transform.position.x-80,UnityEngine.Random.Range(38,45),276),transform.rotation);
+bomb_timer=0;
 }
-if(airplane_timer4>8)
+if(ring_timer>8)
 {
-GameObject go=Instantiate(RING_PREFAB,new Vector3(BIRD.transform.position.x-80,(int)UnityEngine.Random.Range(36,43),276),RING_PREFAB.transform.rotation) as GameObject;
-airplane_timer4=0;
+GameObject go=Instantiate(RING_PREFAB,new Vector3(BIRD.transform.position.x-80,UnityEngine.Random.Range(36,43),276),RING_PREFAB.transform.rotation);
+ring_timer=0;
 }
 
-if(airplane_timer2>10)
+if(car_timer>10)
 {
 // Range(0,2) returns 0 or 1 and picks one of the two lane depths.
-int rr=UnityEngine.Random.Range(0,2);
-if(rr==0)
+int lane=UnityEngine.Random.Range(0,2);
+if(lane==0)
 {
-GameObject go2=Instantiate(CAR_PREFAB[UnityEngine.Random.Range(0,CAR_PREFAB.Length)],new Vector3(BIRD.transform.position.x-50,32.52f,273.28f),CAR_PREFAB[0].transform.rotation)as GameObject;
+GameObject car=Instantiate(CAR_PREFAB[UnityEngine.Random.Range(0,CAR_PREFAB.Length)],new Vector3(BIRD.transform.position.x-50,32.52f,273.28f),CAR_PREFAB[0].transform.rotation);
 }
 else
 {
-GameObject go2=Instantiate(CAR_PREFAB[UnityEngine.Random.Range(0,CAR_PREFAB.Length)],new Vector3(BIRD.transform.position.x-50,32.52f,278.34f),CAR_PREFAB[0].transform.rotation)as GameObject;
+GameObject car=Instantiate(CAR_PREFAB[UnityEngine.Random.Range(0,CAR_PREFAB.Length)],new Vector3(BIRD.transform.position.x-50,32.52f,278.34f),CAR_PREFAB[0].transform.rotation);
 }
-airplane_timer2=0;
+car_timer=0;
 }
 
 }
@@ -433,7 +433,7 @@ GRAY._Fade=gray_scale;
 if(NEXT_TILE_==true)
 {
 
-GameObject go=Instantiate(MAP_PREFAB[UnityEngine.Random.Range(0,MAP_PREFAB.Length)],new Vector3(NEXT_X-302.0f,-6.885864f,409.68f),transform.rotation) as GameObject;
+GameObject go=Instantiate(MAP_PREFAB[UnityEngine.Random.Range(0,MAP_PREFAB.Length)],new Vector3(NEXT_X-302.0f,-6.885864f,409.68f),transform.rotation);
 go.transform.rotation=Quaternion.Euler (0, 0,0);
 NEXT_TILE_=false;
 }
