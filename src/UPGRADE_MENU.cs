@@ -281,7 +281,7 @@ public class UPGRADE_MENU : MonoBehaviour
 
         // The effect spawns at a fixed world position, so it only lines up while the car stand
         // stays at that spot in the garage scene.
-        GameObject BUY_FX_ = Instantiate(BUY_FX, new Vector3(203.15f,29.46f,261.43f), transform.rotation) as GameObject;
+        GameObject BUY_FX_ = Instantiate(BUY_FX, new Vector3(203.15f,29.46f,261.43f), transform.rotation);
         AudioSource.PlayClipAtPoint(UPGRADE_SND, GARAGE_CAMERA.transform.position, 0.5f);
     }
 
