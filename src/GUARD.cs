@@ -26,7 +26,7 @@ public class GUARD : MonoBehaviour
 
     float TIMER;
 
-    bool A, B, C;
+    bool LEFT_STEP_DONE, CENTER_STEP_DONE, RIGHT_STEP_DONE;
 
     float dist;
     private void Start()
@@ -205,16 +205,16 @@ public class GUARD : MonoBehaviour
                     LEFT[i].GetComponent<SpriteRenderer>().color = new Vector4(1f, 0f, 0, 1);
                     LEFT[i].GetComponent<BoxCollider>().enabled = true;
                 }
-                A = false;
-                B = false;
-                C = false;
+                LEFT_STEP_DONE = false;
+                CENTER_STEP_DONE = false;
+                RIGHT_STEP_DONE = false;
                 TIMER = 0;
             }
             else
             {
                 // Each step runs once per cycle; its flag stops it reapplying colors and colliders
-                // every frame. Step A opens the left lane.
-                if (TIMER > 0 & TIMER < 1 & !A)
+                // every frame. The first step opens the left lane.
+                if (TIMER > 0 & TIMER < 1 & !LEFT_STEP_DONE)
                 {
                     for (int i = 0; i < RIGHT.Length; i++)
                     {
@@ -231,11 +231,11 @@ public class GUARD : MonoBehaviour
                         LEFT[i].GetComponent<SpriteRenderer>().color = new Vector4(0f, 1f, 0, 1);
                         LEFT[i].GetComponent<BoxCollider>().enabled = false;
                     }
-                    A = true;
+                    LEFT_STEP_DONE = true;
                 }
-                // Step B opens the center lane. Exact values 1, 2 and 3 match no step, so a frame
-                // landing on them changes nothing.
-                if (TIMER > 1 & TIMER < 2 & !B)
+                // The second step opens the center lane. Exact values 1, 2 and 3 match no step, so a
+                // frame landing on them changes nothing.
+                if (TIMER > 1 & TIMER < 2 & !CENTER_STEP_DONE)
                 {
                     for (int i = 0; i < RIGHT.Length; i++)
                     {
@@ -252,10 +252,10 @@ public class GUARD : MonoBehaviour
                         LEFT[i].GetComponent<SpriteRenderer>().color = new Vector4(1f, 0f, 0, 1);
                         LEFT[i].GetComponent<BoxCollider>().enabled = true;
                     }
-                    B = true;
+                    CENTER_STEP_DONE = true;
                 }
-                // Step C opens the right lane.
-                if (TIMER > 2 & TIMER < 3 & !C)
+                // The third step opens the right lane.
+                if (TIMER > 2 & TIMER < 3 & !RIGHT_STEP_DONE)
                 {
                     for (int i = 0; i < RIGHT.Length; i++)
                     {
@@ -272,7 +272,7 @@ public class GUARD : MonoBehaviour
                         LEFT[i].GetComponent<SpriteRenderer>().color = new Vector4(1f, 0f, 0, 1);
                         LEFT[i].GetComponent<BoxCollider>().enabled = true;
                     }
-                    C = true;
+                    RIGHT_STEP_DONE = true;
                 }
             }
         }
