@@ -11,7 +11,7 @@ public class AI_TYPE_RANDOM : MonoBehaviour {
     public Material[] CAR_MATERIAL;
     public Mesh[] _FRONT, _MIDDLE, _BACK, WHEELS_R, WHEELS_L;
     public GameObject CAR_FRONT, CAR_MIDDLE, CAR_BACK, CAR_WHEEL_L, CAR_WHEEL_L2, CAR_WHEEL_R, CAR_WHEEL_R2;
-    int RND, RND2;
+    int RND, NAME_RND;
 
     void Start()
     {
@@ -121,174 +121,174 @@ public class AI_TYPE_RANDOM : MonoBehaviour {
 
         // There are 34 names, for indices 0 to 33. Adding a name means raising this upper bound to
         // match.
-        RND2 = UnityEngine.Random.Range(0, 34);
+        NAME_RND = UnityEngine.Random.Range(0, 34);
 
-        if (RND2 == 0)
+        if (NAME_RND == 0)
         {
             TEXT.text = "MIKE";
         }
 
-        if (RND2 == 1)
+        if (NAME_RND == 1)
         {
             TEXT.text = "JACK";
         }
 
-        if (RND2 == 2)
+        if (NAME_RND == 2)
         {
             TEXT.text = "MAX";
         }
 
-         if (RND2 == 3)
+         if (NAME_RND == 3)
         {
             TEXT.text = "ALEX";
         }
 
-         if (RND2 == 4)
+         if (NAME_RND == 4)
         {
             TEXT.text = "LOGAN";
         }
 
-         if (RND2 == 5)
+         if (NAME_RND == 5)
         {
             TEXT.text = "ETHAN";
         }
 
-         if (RND2 == 6)
+         if (NAME_RND == 6)
         {
             TEXT.text = "JACOB";
         }
 
-         if (RND2 == 7)
+         if (NAME_RND == 7)
         {
             TEXT.text = "OLIVER";
         }
 
-         if (RND2 == 8)
+         if (NAME_RND == 8)
         {
             TEXT.text = "WILLIAM";
         }
 
-         if (RND2 == 9)
+         if (NAME_RND == 9)
         {
             TEXT.text = "DANIEL";
         }
 
-         if (RND2 == 10)
+         if (NAME_RND == 10)
         {
             TEXT.text = "THOMAS";
         }
 
-         if (RND2 == 11)
+         if (NAME_RND == 11)
         {
             TEXT.text = "MATTHEW";
         }
 
-         if (RND2 == 12)
+         if (NAME_RND == 12)
         {
             TEXT.text = "SMITH";
         }
 
-         if (RND2 == 13)
+         if (NAME_RND == 13)
         {
             TEXT.text = "BROWN";
         }
 
-         if (RND2 == 14)
+         if (NAME_RND == 14)
         {
             TEXT.text = "EVANS";
         }
 
-         if (RND2 == 15)
+         if (NAME_RND == 15)
         {
             TEXT.text = "MARK";
         }
 
-         if (RND2 == 16)
+         if (NAME_RND == 16)
         {
             TEXT.text = "PAUL";
         }
 
-         if (RND2 == 17)
+         if (NAME_RND == 17)
         {
             TEXT.text = "ROBERT";
         }
 
-         if (RND2 == 18)
+         if (NAME_RND == 18)
         {
             TEXT.text = "RICHARD";
         }
 
-         if (RND2 == 19)
+         if (NAME_RND == 19)
         {
             TEXT.text = "STEVEN";
         }
 
-         if (RND2 == 20)
+         if (NAME_RND == 20)
         {
             TEXT.text = "TOM";
         }
 
-         if (RND2 == 21)
+         if (NAME_RND == 21)
         {
             TEXT.text = "RILEY";
         }
 
-         if (RND2 == 22)
+         if (NAME_RND == 22)
         {
             TEXT.text = "OMAR";
         }
 
-         if (RND2 == 23)
+         if (NAME_RND == 23)
         {
             TEXT.text = "BILL";
         }
 
-         if (RND2 == 24)
+         if (NAME_RND == 24)
         {
             TEXT.text = "KIRK";
         }
 
-         if (RND2 == 25)
+         if (NAME_RND == 25)
         {
             TEXT.text = "LEE";
         }
 
-         if (RND2 == 26)
+         if (NAME_RND == 26)
         {
             TEXT.text = "MICHAEL";
         }
 
-         if (RND2 == 27)
+         if (NAME_RND == 27)
         {
             TEXT.text = "CHRIS";
         }
 
-         if (RND2 == 28)
+         if (NAME_RND == 28)
         {
             TEXT.text = "SEAN";
         }
 
-         if (RND2 == 29)
+         if (NAME_RND == 29)
         {
             TEXT.text = "JUSTIN";
         }
 
-         if (RND2 == 30)
+         if (NAME_RND == 30)
         {
             TEXT.text = "ADAM";
         }
 
-         if (RND2 == 31)
+         if (NAME_RND == 31)
         {
             TEXT.text = "JAMES";
         }
 
-         if (RND2 == 32)
+         if (NAME_RND == 32)
         {
             TEXT.text = "TOM";
         }
 
-         if (RND2 == 33)
+         if (NAME_RND == 33)
         {
             TEXT.text = "SAM";
         }
