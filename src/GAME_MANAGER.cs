@@ -429,9 +429,9 @@ public class GAME_MANAGER : MonoBehaviour
 	public string[] LETTER_;
 
 
-	bool fuel_voice_played;
-	float air_tick_timer;
-	float drift_tick_timer;
+	bool FUEL_VOICE_PLAYED;
+	float AIR_TICK_TIMER;
+	float DRIFT_TICK_TIMER;
 	int POWER_LEVEL;
 	int SPEED_LEVEL;
 	int CONTROL_LEVEL;
@@ -1445,81 +1445,81 @@ public class GAME_MANAGER : MonoBehaviour
 				COMPLETE_1_MISSION.SetActive (false);
 				COMPLETE_2_MISSION.SetActive (false);
 				COMPLETE_3_MISSION.SetActive (false);
-				// Random.Range with integer bounds excludes the upper bound, so mission1_type is 0 to 3 and
+				// Random.Range with integer bounds excludes the upper bound, so MISSION1_TYPE is 0 to 3 and
 				// the coin target is 50 to 199.
-				int mission1_type = Random.Range (0, 4);
-				if (mission1_type == 0) {
+				int MISSION1_TYPE = Random.Range (0, 4);
+				if (MISSION1_TYPE == 0) {
 					ES2.Save<string> ("COLLECT_COINS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (50, 200), "DAILY_MISSION_1_NEED");
 				}
-				if (mission1_type == 1) {
+				if (MISSION1_TYPE == 1) {
 					ES2.Save<string> ("COLLECT_DETAILS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (mission1_type == 2) {
+				if (MISSION1_TYPE == 2) {
 					ES2.Save<string> ("COLLECT_SEEDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (Random.Range (10, 20), "DAILY_MISSION_1_NEED");
 				}
-				if (mission1_type == 3) {
+				if (MISSION1_TYPE == 3) {
 					ES2.Save<string> ("COLLECT_WORDS", "DAILY_MISSION_1_TYPE");
 					ES2.Save<int> (1, "DAILY_MISSION_1_NEED");
 				}
 					
-				int mission2_type = Random.Range (0, 4);
+				int MISSION2_TYPE = Random.Range (0, 4);
 
 				// Medic goals need car 2 or higher and cop goals need car 4 or higher. Redraws
 				// stay within the allowed kinds.
-				if (SELECTED_CAR < 2 & mission2_type == 2) {
-					mission2_type = Random.Range (0, 2);
+				if (SELECTED_CAR < 2 & MISSION2_TYPE == 2) {
+					MISSION2_TYPE = Random.Range (0, 2);
 				}
 
-				if (SELECTED_CAR < 4 & mission2_type == 3) {
-					mission2_type = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
+				if (SELECTED_CAR < 4 & MISSION2_TYPE == 3) {
+					MISSION2_TYPE = Random.Range (0, SELECTED_CAR < 2 ? 2 : 3);
 				}
 
 				// A job goal without its saved license falls back to winning races.
-				if (mission2_type == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
-					mission2_type = 0;
+				if (MISSION2_TYPE == 1 & ES2.Load<int> ("TAXI_LICENSE") == 0) {
+					MISSION2_TYPE = 0;
 				}
 
-				if (mission2_type == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
-					mission2_type = 0;
+				if (MISSION2_TYPE == 2 & ES2.Load<int> ("MEDIC_LICENSE") == 0) {
+					MISSION2_TYPE = 0;
 				}
 
-				if (mission2_type == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
-					mission2_type = 0;
+				if (MISSION2_TYPE == 3 & ES2.Load<int> ("COP_LICENSE") == 0) {
+					MISSION2_TYPE = 0;
 				}
 
-				if (mission2_type == 0) {
+				if (MISSION2_TYPE == 0) {
 					ES2.Save<string> ("WIN_RACES", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (2, 5), "DAILY_MISSION_2_NEED");
 
 				}
-				if (mission2_type == 1) {
+				if (MISSION2_TYPE == 1) {
 					ES2.Save<string> ("WIN_TAXI_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (4, 8), "DAILY_MISSION_2_NEED");
 				}
-				if (mission2_type == 2) {
+				if (MISSION2_TYPE == 2) {
 					ES2.Save<string> ("WIN_MEDIC_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 8), "DAILY_MISSION_2_NEED");
 				}
 
-				if (mission2_type == 3) {
+				if (MISSION2_TYPE == 3) {
 					ES2.Save<string> ("WIN_COP_JOB", "DAILY_MISSION_2_TYPE");
 					ES2.Save<int> (Random.Range (3, 6), "DAILY_MISSION_2_NEED");
 				}
 
-				int mission3_type = Random.Range (0, 3);
-				if (mission3_type == 0) {
+				int MISSION3_TYPE = Random.Range (0, 3);
+				if (MISSION3_TYPE == 0) {
 					ES2.Save<string> ("COMPLETE_X_AIR", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
-				if (mission3_type == 1) {
+				if (MISSION3_TYPE == 1) {
 					ES2.Save<string> ("COMPLETE_X_DRIFT", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
 
-				if (mission3_type == 2) {
+				if (MISSION3_TYPE == 2) {
 					ES2.Save<string> ("COMPLETE_X_DESTROY", "DAILY_MISSION_3_TYPE");
 					ES2.Save<int> (Random.Range (1, 3), "DAILY_MISSION_3_NEED");
 				}
@@ -1882,12 +1882,12 @@ public class GAME_MANAGER : MonoBehaviour
 				AIR_COMPLETE_UI.SetActive (false);
 				PLAYER_AIR_TIMER = 0;
 
-				drift_tick_timer += Time.deltaTime;
+				DRIFT_TICK_TIMER += Time.deltaTime;
 
 				// The multiplier rises by one every 0.1 s of drifting.
-				if (drift_tick_timer > 0.1f) {
+				if (DRIFT_TICK_TIMER > 0.1f) {
 					PLAYER_DRIFT_X++;
-					drift_tick_timer = 0;
+					DRIFT_TICK_TIMER = 0;
 				}
 			
 				if (DRIFT_UI.activeInHierarchy == true) {
@@ -1982,12 +1982,12 @@ public class GAME_MANAGER : MonoBehaviour
 				DRIFT_COMPLETE_UI.SetActive (false);
 				PLAYER_DRIFT_TIMER = 0;
 
-				air_tick_timer += Time.deltaTime;
+				AIR_TICK_TIMER += Time.deltaTime;
 
 				// The air multiplier rises every 0.2 s.
-				if (air_tick_timer > 0.2f) {
+				if (AIR_TICK_TIMER > 0.2f) {
 					PLAYER_AIR_X++;
-					air_tick_timer = 0;
+					AIR_TICK_TIMER = 0;
 				}
 
 				if (AIR_UI.activeInHierarchy == true) {
@@ -2160,85 +2160,85 @@ public class GAME_MANAGER : MonoBehaviour
 
 	public void LETTER()
 	{
-		int word_day = ES2.Load<int> ("WORD_DAY");
+		int SAVED_WORD_DAY = ES2.Load<int> ("WORD_DAY");
 		// Nothing is rebuilt on a day whose word is already done. The day is the day of the month
 		// only.
-		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & word_day == System.DateTime.Now.Day) {
+		if (ES2.Load<string> ("WORD_OF_DAY") == "COMPLETE" & SAVED_WORD_DAY == System.DateTime.Now.Day) {
 			return;
 		}
 
-		if (word_day != System.DateTime.Now.Day) {
+		if (SAVED_WORD_DAY != System.DateTime.Now.Day) {
 			// Random.Range(0, 18) yields 0 to 17.
-			int word_num = Random.Range (0, 18);
-			if (word_num == 0) {
+			int WORD_NUM = Random.Range (0, 18);
+			if (WORD_NUM == 0) {
 				WORD = "LUCKY";
 			}
 
-			if (word_num == 9) {
+			if (WORD_NUM == 9) {
 				WORD = "SMILE";
 			}
 
-			if (word_num == 1) {
+			if (WORD_NUM == 1) {
 				WORD = "HAPPY";
 			}
 
-			if (word_num == 10) {
+			if (WORD_NUM == 10) {
 				WORD = "SELNETO89";
 			}
 
-			if (word_num == 2) {
+			if (WORD_NUM == 2) {
 				WORD = "SUNNY";
 			}
 
-			if (word_num == 11) {
+			if (WORD_NUM == 11) {
 				WORD = "FREEDOM";
 			}
 
-			if (word_num == 3) {
+			if (WORD_NUM == 3) {
 				WORD = "SURPRISE";
 			}
 
-			if (word_num == 12) {
+			if (WORD_NUM == 12) {
 				WORD = "GALAXY";
 			}
 
-			if (word_num == 4) {
+			if (WORD_NUM == 4) {
 				WORD = "MAGIC";
 			}
 
-			if (word_num == 13) {
+			if (WORD_NUM == 13) {
 				WORD = "GLAMOUR";
 			}
 
-			if (word_num == 5) {
+			if (WORD_NUM == 5) {
 				WORD = "RAINBOW";
 			}
 
-			if (word_num == 14) {
+			if (WORD_NUM == 14) {
 				WORD = "SUNFLOWER";
 			}
 
-			if (word_num == 6) {
+			if (WORD_NUM == 6) {
 				WORD = "SPEED";
 			}
 
-			if (word_num == 15) {
+			if (WORD_NUM == 15) {
 				WORD = "SUNSHINE";
 			}
 
-			if (word_num == 7) {
+			if (WORD_NUM == 7) {
 				WORD = "AMAZING";
 			}
 
-			if (word_num == 16) {
+			if (WORD_NUM == 16) {
 				WORD = "BANANA";
 			}
 
-			if (word_num == 8) {
+			if (WORD_NUM == 8) {
 				WORD = "SMILE";
 			}
 
-			if (word_num == 17) {
+			if (WORD_NUM == 17) {
 				WORD = "BUBBLE";
 			}
 				
@@ -2883,8 +2883,8 @@ public class GAME_MANAGER : MonoBehaviour
 		// The resolution is applied only when leaving options. The scale is the slider value minus
 		// 10 percent: for example, a value of 1.0 gives 90, so 1920 × 90 / 100 = 1728.
 		if (DISP_CHANGE) {
-			float res_percent = (DISPLAY_RESOLUTION*100)-10;
-			Screen.SetResolution (SCR_X * (int)res_percent / 100, SCR_Y * (int)res_percent / 100, true);
+			float RES_PERCENT = (DISPLAY_RESOLUTION*100)-10;
+			Screen.SetResolution (SCR_X * (int)RES_PERCENT / 100, SCR_Y * (int)RES_PERCENT / 100, true);
 			DISP_CHANGE = false;
 		}
 		MAIN_.SetActive (true);
@@ -3386,10 +3386,10 @@ public class GAME_MANAGER : MonoBehaviour
 
 		if (FUEL_DESTROY) {
 			
-			if (MENU_MANAGER.LANGUAGE == 1 && fuel_voice_played == false) {
+			if (MENU_MANAGER.LANGUAGE == 1 && FUEL_VOICE_PLAYED == false) {
 				VOICE_OBJ.GetComponent<AudioSource> ().clip = VOICE_FUEL [Random.Range (0, VOICE_FUEL.Length)];
 				VOICE_OBJ.GetComponent<AudioSource> ().Play ();
-				fuel_voice_played = true;
+				FUEL_VOICE_PLAYED = true;
 			}
 
 			// Refuelling adds 0.1 per second until the tank is nearly full, about 10 s from empty.
@@ -3408,7 +3408,7 @@ public class GAME_MANAGER : MonoBehaviour
 			}
 
 			if (PLAYER_FUEL > 0.99f) {
-				fuel_voice_played = false;
+				FUEL_VOICE_PLAYED = false;
 				FUEL_DESTROY = false;
 			}
 		}
