@@ -6,16 +6,16 @@ public class BOMB_ : MonoBehaviour {
 	/// <summary>
 	/// Hiding only the renderer keeps the trigger active; leaving the trigger shows the bomb again.
 	/// </summary>
-	private void OnTriggerEnter(Collider car2) {
-		if (car2.CompareTag("Player")){
+	private void OnTriggerEnter(Collider other) {
+		if (other.CompareTag("Player")){
 			GameObject clone =Instantiate(FX, transform.position, transform.rotation);		
-			car2.GetComponentInParent<RCC_CarControllerV3>().HAND();
+			other.GetComponentInParent<RCC_CarControllerV3>().HAND();
 			this.gameObject.GetComponent<MeshRenderer>().enabled = false;
 		}
 	}
 
-	private void OnTriggerExit(Collider car2) {
-		if (car2.CompareTag("Player")){
+	private void OnTriggerExit(Collider other) {
+		if (other.CompareTag("Player")){
 			this.gameObject.SetActive(true);
 			this.gameObject.GetComponent<MeshRenderer>().enabled = true;
 		}

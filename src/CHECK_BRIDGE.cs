@@ -8,8 +8,8 @@ public class CHECK_BRIDGE : MonoBehaviour {
 		}		
 
 	}
-	private void OnTriggerEnter(Collider car2) {
-		if (car2.CompareTag("Player") && GAME_MANAGER.PLAYER_LEVEL >9){
+	private void OnTriggerEnter(Collider other) {
+		if (other.CompareTag("Player") && GAME_MANAGER.PLAYER_LEVEL >9){
 			Destroy(this.gameObject);
 		}
 	}

@@ -3,8 +3,8 @@ using UnityEngine;
 public class COLLECT_ : MonoBehaviour {
 	public AudioClip AUDIOSOURCE_;
 	public GameObject FX_;
-	private void OnTriggerEnter(Collider car2) {
-		if (car2.CompareTag("Player") & !VILLY_MANAGMENT.END_GAME){
+	private void OnTriggerEnter(Collider other) {
+		if (other.CompareTag("Player") & !VILLY_MANAGMENT.END_GAME){
 			VILLY_MANAGMENT.PIKCIP_MONEY = true;
 			GameObject clone =Instantiate(FX_, transform.position, transform.rotation);			
 			// PlayClipAtPoint uses its own temporary source, so it keeps playing after the coin

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 public class COLLIDER_CHECK : MonoBehaviour {
-	void OnTriggerEnter(Collider car2) {
+	void OnTriggerEnter(Collider other) {
 		// Any overlap with a TRAFFIC-tagged collider destroys this object.
-		if (car2.CompareTag("TRAFFIC")){
+		if (other.CompareTag("TRAFFIC")){
 			Destroy(this.gameObject);
 		}
 	}

@@ -11,9 +11,9 @@ public class CRYSTAL_: MonoBehaviour
     {
         this.gameObject.transform.position = new Vector3(this.gameObject.transform.position.x, 20, this.gameObject.transform.position.z);
     }
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             if(FX != null)
             {
@@ -21,9 +21,9 @@ public class CRYSTAL_: MonoBehaviour
             }
         }
     }
-    void OnTriggerStay(Collider car2)
+    void OnTriggerStay(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             // The rise stops at 30; at 5 units per second that takes about two seconds of contact.
             if(this.gameObject.transform.position.y < 30)

@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class DEVIL : MonoBehaviour
 {
-void OnTriggerEnter(Collider car2)
+void OnTriggerEnter(Collider other)
 	{
-	if(car2.CompareTag("Player"))
+	if(other.CompareTag("Player"))
 		{
 		// Each entry resets the timer to 10. The sound plays only if it is not already playing, so
 		// re-entering does not restart it.
@@ -18,9 +18,9 @@ void OnTriggerEnter(Collider car2)
 		}
 	}
 	
-	void OnTriggerExit(Collider car2)
+	void OnTriggerExit(Collider other)
 	{
-	if(car2.CompareTag("Player"))
+	if(other.CompareTag("Player"))
 		{
 		gameObject.SetActive(true);
 		gameObject.GetComponent<MeshRenderer>().enabled = true;

@@ -5,9 +5,9 @@ public class DRIFT_ZONE : MonoBehaviour
 {
 float SCORE;
 public bool V2;
-void OnTriggerStay(Collider car2)
+void OnTriggerStay(Collider other)
 	{
-	if(car2.CompareTag("Player") && GAME_MANAGER.IN_DRIFT)
+	if(other.CompareTag("Player") && GAME_MANAGER.IN_DRIFT)
 	{
 		// Reaching 0.34 takes 17 seconds of drifting here, or 34 seconds with V2. After that the
 		// zone disables itself.

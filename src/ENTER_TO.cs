@@ -5,11 +5,11 @@ public class ENTER_TO : MonoBehaviour {
 	public bool TO_CITY;
 	public bool TO_FARM;
 
-	void OnTriggerEnter(Collider car2){
+	void OnTriggerEnter(Collider other){
 
 		// Single & evaluates every flag. The switch only runs for the player and only outside a
 		// race or any pickup job.
-		if (car2.gameObject.tag == "Player" & !GAME_MANAGER.IN_RACE & !COP_MANAGER.PASSENGER_PICKUP & !TAXI_MANAGER.PASSENGER_PICKUP & !MEDIC_MANAGER.PASSENGER_PICKUP) {
+		if (other.gameObject.tag == "Player" & !GAME_MANAGER.IN_RACE & !COP_MANAGER.PASSENGER_PICKUP & !TAXI_MANAGER.PASSENGER_PICKUP & !MEDIC_MANAGER.PASSENGER_PICKUP) {
 
 			Camera.main.GetComponent<ScreenFader> ().RST ();
 

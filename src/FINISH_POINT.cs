@@ -49,13 +49,13 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
 
         var val = true;
 
 
-        if (car2.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
 
 
@@ -163,7 +163,7 @@ public class FINISH_POINT : MonoBehaviour
 
         // An AI car needs to have passed more than ALL_CHECKPOINTS-3 checkpoints before its lap
         // resets; with 10 checkpoints that means at least 8.
-        if (car2.gameObject.tag == "AI_1" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI1 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_1" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI1 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 
@@ -192,7 +192,7 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-        if (car2.gameObject.tag == "AI_2" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI2 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_2" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI2 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 
@@ -220,7 +220,7 @@ public class FINISH_POINT : MonoBehaviour
         }
 
 
-        if (car2.gameObject.tag == "AI_3" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI3 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_3" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI3 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 

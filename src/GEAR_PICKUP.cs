@@ -12,9 +12,9 @@ public class GEAR_PICKUP : MonoBehaviour
 {
     public GameObject FX;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             GameObject CLONE;
             CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;

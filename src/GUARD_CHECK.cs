@@ -13,9 +13,9 @@ public class GUARD_CHECK : MonoBehaviour
     public GameObject FX;
     bool ENTER;
 
-    private void OnTriggerEnter(Collider car2)
+    private void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player") && !ENTER)
+        if (other.CompareTag("Player") && !ENTER)
         {
             SCHOOL_MANAGER.NEED_CHECKPOINTS += 1;
             // Turning the FX off then on restarts it even if it was still active.

@@ -50,7 +50,7 @@ public class HOUSE_TRIGGER : MonoBehaviour
             }
         }
     }
-    private void OnTriggerStay(Collider car2)
+    private void OnTriggerStay(Collider other)
     {
         // Setting CHECK makes the next trigger frame refresh the case material, and the flag is
         // cleared again.
@@ -61,7 +61,7 @@ public class HOUSE_TRIGGER : MonoBehaviour
         }
         // Opens only for a player moving below speed 5, with no house point already open, and once
         // until ENTER resets.
-        if (car2.gameObject.tag == "Player" & !ENTER & !GAME_MANAGER.IN_HOUSE_POINT&RCC_CarControllerV3.SPEED<5)
+        if (other.gameObject.tag == "Player" & !ENTER & !GAME_MANAGER.IN_HOUSE_POINT&RCC_CarControllerV3.SPEED<5)
         {
 
             if (ES2.Load<int>("HOUSE_" + ID) == 0)
@@ -101,9 +101,9 @@ public class HOUSE_TRIGGER : MonoBehaviour
         yield return new WaitForSecondsRealtime(10);
         ENTER = false;
     }
-    private void OnTriggerExit(Collider car2)
+    private void OnTriggerExit(Collider other)
     {
-        if (car2.gameObject.tag == "Player" & !GAME_MANAGER.IN_HOUSE_POINT)
+        if (other.gameObject.tag == "Player" & !GAME_MANAGER.IN_HOUSE_POINT)
         {
             ENTER = false;
             // ENTER was just cleared, so this later reset changes nothing unless it was set again

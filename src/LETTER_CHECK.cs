@@ -9,9 +9,9 @@ public class LETTER_CHECK : MonoBehaviour
 {
     public GameObject FX;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             GAME_MANAGER.CHECK_LETTER = true;
             GameObject CLONE;

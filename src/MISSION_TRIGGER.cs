@@ -28,9 +28,9 @@ public class MISSION_TRIGGER : MonoBehaviour
         FindObjectOfType<GAME_MANAGER>().CHECK_MISSIONS_();
     }
 
-    private void OnTriggerStay(Collider car2)
+    private void OnTriggerStay(Collider other)
     {
-        if (car2.tag == "Player" & RCC_CarControllerV3.SPEED < 15 & GAME_MANAGER.IN_RACE_POINT == 0 & !ENTER & !GAME_MANAGER.TAXI_DRIVER & !GAME_MANAGER.MEDIC_DRIVER & !GAME_MANAGER.COP_DRIVER & !GAME_MANAGER.CAR_WATER_ & GAME_MANAGER.PLAYER_FUEL > 0.1f & !GAME_MANAGER.IN_MISSION & !GAME_MANAGER.IN_MISSION_POINT)
+        if (other.tag == "Player" & RCC_CarControllerV3.SPEED < 15 & GAME_MANAGER.IN_RACE_POINT == 0 & !ENTER & !GAME_MANAGER.TAXI_DRIVER & !GAME_MANAGER.MEDIC_DRIVER & !GAME_MANAGER.COP_DRIVER & !GAME_MANAGER.CAR_WATER_ & GAME_MANAGER.PLAYER_FUEL > 0.1f & !GAME_MANAGER.IN_MISSION & !GAME_MANAGER.IN_MISSION_POINT)
         {
             _INDEX = INDEX;
             _MONEY = MONEY;
@@ -42,9 +42,9 @@ public class MISSION_TRIGGER : MonoBehaviour
         }
     }
 
-    private void OnTriggerExit(Collider car2)
+    private void OnTriggerExit(Collider other)
     {
-        if (car2.tag == "Player")
+        if (other.tag == "Player")
         {
             ENTER = false;
             GAME_MANAGER.IN_MISSION_POINT = false;

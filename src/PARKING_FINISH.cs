@@ -7,9 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class PARKING_FINISH : MonoBehaviour
 {
-    void OnTriggerStay(Collider car2)
+    void OnTriggerStay(Collider other)
     {
-        if (car2.gameObject.tag == "Player" && RCC_CarControllerV3.SPEED < 5)
+        if (other.gameObject.tag == "Player" && RCC_CarControllerV3.SPEED < 5)
         {
             if(SCHOOL_MANAGER.FINISH == false)
             {

@@ -10,9 +10,9 @@ public class PASSENGER_TRIGGER : MonoBehaviour
     /// Fires every physics step while the car stays inside, so the flags below keep being set until
     /// OBJ is destroyed.
     /// </summary>
-    void OnTriggerStay(Collider car2)
+    void OnTriggerStay(Collider other)
     {
-        if (car2.tag == "Player" && RCC_CarControllerV3.SPEED < 15)
+        if (other.tag == "Player" && RCC_CarControllerV3.SPEED < 15)
         {
             // Sets the same flags on both managers, so this trigger works in both the medic and
             // taxi missions.

@@ -11,9 +11,9 @@ public class PIKCUP_ITEM : MonoBehaviour
     public bool BURGERS_;
     public GameObject BURG_HIDE;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if(car2.CompareTag("Player"))
+        if(other.CompareTag("Player"))
         {
             if (BURGERS_ == true)
             {

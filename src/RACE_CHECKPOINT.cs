@@ -71,11 +71,11 @@ public class RACE_CHECKPOINT : MonoBehaviour
 		Test(gameObject.name);
 	}
 
-	void OnTriggerEnter(Collider car2)
+	void OnTriggerEnter(Collider other)
 	{
 		// This stores the respawn point while no return timer is running. It uses the
 		// non-short-circuit &, so both sides are always evaluated.
-		if (car2.gameObject.tag == "Player" & RACE_MANAGER.return_timer == 0)
+		if (other.gameObject.tag == "Player" & RACE_MANAGER.return_timer == 0)
 		{
 			RACE_MANAGER.LAST_x = gameObject.transform.position.x;
 			RACE_MANAGER.LAST_y = gameObject.transform.position.y;
@@ -83,7 +83,7 @@ public class RACE_CHECKPOINT : MonoBehaviour
 			RACE_MANAGER.LAST_rot = gameObject.transform.rotation.eulerAngles.y;
 		}
 
-		if (car2.gameObject.tag == "Player" && player_enter == false)
+		if (other.gameObject.tag == "Player" && player_enter == false)
 		{
 			// In a circuit race, a checkpoint counts only when it is the next one expected, so
 			// checkpoints cannot be skipped or taken out of order.
@@ -110,7 +110,7 @@ public class RACE_CHECKPOINT : MonoBehaviour
     		}
         }
 
-		if (car2.gameObject.tag == "AI_1" && AI1_enter == false)
+		if (other.gameObject.tag == "AI_1" && AI1_enter == false)
 		{
 			if (RACE_TRIGGER._RACE_CIRCUIT == true)
 			{
@@ -129,7 +129,7 @@ public class RACE_CHECKPOINT : MonoBehaviour
             }
         }
 
-		if (car2.gameObject.tag == "AI_2" && AI2_enter == false)
+		if (other.gameObject.tag == "AI_2" && AI2_enter == false)
 		{
 			if (RACE_TRIGGER._RACE_CIRCUIT == true)
 			{
@@ -148,7 +148,7 @@ public class RACE_CHECKPOINT : MonoBehaviour
             }
         }
 
-		if (car2.gameObject.tag == "AI_3" && AI3_enter == false)
+		if (other.gameObject.tag == "AI_3" && AI3_enter == false)
 		{
 			if (RACE_TRIGGER._RACE_CIRCUIT == true)
 			{
