@@ -17,7 +17,7 @@ public class GEAR_PICKUP : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             GameObject CLONE;
-            CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;
+            CLONE = Instantiate(FX, transform.position, transform.rotation);
             // With MORE_GEAR set to 1 a pickup adds 2 instead of 1, so a saved 10 becomes 12.
             if (GAME_MANAGER.MORE_GEAR == 1)
             {

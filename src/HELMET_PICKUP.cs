@@ -17,7 +17,7 @@ public class HELMET_PICKUP : MonoBehaviour
         if (other.CompareTag("Player"))
         {
             GameObject CLONE;
-            CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;
+            CLONE = Instantiate(FX, transform.position, transform.rotation);
             GAME_MANAGER.GET_HEL = true;
 
             Destroy(this.gameObject);

@@ -15,7 +15,7 @@ public class LETTER_CHECK : MonoBehaviour
         {
             GAME_MANAGER.CHECK_LETTER = true;
             GameObject CLONE;
-            CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;
+            CLONE = Instantiate(FX, transform.position, transform.rotation);
             Destroy(this.gameObject);
 
         }
