@@ -3,21 +3,21 @@ using UnityEngine;
 public class AIRPLANE_MOVE : MonoBehaviour {
 	private float distance, speed;
 	public bool END_;
-	private bool FX;
+	private bool FX_SPAWNED;
 	public GameObject FX_;
-	private GameObject FXX;
+	private GameObject FX_POINT;
 
 	void Start () {
 		// The integer overload gives 5, 6 or 7.
 		speed = Random.Range (5, 8);
-		FXX = gameObject.GetComponentInChildren<BIRD_COLLIDER> ().gameObject;
+		FX_POINT = gameObject.GetComponentInChildren<BIRD_COLLIDER> ().gameObject;
 	}
 
 	void Update () {
 		if (END_) {
-			if (FX == false) {
-				// FX keeps the effect from spawning more than once per fall.
-				GameObject PREFAB4 = Instantiate(FX_, FXX.transform.position, FXX.transform.rotation); FX = true;
+			if (FX_SPAWNED == false) {
+				// FX_SPAWNED keeps the effect from spawning more than once per fall.
+				GameObject clone = Instantiate(FX_, FX_POINT.transform.position, FX_POINT.transform.rotation); FX_SPAWNED = true;
 			}
 			transform.Translate (Vector3.down * Time.deltaTime * 4);
 			// -Vector3.left is local right. While falling, the object drifts at half speed.
