@@ -6,15 +6,15 @@ using System;
 using UnityStandardAssets.ImageEffects;
 
 
-public partial class LOOK_AT : MonoBehaviour
+public class LOOK_AT : MonoBehaviour
 {
     /// <summary>
     /// A passenger that turns to face the player's car and calls out once when it comes near.
     /// </summary>
     public float turnSpeed = 10.0f;
     GameObject PLAYER;
-    Vector3 posCam;
-    Quaternion lastPos;
+    Vector3 toPlayer;
+    Quaternion targetRot;
     float distance;
     public AudioClip HEY_TAXI_SND;
     bool SND;
@@ -22,7 +22,7 @@ public partial class LOOK_AT : MonoBehaviour
     {
         // Needs the player vehicle to exist at Start, or this throws.
         PLAYER = RCC_SceneManager.Instance.activePlayerVehicle.gameObject;
-        posCam = PLAYER.transform.position - transform.position;
+        toPlayer = PLAYER.transform.position - transform.position;
         // Starts at a random heading so passengers do not all face the same way.
         gameObject.transform.rotation = Quaternion.Euler(0, UnityEngine.Random.Range(0, 360), 0);
     }
@@ -41,12 +41,12 @@ public partial class LOOK_AT : MonoBehaviour
                 return;
             }
         }
-        posCam  = PLAYER.transform.position - transform.position;
+        toPlayer  = PLAYER.transform.position - transform.position;
         // Zeroing height keeps the turn level, so the passenger never tilts up or down.
-        posCam.y = 0;
+        toPlayer.y = 0;
         // The direction is negated before LookRotation, so the model's forward axis points away
         // from the car.
-        lastPos = Quaternion.LookRotation(-posCam);
-        transform.rotation = Quaternion.Slerp(transform.rotation, lastPos, Time.deltaTime * turnSpeed);
+        targetRot = Quaternion.LookRotation(-toPlayer);
+        transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, Time.deltaTime * turnSpeed);
     }
 }
