@@ -26,20 +26,20 @@ public class ENTER_TO : MonoBehaviour {
 			}
 
 			Destroy (GameObject.FindGameObjectWithTag("Player"));
-			GameObject[] tarr = GameObject.FindGameObjectsWithTag ("TERRAIN");
-			foreach (GameObject f in tarr) {
+			GameObject[] terrains = GameObject.FindGameObjectsWithTag ("TERRAIN");
+			foreach (GameObject f in terrains) {
 				Destroy (f);
 			}
-			GameObject[] pt = GameObject.FindGameObjectsWithTag ("PASSENGER_TARGET");
-			foreach (GameObject f in pt) {
+			GameObject[] targets = GameObject.FindGameObjectsWithTag ("PASSENGER_TARGET");
+			foreach (GameObject f in targets) {
 				Destroy (f);
 			}
-			GameObject[] pp = GameObject.FindGameObjectsWithTag ("PASSENGER_PREFAB");
-			foreach (GameObject f in pp) {
+			GameObject[] passengers = GameObject.FindGameObjectsWithTag ("PASSENGER_PREFAB");
+			foreach (GameObject f in passengers) {
 				Destroy (f);
 			}
-			GameObject[] td = GameObject.FindGameObjectsWithTag ("TRAFFIC");
-			foreach (GameObject f in td) {
+			GameObject[] traffic = GameObject.FindGameObjectsWithTag ("TRAFFIC");
+			foreach (GameObject f in traffic) {
 				Destroy (f);
 			}
 			GameObject[] letters = GameObject.FindGameObjectsWithTag ("LETTER");
