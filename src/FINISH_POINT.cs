@@ -102,10 +102,10 @@ public class FINISH_POINT : MonoBehaviour
                         RACE_MANAGER.NEW_LAP = true;
 
 
-                        GameObject[] go = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                        GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                        foreach (GameObject cp in go)
+                        foreach (GameObject cp in checkpoints)
                         {
                             // Every checkpoint tagged "CHEKPOINT" needs a RACE_CHECKPOINT
                             // component, or this line throws.
@@ -175,10 +175,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI1_CIRCUIT_RESET();
 
@@ -204,10 +204,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI2_CIRCUIT_RESET();
 
@@ -232,10 +232,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI3_CIRCUIT_RESET();
 
