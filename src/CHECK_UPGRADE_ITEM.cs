@@ -19,40 +19,40 @@ public class CHECK_UPGRADE_ITEM : MonoBehaviour {
 	public int GEAR;
 	public Image OBJ_IMG;
 	public GameObject LOCK;
-	string str;
-	int int_;
+	string SAVE_KEY;
+	int CAR_NUM;
 	void OnDisable() {
-		int_ = 0;
-		str = null;
+		CAR_NUM = 0;
+		SAVE_KEY = null;
 	}
 	void OnEnable() {
-		int_ = 0;
-		str = null;
+		CAR_NUM = 0;
+		SAVE_KEY = null;
 		// Save keys are one-based, so car slot 0 reads keys like CAR1_ENGINE.
-		int_ = MENU_MANAGER.SPAWN_CAR_+1;
+		CAR_NUM = MENU_MANAGER.SPAWN_CAR_+1;
 		// With several part flags set, the last one wins.
 		if (ENGINE){
-			str = "CAR"+int_+"_ENGINE";
+			SAVE_KEY = "CAR"+CAR_NUM+"_ENGINE";
 		}
 		if (TIRES){
-			str = "CAR"+int_+"_TIRES";
+			SAVE_KEY = "CAR"+CAR_NUM+"_TIRES";
 		}
 		if (TRANS){
-			str = "CAR"+int_+"_KPP";
+			SAVE_KEY = "CAR"+CAR_NUM+"_KPP";
 		}
 		if (BRAKES){
-			str = "CAR"+int_+"_BRAKES";
+			SAVE_KEY = "CAR"+CAR_NUM+"_BRAKES";
 		}
 		if (NITRO){
-			str = "CAR"+int_+"_NITRO";
+			SAVE_KEY = "CAR"+CAR_NUM+"_NITRO";
 		}
 		if (SUSP){
-			str = "CAR"+int_+"_SUSP";
+			SAVE_KEY = "CAR"+CAR_NUM+"_SUSP";
 		}
 		if (WEIGHT){
-			str = "CAR"+int_+"_WEIGHT";
+			SAVE_KEY = "CAR"+CAR_NUM+"_WEIGHT";
 		}
-		if(ES2.Load<int>(str) == STADIA){
+		if(ES2.Load<int>(SAVE_KEY) == STADIA){
 			OBJ_IMG.color = new Color(1, 1, 1,1);
 			if (LOCK != null){LOCK.SetActive(false);}
 			// Stage 4 is the last one; returning skips the level unlock below.
@@ -65,7 +65,7 @@ public class CHECK_UPGRADE_ITEM : MonoBehaviour {
 		}else{
 			OBJ_IMG.color = new Color(0, 0, 0, 0.35f);
 			// True only when the saved stage is one below this one.
-			if(ES2.Load<int>(str) < STADIA & ES2.Load<int>(str) == STADIA-1){
+			if(ES2.Load<int>(SAVE_KEY) < STADIA & ES2.Load<int>(SAVE_KEY) == STADIA-1){
 				CHECK_();
 			}
 		}
