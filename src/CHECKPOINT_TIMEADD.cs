@@ -4,8 +4,7 @@ public class CHECKPOINT_TIMEADD : MonoBehaviour {
 	bool enter;
 	public int TIME_ADD;
 	void OnTriggerEnter(Collider other) {
-		bool play = true;
-		if (other.gameObject.tag == "Player" & !enter &  RACE_TRIGGER._TIME_RACE == play & !RACE_MANAGER.FINISH_RACE){	
+		if (other.gameObject.tag == "Player" & !enter &  RACE_TRIGGER._TIME_RACE == true & !RACE_MANAGER.FINISH_RACE){	
 			// Fires once; at car level 12 a 20 bonus becomes 18, never below 10.
 			TIME_ADD = TIME_ADD - (1*RACE_MANAGER.CAR_LEVEL/5);
 			if (TIME_ADD < 10){TIME_ADD = 10;}
