@@ -5,11 +5,11 @@ public class ENTER_TO : MonoBehaviour {
 	public bool TO_CITY;
 	public bool TO_FARM;
 
-	void OnTriggerEnter(Collider car2){
+	void OnTriggerEnter(Collider other){
 
 		// Single & evaluates every flag. The switch only runs for the player and only outside a
 		// race or any pickup job.
-		if (car2.gameObject.tag == "Player" & !GAME_MANAGER.IN_RACE & !COP_MANAGER.PASSENGER_PICKUP & !TAXI_MANAGER.PASSENGER_PICKUP & !MEDIC_MANAGER.PASSENGER_PICKUP) {
+		if (other.gameObject.tag == "Player" & !GAME_MANAGER.IN_RACE & !COP_MANAGER.PASSENGER_PICKUP & !TAXI_MANAGER.PASSENGER_PICKUP & !MEDIC_MANAGER.PASSENGER_PICKUP) {
 
 			Camera.main.GetComponent<ScreenFader> ().RST ();
 
@@ -26,20 +26,20 @@ public class ENTER_TO : MonoBehaviour {
 			}
 
 			Destroy (GameObject.FindGameObjectWithTag("Player"));
-			GameObject[] tarr = GameObject.FindGameObjectsWithTag ("TERRAIN");
-			foreach (GameObject f in tarr) {
+			GameObject[] terrains = GameObject.FindGameObjectsWithTag ("TERRAIN");
+			foreach (GameObject f in terrains) {
 				Destroy (f);
 			}
-			GameObject[] pt = GameObject.FindGameObjectsWithTag ("PASSENGER_TARGET");
-			foreach (GameObject f in pt) {
+			GameObject[] targets = GameObject.FindGameObjectsWithTag ("PASSENGER_TARGET");
+			foreach (GameObject f in targets) {
 				Destroy (f);
 			}
-			GameObject[] pp = GameObject.FindGameObjectsWithTag ("PASSENGER_PREFAB");
-			foreach (GameObject f in pp) {
+			GameObject[] passengers = GameObject.FindGameObjectsWithTag ("PASSENGER_PREFAB");
+			foreach (GameObject f in passengers) {
 				Destroy (f);
 			}
-			GameObject[] td = GameObject.FindGameObjectsWithTag ("TRAFFIC");
-			foreach (GameObject f in td) {
+			GameObject[] traffic = GameObject.FindGameObjectsWithTag ("TRAFFIC");
+			foreach (GameObject f in traffic) {
 				Destroy (f);
 			}
 			GameObject[] letters = GameObject.FindGameObjectsWithTag ("LETTER");

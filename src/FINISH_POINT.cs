@@ -49,13 +49,13 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
 
         var val = true;
 
 
-        if (car2.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
 
 
@@ -102,10 +102,10 @@ public class FINISH_POINT : MonoBehaviour
                         RACE_MANAGER.NEW_LAP = true;
 
 
-                        GameObject[] go = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                        GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                        foreach (GameObject cp in go)
+                        foreach (GameObject cp in checkpoints)
                         {
                             // Every checkpoint tagged "CHEKPOINT" needs a RACE_CHECKPOINT
                             // component, or this line throws.
@@ -163,7 +163,7 @@ public class FINISH_POINT : MonoBehaviour
 
         // An AI car needs to have passed more than ALL_CHECKPOINTS-3 checkpoints before its lap
         // resets; with 10 checkpoints that means at least 8.
-        if (car2.gameObject.tag == "AI_1" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI1 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_1" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI1 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 
@@ -175,10 +175,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI1_CIRCUIT_RESET();
 
@@ -192,7 +192,7 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-        if (car2.gameObject.tag == "AI_2" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI2 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_2" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI2 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 
@@ -204,10 +204,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI2_CIRCUIT_RESET();
 
@@ -220,7 +220,7 @@ public class FINISH_POINT : MonoBehaviour
         }
 
 
-        if (car2.gameObject.tag == "AI_3" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI3 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
+        if (other.gameObject.tag == "AI_3" && RACE_MANAGER.CURRENT_CHECKPOINT_FOR_FINISH_AI3 > RACE_MANAGER.ALL_CHECKPOINTS - 3)
         {
 
 
@@ -232,10 +232,10 @@ public class FINISH_POINT : MonoBehaviour
 
 
 
-                GameObject[] go2 = GameObject.FindGameObjectsWithTag("CHEKPOINT");
+                GameObject[] checkpoints = GameObject.FindGameObjectsWithTag("CHEKPOINT");
 
 
-                foreach (GameObject cp in go2)
+                foreach (GameObject cp in checkpoints)
                 {
                     cp.GetComponent<RACE_CHECKPOINT>().AI3_CIRCUIT_RESET();
 

@@ -12,12 +12,12 @@ public class GEAR_PICKUP : MonoBehaviour
 {
     public GameObject FX;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             GameObject CLONE;
-            CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;
+            CLONE = Instantiate(FX, transform.position, transform.rotation);
             // With MORE_GEAR set to 1 a pickup adds 2 instead of 1, so a saved 10 becomes 12.
             if (GAME_MANAGER.MORE_GEAR == 1)
             {

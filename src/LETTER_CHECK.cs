@@ -9,13 +9,13 @@ public class LETTER_CHECK : MonoBehaviour
 {
     public GameObject FX;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             GAME_MANAGER.CHECK_LETTER = true;
             GameObject CLONE;
-            CLONE = Instantiate(FX, transform.position, transform.rotation) as GameObject;
+            CLONE = Instantiate(FX, transform.position, transform.rotation);
             Destroy(this.gameObject);
 
         }
