@@ -47,11 +47,11 @@ public partial class RACE_TRIGGER : MonoBehaviour
 		}
 	}
 
-	private void OnTriggerStay(Collider car2)
+	private void OnTriggerStay(Collider other)
 	{
 		// A race offer opens only when the player's car is nearly stopped, has fuel, is not in
 		// another job or in water, and no other race point is active.
-		if (car2.tag == "Player" & !GAME_MANAGER.IN_MISSION & RCC_CarControllerV3.SPEED < 15f & GAME_MANAGER.IN_RACE_POINT == 0 & !this.ENTER & !GAME_MANAGER.TAXI_DRIVER & !GAME_MANAGER.MEDIC_DRIVER & !GAME_MANAGER.COP_DRIVER & !GAME_MANAGER.CAR_WATER_ & GAME_MANAGER.PLAYER_FUEL > 0.1f)
+		if (other.tag == "Player" & !GAME_MANAGER.IN_MISSION & RCC_CarControllerV3.SPEED < 15f & GAME_MANAGER.IN_RACE_POINT == 0 & !this.ENTER & !GAME_MANAGER.TAXI_DRIVER & !GAME_MANAGER.MEDIC_DRIVER & !GAME_MANAGER.COP_DRIVER & !GAME_MANAGER.CAR_WATER_ & GAME_MANAGER.PLAYER_FUEL > 0.1f)
 		{
 			RACE_TRIGGER._AI_RACE = false;
 			RACE_TRIGGER._SPEED_RACE = false;
@@ -140,9 +140,9 @@ public partial class RACE_TRIGGER : MonoBehaviour
 		yield break;
 	}
 
-	private void OnTriggerExit(Collider car2)
+	private void OnTriggerExit(Collider other)
 	{
-		if (car2.tag == "Player")
+		if (other.tag == "Player")
 		{
 			this.ENTER = false;
 			GAME_MANAGER.IN_RACE_POINT = 0;

@@ -11,9 +11,9 @@ public class RING_ : MonoBehaviour
 		this.size2 = base.gameObject.transform.lossyScale.y;
 	}
 
-	private void OnTriggerEnter(Collider car2)
+	private void OnTriggerEnter(Collider other)
 	{
-		if (car2.CompareTag("Player") & !this.enter)
+		if (other.CompareTag("Player") & !this.enter)
 		{
 			UnityEngine.Object.Instantiate<GameObject>(this.FX_, base.gameObject.transform.position, base.gameObject.transform.rotation);
 			// Power rises in steps of 0.1 and stops once it reaches 1.

@@ -9,9 +9,9 @@ public class SEAGULL : MonoBehaviour
     
     public AnimationClip ANIM;
     
-    private void OnTriggerEnter(Collider car2){
+    private void OnTriggerEnter(Collider other){
             // Because enter is never reset, the take-off happens only once.
-            if (car2.CompareTag("Player") & enter == false) {
+            if (other.CompareTag("Player") & enter == false) {
                 enter = true;
                 // The integer range excludes 2, so rnd is 0 or 1. That turns the gull at 85
                 // degrees per second one way or the other.

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class SPEED_ : MonoBehaviour
 {
-    private void OnTriggerEnter(Collider car2){
-        if (car2.gameObject.tag == "Player") {
+    private void OnTriggerEnter(Collider other){
+        if (other.gameObject.tag == "Player") {
         
         RACE_MANAGER.IN_SPEED_CHECKPOINT = true;
 

@@ -3,8 +3,8 @@ using UnityEngine;
 public class STOP_TRIGGER : MonoBehaviour
 {
     
-    private void OnTriggerExit(Collider car2){
-    	if (car2.CompareTag("Player"))
+    private void OnTriggerExit(Collider other){
+    	if (other.CompareTag("Player"))
     	{
     	// Once the player has left, the collider turns solid and blocks the way back. The script
     	// then disables itself.

@@ -31,9 +31,9 @@ public class TIME_ADD : MonoBehaviour
         }
     }
 
-    private void OnTriggerEnter(Collider car2)
+    private void OnTriggerEnter(Collider other)
     {
-        if (car2.gameObject.tag == "Player" & !this.enter)
+        if (other.gameObject.tag == "Player" & !this.enter)
         {
 
             if ((SCHOOL_MANAGER.SELECTED_TYPE == "ORIENTIR") & (SCHOOL_MANAGER.INDEX_ORIENTIR == INDEX))

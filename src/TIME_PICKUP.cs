@@ -7,11 +7,11 @@ public class TIME_PICKUP : MonoBehaviour
     public GameObject FX2;
     public bool IS_FUEL;
     
-    private void OnTriggerEnter(Collider car2)
+    private void OnTriggerEnter(Collider other)
     {
         // The static flag is the only effect on the player. The FX is spawned as its own object,
         // so it outlives this pickup.
-        if (car2.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             if (this.IS_FUEL)
             {

@@ -5,13 +5,13 @@ public class TORNADO : MonoBehaviour
 {
     private int side;
     private Transform START_POS;
-    private void OnTriggerStay(Collider car2)
+    private void OnTriggerStay(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             // Runs on every physics step while inside, turning 1/1.6 = 0.625 degrees about Y per
             // step. The direction depends on side.
-            car2.GetComponentInParent<Rigidbody>().gameObject.transform.eulerAngles += new Vector3(0f, (float)side / 1.6f, 0f);
+            other.GetComponentInParent<Rigidbody>().gameObject.transform.eulerAngles += new Vector3(0f, (float)side / 1.6f, 0f);
         }
     }
 

@@ -10,11 +10,11 @@ public class TRAFFIC_POINT : MonoBehaviour
     private bool create;
     private int RND;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
 	{
         // The create flag keeps one stay in the trigger from spawning twice, even when the roll
         // below fails.
-        if (car2.tag == "Player" && RCC_CarControllerV3.SPEED > 35 && GAME_MANAGER.TRAFFIC_CURRENT < GAME_MANAGER.TRAFFIC_MAXIMUM && !COP_MANAGER.NEAR && !create && !GAME_MANAGER.IN_RACE) 
+        if (other.tag == "Player" && RCC_CarControllerV3.SPEED > 35 && GAME_MANAGER.TRAFFIC_CURRENT < GAME_MANAGER.TRAFFIC_MAXIMUM && !COP_MANAGER.NEAR && !create && !GAME_MANAGER.IN_RACE) 
         {
             // Range(0, 2) gives 0 or 1, so a qualifying pass spawns a car about half the time.
             RND = Random.Range(0, 2);
@@ -46,9 +46,9 @@ public class TRAFFIC_POINT : MonoBehaviour
         create = false;
     }
 
-    void OnTriggerExit(Collider car2)
+    void OnTriggerExit(Collider other)
     {
-        if (car2.tag == "Player") 
+        if (other.tag == "Player") 
         {
             gameObject.GetComponent<BoxCollider>().enabled = true;
             create = false;

@@ -4,9 +4,9 @@ public class TRAFFIC_TRIGGER : MonoBehaviour
 {
     public GameObject POINT;
     
-	void OnTriggerEnter(Collider car2)
+	void OnTriggerEnter(Collider other)
 	{
-		if(car2.CompareTag("Player") && !TRAFFIC_MANAGER.CREATE_ROAD) 
+		if(other.CompareTag("Player") && !TRAFFIC_MANAGER.CREATE_ROAD) 
         {
             // Only the first trigger to fire while no road request is pending sets the request;
             // the Z value marks where the new piece goes.

@@ -6,9 +6,9 @@ public class TRAMPLINE_AI : MonoBehaviour
     private int obj_;
     private float timer;
 
-    void OnTriggerStay(Collider car2)
+    void OnTriggerStay(Collider other)
     {
-        if(car2.CompareTag("Player") && !GAME_MANAGER.IN_RACE)
+        if(other.CompareTag("Player") && !GAME_MANAGER.IN_RACE)
         {
             // The timer grows at five times real time, so the marker changes about every 0.2
             // seconds while the player stays inside.

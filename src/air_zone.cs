@@ -4,8 +4,8 @@ public class air_zone : MonoBehaviour {
 	private float SCORE;
 	public bool V2;
 
-	void OnTriggerStay(Collider car2) {
-		if (car2.CompareTag ("Player")) { 
+	void OnTriggerStay(Collider other) {
+		if (other.CompareTag ("Player")) { 
 			if (GAME_MANAGER.IN_AIR) {
 				if (SCORE < 0.2f) {
 					if (V2 == false) {

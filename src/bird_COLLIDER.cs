@@ -12,9 +12,9 @@ public class BIRD_COLLIDER : MonoBehaviour
     public GameObject FX_;
     bool enter;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             if (DAMAGED)
             {

@@ -5,9 +5,9 @@ public class destoy_zone : MonoBehaviour
 {
 float SCORE;
 public bool V2;
-void OnTriggerStay(Collider car2)
+void OnTriggerStay(Collider other)
 	{
-	if(car2.CompareTag("Player") && GAME_MANAGER.PLAYER_DESTROY_)
+	if(other.CompareTag("Player") && GAME_MANAGER.PLAYER_DESTROY_)
 	{
 		// Reaching 0.3 takes 4.5 seconds of staying here, or 6 seconds with V2. After that the
 		// zone disables itself.
