@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class RACE_TRIGGER : MonoBehaviour
+public class RACE_TRIGGER : MonoBehaviour
 {
 	public Vector3 PLAYER_POSITION, AI1_POSITION, AI2_POSITION, AI3_POSITION;
 	public static Vector3 _PLAYER_POSITION, _AI1_POSITION, _AI2_POSITION, _AI3_POSITION;
@@ -18,17 +18,17 @@ public partial class RACE_TRIGGER : MonoBehaviour
 			{
 				if (this.TRAFFIC_RACE == true & GAME_MANAGER.RACE_TYPE == true)
 				{
-					GAME_MANAGER.PL_X = base.gameObject.transform.position.x;
-					GAME_MANAGER.PL_Y = base.gameObject.transform.position.y + 1f;
-					GAME_MANAGER.PL_Z = base.gameObject.transform.position.z;
-					GAME_MANAGER.PL_ROT = base.gameObject.transform.eulerAngles.y;
+					GAME_MANAGER.PL_X = gameObject.transform.position.x;
+					GAME_MANAGER.PL_Y = gameObject.transform.position.y + 1f;
+					GAME_MANAGER.PL_Z = gameObject.transform.position.z;
+					GAME_MANAGER.PL_ROT = gameObject.transform.eulerAngles.y;
 				}
 				else if (!this.TRAFFIC_RACE & !GAME_MANAGER.RACE_TYPE)
 				{
-					GAME_MANAGER.PL_X = base.gameObject.transform.position.x;
-					GAME_MANAGER.PL_Y = base.gameObject.transform.position.y + 1f;
-					GAME_MANAGER.PL_Z = base.gameObject.transform.position.z;
-					GAME_MANAGER.PL_ROT = base.gameObject.transform.eulerAngles.y;
+					GAME_MANAGER.PL_X = gameObject.transform.position.x;
+					GAME_MANAGER.PL_Y = gameObject.transform.position.y + 1f;
+					GAME_MANAGER.PL_Z = gameObject.transform.position.z;
+					GAME_MANAGER.PL_ROT = gameObject.transform.eulerAngles.y;
 				}
 			}
 		}
@@ -38,12 +38,12 @@ public partial class RACE_TRIGGER : MonoBehaviour
 			// "RACE_" + INDEX.
 			if (ES2.Load<int>("RACE_TRAFFIC" + this.INDEX) == 1)
 			{
-				base.gameObject.SetActive(false);
+				gameObject.SetActive(false);
 			}
 		}
 		else if (ES2.Load<int>("RACE_" + this.INDEX) == 1)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -121,14 +121,14 @@ public partial class RACE_TRIGGER : MonoBehaviour
 			RACE_TRIGGER._SPEED_RACE = this.SPEED_RACE;
 			RACE_TRIGGER._TIME_RACE = this.TIME_RACE;
 			RACE_TRIGGER._TRAFFIC_RACE = this.TRAFFIC_RACE;
-			GAME_MANAGER.PL_X = base.gameObject.transform.position.x;
+			GAME_MANAGER.PL_X = gameObject.transform.position.x;
 			// Spawn here is 0.1 above the point; the menu start in OnEnable uses 1.
-			GAME_MANAGER.PL_Y = base.gameObject.transform.position.y + 0.1f;
-			GAME_MANAGER.PL_Z = base.gameObject.transform.position.z;
-			GAME_MANAGER.PL_ROT = base.gameObject.transform.eulerAngles.y;
+			GAME_MANAGER.PL_Y = gameObject.transform.position.y + 0.1f;
+			GAME_MANAGER.PL_Z = gameObject.transform.position.z;
+			GAME_MANAGER.PL_ROT = gameObject.transform.eulerAngles.y;
 			// ENTER blocks a repeat offer for 10 real seconds or until the car leaves the trigger.
 			this.ENTER = true;
-			base.StartCoroutine(this.DELAY());
+			StartCoroutine(this.DELAY());
 		}
 	}
 

@@ -9,13 +9,13 @@ public class RE_ENABLE : MonoBehaviour
 	private void OnEnable()
 	{
 		this.LIGHT.SetActive(true);
-		base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-		base.gameObject.GetComponent<BoxCollider>().enabled = true;
+		gameObject.GetComponent<MeshRenderer>().enabled = true;
+		gameObject.GetComponent<BoxCollider>().enabled = true;
 	}
 
 	public void HIDE()
 	{
-		base.StartCoroutine(this.DELAY());
+		StartCoroutine(this.DELAY());
 	}
 
 	/// <summary>
@@ -24,13 +24,13 @@ public class RE_ENABLE : MonoBehaviour
 	/// </summary>
 	private System.Collections.IEnumerator DELAY()
 	{
-		base.gameObject.GetComponent<MeshRenderer>().enabled = false;
-		base.gameObject.GetComponent<BoxCollider>().enabled = false;
+		gameObject.GetComponent<MeshRenderer>().enabled = false;
+		gameObject.GetComponent<BoxCollider>().enabled = false;
 		this.LIGHT.SetActive(false);
 		yield return new WaitForSeconds(5f);
 		this.LIGHT.SetActive(true);
-		base.gameObject.GetComponent<MeshRenderer>().enabled = true;
-		base.gameObject.GetComponent<BoxCollider>().enabled = true;
+		gameObject.GetComponent<MeshRenderer>().enabled = true;
+		gameObject.GetComponent<BoxCollider>().enabled = true;
 		yield break;
 	}
 
