@@ -7,15 +7,15 @@ public class RING_ : MonoBehaviour
 {
 	private void Start()
 	{
-		this.size = base.gameObject.transform.lossyScale.x;
-		this.size2 = base.gameObject.transform.lossyScale.y;
+		this.sizeX = gameObject.transform.lossyScale.x;
+		this.sizeY = gameObject.transform.lossyScale.y;
 	}
 
 	private void OnTriggerEnter(Collider other)
 	{
 		if (other.CompareTag("Player") & !this.enter)
 		{
-			UnityEngine.Object.Instantiate<GameObject>(this.FX_, base.gameObject.transform.position, base.gameObject.transform.rotation);
+			UnityEngine.Object.Instantiate<GameObject>(this.FX_, gameObject.transform.position, gameObject.transform.rotation);
 			// Power rises in steps of 0.1 and stops once it reaches 1.
 			if (VILLY_MANAGMENT.RING_POWER < 1f)
 			{
@@ -30,24 +30,24 @@ public class RING_ : MonoBehaviour
 
 	private void Update()
 	{
-		if (this.enter && this.size > 0f)
+		if (this.enter && this.sizeX > 0f)
 		{
 			// Shrinks by 200 units per second, so a ring scaled 100 is gone in about half a
 			// second. The scale read at Start is world scale, but it is written back to local
 			// scale.
-			this.size -= Time.deltaTime * 200f;
-			this.size2 -= Time.deltaTime * 200f;
-			base.gameObject.transform.localScale = new Vector3(this.size, this.size2, -7.5f);
-			if (this.size < 0.01f)
+			this.sizeX -= Time.deltaTime * 200f;
+			this.sizeY -= Time.deltaTime * 200f;
+			gameObject.transform.localScale = new Vector3(this.sizeX, this.sizeY, -7.5f);
+			if (this.sizeX < 0.01f)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				UnityEngine.Object.Destroy(gameObject);
 			}
 		}
 	}
 
-	private float size;
+	private float sizeX;
 
-	private float size2;
+	private float sizeY;
 
 	public AudioClip SND;
 
