@@ -4,7 +4,7 @@ public class SEAGULL : MonoBehaviour
 {
     public GameObject GULL;
     private bool enter;
-    private float yy;
+    private float turnSpeed;
     private int rnd;
     
     public AnimationClip ANIM;
@@ -19,11 +19,11 @@ public class SEAGULL : MonoBehaviour
                 
                 if (rnd == 0)
                 {
-                    yy = 85;
+                    turnSpeed = 85;
                 }
                 else
                 {
-                    yy = -85;
+                    turnSpeed = -85;
                 }
                 
                 GULL.GetComponent<Animation>().CrossFade(ANIM.name, 0.2f);
@@ -34,7 +34,7 @@ public class SEAGULL : MonoBehaviour
     {
     	if (enter)
     	{
-    	Quaternion angle = Quaternion.AngleAxis(yy * Time.deltaTime, Vector3.up);
+    	Quaternion angle = Quaternion.AngleAxis(turnSpeed * Time.deltaTime, Vector3.up);
     	gameObject.transform.localRotation *= angle;
     	transform.Translate(Vector3.forward * 10 * Time.deltaTime);
     	transform.Translate(Vector3.up * 6 * Time.deltaTime);
