@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class SEED_GEN : MonoBehaviour
 {
-    private int RAND;
-    private int RAND2;
+    private int SEED_COUNT;
+    private int SPAWN_ROLL;
     
     public void GEN()
     {
-        // RAND2 of 0 skips spawning, one time in three. RAND gives 0, 1 or 2 seeds.
-        RAND2 = Random.Range(0, 3);
-        RAND = Random.Range(0, 3);
+        // SPAWN_ROLL of 0 skips spawning, one time in three. SEED_COUNT gives 0, 1 or 2 seeds.
+        SPAWN_ROLL = Random.Range(0, 3);
+        SEED_COUNT = Random.Range(0, 3);
         
-        if (RAND2 != 0){
+        if (SPAWN_ROLL != 0){
         
         
 
-    	for(int i=0; i< RAND; i++){
+    	for(int i=0; i< SEED_COUNT; i++){
 
     	 GameObject obj;
          obj = Instantiate(GAME_MANAGER.SEED_OBJ_, gameObject.transform.position, transform.rotation);
