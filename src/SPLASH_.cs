@@ -22,8 +22,7 @@ public class SPLASH_ : MonoBehaviour
             TXT_OBJ.SetActive(false);
             // The integer range excludes the maximum, so names run from PLAYER 1000 to PLAYER
             // 9998.
-            int i = Random.Range(1000, 9999);
-            PLAYER_NAME = "PLAYER " + i.ToString();
+            PLAYER_NAME = "PLAYER " + Random.Range(1000, 9999).ToString();
             TXT_OBJ.GetComponent<TextMeshPro>().text = string.Empty + PLAYER_NAME;
         }
         
