@@ -10,8 +10,8 @@ public class TIME_ADD : MonoBehaviour
 
 
     private float DIST;
-    private float DD;
-    private float CC;
+    private float DOUBLE_DIST;
+    private float RATIO;
 
     /// <summary>
     /// Only the target whose INDEX matches the active orientation index shows its HUD and sets the
@@ -23,11 +23,11 @@ public class TIME_ADD : MonoBehaviour
         {
             HUD.SetActive(true);
             DIST = (Vector3.Distance(transform.position, Camera.main.transform.position));
-            DD = DIST * 2;
-            // CC is DIST / (2 * DIST), so 0.5 at any nonzero distance (40 gives 40/80), making
+            DOUBLE_DIST = DIST * 2;
+            // RATIO is DIST / (2 * DIST), so 0.5 at any nonzero distance (40 gives 40/80), making
             // TIME 2.5. At zero distance it is NaN.
-            CC = DIST / DD;
-            SCHOOL_MANAGER.TIME = CC * 5f;
+            RATIO = DIST / DOUBLE_DIST;
+            SCHOOL_MANAGER.TIME = RATIO * 5f;
         }
     }
 
