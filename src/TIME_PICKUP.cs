@@ -16,15 +16,15 @@ public class TIME_PICKUP : MonoBehaviour
             if (this.IS_FUEL)
             {
                 TRAFFIC_MANAGER.ADD_FUEL = true;
-                GameObject gameObject2 = UnityEngine.Object.Instantiate(this.FX2, base.transform.position, base.transform.rotation);
+                GameObject effect = UnityEngine.Object.Instantiate(this.FX2, transform.position, transform.rotation);
             }
             else
             {
                 TRAFFIC_MANAGER.ADD_TIME = true;
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.FX, base.transform.position, base.transform.rotation);
+                GameObject effect = UnityEngine.Object.Instantiate(this.FX, transform.position, transform.rotation);
             }
             // Destroying the pickup makes it one-shot.
-            UnityEngine.Object.Destroy(base.gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 }
