@@ -11,7 +11,7 @@ public class TORNADO : MonoBehaviour
         {
             // Runs on every physics step while inside, turning 1/1.6 = 0.625 degrees about Y per
             // step. The direction depends on side.
-            other.GetComponentInParent<Rigidbody>().gameObject.transform.eulerAngles += new Vector3(0f, (float)side / 1.6f, 0f);
+            other.GetComponentInParent<Rigidbody>().gameObject.transform.eulerAngles += new Vector3(0f, side / 1.6f, 0f);
         }
     }
 
@@ -31,8 +31,8 @@ public class TORNADO : MonoBehaviour
 
         if (this.START_POS == null)
         {
-            this.START_POS = base.gameObject.transform;
+            this.START_POS = gameObject.transform;
         }
-        base.gameObject.transform.position = this.START_POS.position;
+        gameObject.transform.position = this.START_POS.position;
     }
 }
