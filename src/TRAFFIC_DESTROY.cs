@@ -10,7 +10,7 @@ public class TRAFFIC_DESTROY : MonoBehaviour
         // The distance is refreshed only every 500th frame, but the check below runs every frame
         // on the cached value. It starts at 0, so nothing is removed before the first sample.
         if (Time.frameCount % 500 == 0)
-            this.distance = Vector3.Distance(Camera.main.transform.position, base.gameObject.transform.position);
+            this.distance = Vector3.Distance(Camera.main.transform.position, gameObject.transform.position);
         if (this.distance > 300f)
         {
             GAME_MANAGER.TRAFFIC_CURRENT--;
@@ -20,7 +20,7 @@ public class TRAFFIC_DESTROY : MonoBehaviour
             {
                 GAME_MANAGER.TRAFFIC_CURRENT = 0;
             }
-            UnityEngine.Object.Destroy(base.gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 }

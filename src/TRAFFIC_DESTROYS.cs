@@ -10,9 +10,9 @@ public class TRAFFIC_DESTROYS : MonoBehaviour
         // Every 200th frame, remove the object once it is more than 70 units behind the camera on
         // z.
         if (Time.frameCount % 200 == 0)
-            if (base.transform.position.z < Camera.main.transform.position.z - 70f)
+            if (transform.position.z < Camera.main.transform.position.z - 70f)
             {
-                UnityEngine.Object.Destroy(base.gameObject);
+                UnityEngine.Object.Destroy(gameObject);
             }
     }
 }
