@@ -24,7 +24,7 @@ public class TRAFFIC_POINT : MonoBehaviour
                 // already promised.
                 GAME_MANAGER.TRAFFIC_CURRENT = GAME_MANAGER.TRAFFIC_CURRENT + 1;
                 GameObject clone;
-                clone = (GameObject)Instantiate(TRAFFIC_CARS[Random.Range(0, TRAFFIC_CARS.Length)], gameObject.transform.position - new Vector3(0, 1, 0), gameObject.transform.rotation);
+                clone = Instantiate(TRAFFIC_CARS[Random.Range(0, TRAFFIC_CARS.Length)], gameObject.transform.position - new Vector3(0, 1, 0), gameObject.transform.rotation);
                 clone.GetComponent<AI_Traffic_Car_PRO>().currentWaypoint = CURRENT_WAYPOINT;
                 // When both lane flags are set, the second assignment wins and WAYPOINT2 is used.
                 if (WAYPOINT_LINE1) {clone.GetComponent<AI_Traffic_Car_PRO>().WAYPOINTS_ = WAYPOINTS_S.WAYPOINT1;}

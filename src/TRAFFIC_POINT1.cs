@@ -17,7 +17,7 @@ public class TRAFFIC_POINT1 : MonoBehaviour
         if (RND == 1) 
         {
             GameObject clone;
-            clone = (GameObject)Instantiate(TRAFFIC_CARS[Random.Range(0, TRAFFIC_CARS.Length)], gameObject.transform.position - new Vector3(0, 1, 0), gameObject.transform.rotation);
+            clone = Instantiate(TRAFFIC_CARS[Random.Range(0, TRAFFIC_CARS.Length)], gameObject.transform.position - new Vector3(0, 1, 0), gameObject.transform.rotation);
             // Lane and waypoint come from a TRAFFIC_POINT on the same object, not from this
             // class's own fields.
             clone.GetComponent<AI_Traffic_Car_PRO>().currentWaypoint = gameObject.GetComponent<TRAFFIC_POINT>().CURRENT_WAYPOINT;
