@@ -38,7 +38,7 @@ public class BIRD_COLLIDER : MonoBehaviour
                     // END_GAME_ is still called on every entry.
                     if (!enter)
                     {
-                        GameObject LL = Instantiate(FX_, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+                        GameObject effect = Instantiate(FX_, this.gameObject.transform.position, this.gameObject.transform.rotation);
                         enter = true;
                     }
                 }
