@@ -14,10 +14,10 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
     public bool IS_WHEELS;
     public int INDEX;
     public int INDEX2;
-    private string STR;
-    private int INT;
-    private int INT2;
-    private string STR_1;
+    private string CAR_KEY;
+    private int CAR_NUM;
+    private int SPAWN_CAR_NUM;
+    private string PART_KEY;
 
     /// <summary>
     /// Public entry point that greys the item and disables its button, then runs the same check as
@@ -28,27 +28,27 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
         TXT.color = new Color(0.5f,0.5f,0.5f,0.4f);
         IMG.color = new Color(0.5f,0.5f,0.5f,0.4f);
         BUTTON.interactable = false;
-        INT = 0;
-        STR = string.Empty;
-        INT2 = 0;
-        STR_1 = string.Empty;
+        CAR_NUM = 0;
+        CAR_KEY = string.Empty;
+        SPAWN_CAR_NUM = 0;
+        PART_KEY = string.Empty;
         Start();
     }
 
     void Start() 
     {
-        INT = 0;
-        STR = string.Empty;
-        INT2 = 0;
-        STR_1 = string.Empty;
+        CAR_NUM = 0;
+        CAR_KEY = string.Empty;
+        SPAWN_CAR_NUM = 0;
+        PART_KEY = string.Empty;
         TXT.color = new Color(0.5f,0.5f,0.5f,0.4f);
         IMG.color = new Color(0.5f,0.5f,0.5f,0.4f);
         // Ownership is stored under keys counted from 1, so INDEX 0 reads "CAR1".
-        INT = INDEX + 1;
-        STR = "CAR" + INT;
+        CAR_NUM = INDEX + 1;
+        CAR_KEY = "CAR" + CAR_NUM;
         // A car counts as owned only when its saved value is exactly 1; any other value shows the
         // lock and disables the button.
-        if (ES2.Load<int>(STR) == 1)
+        if (ES2.Load<int>(CAR_KEY) == 1)
         {
             if(LOCK != null){LOCK.SetActive(false);}
             // The flags are checked one after another, so if several are set the last one sets
@@ -58,11 +58,11 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
                 TUNING_MENU.ITEM_NAME = "BACK";
                 // Fitted parts are read for the spawned car, not for INDEX; SPAWN_CAR_ 0 reads
                 // keys like "CAR1_BACK".
-                INT2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-                STR_1 = "CAR" + INT2 + "_BACK";
+                SPAWN_CAR_NUM = MENU_MANAGER.SPAWN_CAR_ + 1;
+                PART_KEY = "CAR" + SPAWN_CAR_NUM + "_BACK";
                 // The part that is already fitted is shown bright with its button disabled. Other
                 // parts stay grey and can be clicked.
-                if (ES2.Load<int>(STR_1) == INDEX2)
+                if (ES2.Load<int>(PART_KEY) == INDEX2)
                 {
                     BUTTON.interactable = false;   
                     TXT.color = new Color(1,1,1,1);
@@ -78,9 +78,9 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
             if(IS_FRONT)
             {
                 TUNING_MENU.ITEM_NAME = "FRONT";
-                INT2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-                STR_1 = "CAR" + INT2 + "_FRONT";
-                if (ES2.Load<int>(STR_1) == INDEX2)
+                SPAWN_CAR_NUM = MENU_MANAGER.SPAWN_CAR_ + 1;
+                PART_KEY = "CAR" + SPAWN_CAR_NUM + "_FRONT";
+                if (ES2.Load<int>(PART_KEY) == INDEX2)
                 {
                     BUTTON.interactable = false;   
                     TXT.color = new Color(1,1,1,1);
@@ -96,9 +96,9 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
             if(IS_MIDDLE)
             {
                 TUNING_MENU.ITEM_NAME = "MIDDLE";
-                INT2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-                STR_1 = "CAR" + INT2 + "_MIDDLE";
-                if (ES2.Load<int>(STR_1) == INDEX2)
+                SPAWN_CAR_NUM = MENU_MANAGER.SPAWN_CAR_ + 1;
+                PART_KEY = "CAR" + SPAWN_CAR_NUM + "_MIDDLE";
+                if (ES2.Load<int>(PART_KEY) == INDEX2)
                 {
                     BUTTON.interactable = false;   
                     TXT.color = new Color(1,1,1,1);
@@ -114,9 +114,9 @@ public class TUNING_ITEM_CHECK : MonoBehaviour
             if(IS_WHEELS)
             {
                 TUNING_MENU.ITEM_NAME = "WHEELS";
-                INT2 = MENU_MANAGER.SPAWN_CAR_ + 1;
-                STR_1 = "CAR" + INT2 + "_WHEELS";
-                if (ES2.Load<int>(STR_1) == INDEX2)
+                SPAWN_CAR_NUM = MENU_MANAGER.SPAWN_CAR_ + 1;
+                PART_KEY = "CAR" + SPAWN_CAR_NUM + "_WHEELS";
+                if (ES2.Load<int>(PART_KEY) == INDEX2)
                 {
                     BUTTON.interactable = false;   
                     TXT.color = new Color(1,1,1,1);
