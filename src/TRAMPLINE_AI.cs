@@ -3,7 +3,7 @@ using UnityEngine;
 public class TRAMPLINE_AI : MonoBehaviour 
 {
     public GameObject[] OBJ;
-    private int obj_;
+    private int index;
     private float timer;
 
     void OnTriggerStay(Collider other)
@@ -16,10 +16,10 @@ public class TRAMPLINE_AI : MonoBehaviour
             if(timer > 1)
             {
                 for (int i = 0; i < OBJ.Length; i++) {OBJ[i].SetActive(false);}
-                OBJ[obj_].SetActive(true);
-                obj_ = obj_ + 1;
+                OBJ[index].SetActive(true);
+                index = index + 1;
                 // The index wraps after 6, which assumes OBJ holds at least seven entries.
-                if(obj_ > 6){obj_ = 0;}
+                if(index > 6){index = 0;}
                 timer = 0;
             }
         }
