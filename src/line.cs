@@ -10,7 +10,7 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public class line : MonoBehaviour
 {
-    float gg;
+    float OFFSET;
     private void OnBecameVisible()
     {
         VIS=true;
@@ -25,10 +25,10 @@ public class line : MonoBehaviour
     {
         if (VIS)
         {
-            gg += Time.deltaTime * 1.3f;
+            OFFSET += Time.deltaTime * 1.3f;
             // Accessing material makes a per-object material copy, so the scroll does not affect
             // others that share it.
-            gameObject.GetComponent<MeshRenderer>().material.mainTextureOffset = new Vector2(gg, 0);
+            gameObject.GetComponent<MeshRenderer>().material.mainTextureOffset = new Vector2(OFFSET, 0);
         }
     }
 }
