@@ -4,13 +4,13 @@ using UnityEngine.UI;
 
 [System.Serializable]
 public class Clips {
-    private int i;
+    private int index;
     public AudioClip[] clips;
     public AudioClip GetClip(bool random) {
-        // In order mode this steps forward and wraps to 0 after the last clip. With 3 clips and i
+        // In order mode this steps forward and wraps to 0 after the last clip. With 3 clips and index
         // at 2 the next index is 0. An empty array fails on the index.
-        i = random ? Random.Range(0, clips.Length) : i < clips.Length - 1 ? i + 1 : 0;
-        return clips[i];
+        index = random ? Random.Range(0, clips.Length) : index < clips.Length - 1 ? index + 1 : 0;
+        return clips[index];
     }
 }
 public class music : MonoBehaviour {
@@ -162,10 +162,10 @@ public class music : MonoBehaviour {
     void OnEnable()
     {
       
-        // Random.Range with int arguments excludes the maximum, so a is only ever 0, 1 or 2.
-        int a =  Random.Range(0, 3);
+        // Random.Range with int arguments excludes the maximum, so station is only ever 0, 1 or 2.
+        int station =  Random.Range(0, 3);
 
-        if(a == 0)
+        if(station == 0)
         {
           
             SONG_NAME.text = "SUNRISE RADIO";
@@ -175,14 +175,14 @@ public class music : MonoBehaviour {
             playDNBMusics();
         }
 
-        if (a == 1)
+        if (station == 1)
         {
             SONG_NAME.text = "FUN RADIO";
             VOLUME = GAME_MANAGER.RADIO_VOLUME;
             music.MyMusic = this;
             playELECTROMusics();
         }
-        if (a == 2 || a == 3)
+        if (station == 2 || station == 3)
         {
             SONG_NAME.text = "DRIVE RADIO";
             VOLUME = GAME_MANAGER.RADIO_VOLUME;
