@@ -4,14 +4,14 @@ public class SEAGULL : MonoBehaviour
 {
     public GameObject GULL;
     private bool enter;
-    private float yy;
+    private float turnSpeed;
     private int rnd;
     
     public AnimationClip ANIM;
     
-    private void OnTriggerEnter(Collider car2){
+    private void OnTriggerEnter(Collider other){
             // Because enter is never reset, the take-off happens only once.
-            if (car2.CompareTag("Player") & enter == false) {
+            if (other.CompareTag("Player") & enter == false) {
                 enter = true;
                 // The integer range excludes 2, so rnd is 0 or 1. That turns the gull at 85
                 // degrees per second one way or the other.
@@ -19,11 +19,11 @@ public class SEAGULL : MonoBehaviour
                 
                 if (rnd == 0)
                 {
-                    yy = 85;
+                    turnSpeed = 85;
                 }
                 else
                 {
-                    yy = -85;
+                    turnSpeed = -85;
                 }
                 
                 GULL.GetComponent<Animation>().CrossFade(ANIM.name, 0.2f);
@@ -34,7 +34,7 @@ public class SEAGULL : MonoBehaviour
     {
     	if (enter)
     	{
-    	Quaternion angle = Quaternion.AngleAxis(yy * Time.deltaTime, Vector3.up);
+    	Quaternion angle = Quaternion.AngleAxis(turnSpeed * Time.deltaTime, Vector3.up);
     	gameObject.transform.localRotation *= angle;
     	transform.Translate(Vector3.forward * 10 * Time.deltaTime);
     	transform.Translate(Vector3.up * 6 * Time.deltaTime);

@@ -7,24 +7,24 @@ public class TIME_PICKUP : MonoBehaviour
     public GameObject FX2;
     public bool IS_FUEL;
     
-    private void OnTriggerEnter(Collider car2)
+    private void OnTriggerEnter(Collider other)
     {
         // The static flag is the only effect on the player. The FX is spawned as its own object,
         // so it outlives this pickup.
-        if (car2.gameObject.tag == "Player")
+        if (other.gameObject.tag == "Player")
         {
             if (this.IS_FUEL)
             {
                 TRAFFIC_MANAGER.ADD_FUEL = true;
-                GameObject gameObject2 = UnityEngine.Object.Instantiate(this.FX2, base.transform.position, base.transform.rotation);
+                GameObject effect = UnityEngine.Object.Instantiate(this.FX2, transform.position, transform.rotation);
             }
             else
             {
                 TRAFFIC_MANAGER.ADD_TIME = true;
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.FX, base.transform.position, base.transform.rotation);
+                GameObject effect = UnityEngine.Object.Instantiate(this.FX, transform.position, transform.rotation);
             }
             // Destroying the pickup makes it one-shot.
-            UnityEngine.Object.Destroy(base.gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 }

@@ -3,12 +3,12 @@ using UnityEngine;
 public class TRAMPLINE_AI : MonoBehaviour 
 {
     public GameObject[] OBJ;
-    private int obj_;
+    private int index;
     private float timer;
 
-    void OnTriggerStay(Collider car2)
+    void OnTriggerStay(Collider other)
     {
-        if(car2.CompareTag("Player") && !GAME_MANAGER.IN_RACE)
+        if(other.CompareTag("Player") && !GAME_MANAGER.IN_RACE)
         {
             // The timer grows at five times real time, so the marker changes about every 0.2
             // seconds while the player stays inside.
@@ -16,10 +16,10 @@ public class TRAMPLINE_AI : MonoBehaviour
             if(timer > 1)
             {
                 for (int i = 0; i < OBJ.Length; i++) {OBJ[i].SetActive(false);}
-                OBJ[obj_].SetActive(true);
-                obj_ = obj_ + 1;
+                OBJ[index].SetActive(true);
+                index = index + 1;
                 // The index wraps after 6, which assumes OBJ holds at least seven entries.
-                if(obj_ > 6){obj_ = 0;}
+                if(index > 6){index = 0;}
                 timer = 0;
             }
         }

@@ -12,9 +12,9 @@ public class BIRD_COLLIDER : MonoBehaviour
     public GameObject FX_;
     bool enter;
 
-    void OnTriggerEnter(Collider car2)
+    void OnTriggerEnter(Collider other)
     {
-        if (car2.CompareTag("Player"))
+        if (other.CompareTag("Player"))
         {
             if (DAMAGED)
             {
@@ -38,7 +38,7 @@ public class BIRD_COLLIDER : MonoBehaviour
                     // END_GAME_ is still called on every entry.
                     if (!enter)
                     {
-                        GameObject LL = Instantiate(FX_, this.gameObject.transform.position, this.gameObject.transform.rotation) as GameObject;
+                        GameObject effect = Instantiate(FX_, this.gameObject.transform.position, this.gameObject.transform.rotation);
                         enter = true;
                     }
                 }
