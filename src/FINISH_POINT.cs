@@ -52,8 +52,6 @@ public class FINISH_POINT : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
 
-        var val = true;
-
 
         if (other.gameObject.tag == "Player")
         {
@@ -64,7 +62,7 @@ public class FINISH_POINT : MonoBehaviour
                 // Non-strict & evaluates both sides, but the outcome is the same as with &&. The
                 // finish only fires on the trigger marked FINISH_FOR_SPEEDRACE and only while
                 // fire_polosa is above zero.
-                if (RACE_MANAGER.fire_polosa > 0 & FINISH_FOR_SPEEDRACE == val)
+                if (RACE_MANAGER.fire_polosa > 0 & FINISH_FOR_SPEEDRACE == true)
                 {
 
                     RACE_MANAGER.FINISH_RACE = true;
