@@ -70,7 +70,8 @@ public class TUNING_MENU : MonoBehaviour {
 	string CAR_NAME;
 	
 	void OnEnable () {
-		// A car, driver or upgrade bought since the last opening has changed the balance.
+		// Read on each opening (OnEnable comes before Start): a car, driver or upgrade bought since the
+		// last opening has changed the balance.
 		PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
 		CURRENT_MONEY_TXT.text = string.Empty + PLAYER_MONEY;
 	}
@@ -82,11 +83,9 @@ public class TUNING_MENU : MonoBehaviour {
 		MAIN_UI.SetActive (true);
 
 		//get money
-		PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
 		PLAYER_LEVEL = ES2.Load<int>("PLAYER_LEVEL");
 		PLAYER_XP = ES2.Load<float>("PLAYER_LEVEL_PROGRESS");
 		//Txt
-		CURRENT_MONEY_TXT.text = string.Empty + PLAYER_MONEY;
 		if (MENU_MANAGER.LANGUAGE == 1) {
 			// LANGUAGE 1 selects the Russian level suffix; any other value uses the English one.
 			CURRENT_LEVEL_TXT.text = string.Empty + PLAYER_LEVEL + " ур";
