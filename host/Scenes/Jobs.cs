@@ -66,12 +66,6 @@ static partial class Scenes
 		Engine.LeaveEmpty(cop, "COP_LIGHT");
 	}
 
-	/// <summary>Shut when the scene starts: the code opens it.</summary>
-	static GameObject Shut(string name, GameObject parent = null)
-	{
-		return Build.Obj(name, parent, active: false);
-	}
-
 	/// <summary>A waiting passenger: picked up when the car stops at them, turning to face it.</summary>
 	static GameObject Passenger(string name, bool man)
 	{

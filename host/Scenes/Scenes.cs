@@ -38,4 +38,10 @@ static partial class Scenes
 	static partial void MenuProps(MENU_MANAGER menu);
 	static partial void SchoolProps();
 	static partial void BirdProps();
+
+	/// <summary>Shut when the scene starts: the code opens it. Used by every area's builder.</summary>
+	static GameObject Shut(string name, GameObject parent = null)
+	{
+		return Build.Obj(name, parent, active: false);
+	}
 }
