@@ -78,9 +78,8 @@ public class UPGRADE_MENU : MonoBehaviour
             MORE_COST = 0;
         }
         // The buy button left from the last opening was set for the stage shown then; it shows
-        // again once the stage shown now asks for it. The balance, the in-memory copy used for the
-        // affordability check and for subtraction, is read on each opening (OnEnable comes before
-        // Start), as a car or a driver bought since the last opening has changed it.
+        // again once the stage shown now asks for it. The balance is read again, as a car or a
+        // driver bought since the last opening has changed it.
         BUY_BUTTON.SetActive(false);
         PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
         PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
@@ -101,6 +100,13 @@ public class UPGRADE_MENU : MonoBehaviour
         HIDE_ALL();
         MAIN_UI.SetActive(true);
         BACK_UI.SetActive(true);
+
+        // These fields are the in-memory copy used for the affordability check and for
+        // subtraction. They are reloaded from storage on every Start() call and every opening.
+        PLAYER_MONEY = ES2.Load<int>("PLAYER_MONEY");
+        PLAYER_GEAR = ES2.Load<int>("PLAYER_GEAR");
+        CURRENT_MONEY_TXT.text = ""+ PLAYER_MONEY;
+        CURRENT_GEAR_TXT.text = ""+ PLAYER_GEAR;
 
         if (MENU_MANAGER.LANGUAGE == 1)
         {

@@ -87,6 +87,8 @@ public class GarageTests
 			Assert.Equal("1", Play.Show("CAR1_" + key));
 			Assert.Equal((money -= 500).ToString(), Play.Show("PLAYER_MONEY"));
 			Assert.Equal((gears -= 5).ToString(), Play.Show("PLAYER_GEAR"));
+			Assert.Equal(money.ToString(), Play.Show("UPGRADE_MENU.CURRENT_MONEY_TXT"));
+			Assert.Equal(gears.ToString(), Play.Show("UPGRADE_MENU.CURRENT_GEAR_TXT"));
 		}
 		Assert.Empty(Engine.Errors);
 	}
